@@ -1,0 +1,83 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace AltaRio.Core.PageSpeed
+{
+    internal partial class PageSpeedClient
+    {
+        /// <summary>
+        /// Builds one summary record from a parsed speed test response; buildTitles only controls
+        /// whether non-numeric checks are also passed to PageSpeedTitles.
+        /// </summary>
+        private PageSpeedData GetData(dynamic results, bool buildTitles)
+        {
+            var ds = new PageSpeedData();
+            dynamic scoreSet = results.loadingExperience;
+
+            // Field data is copied only when the category, metrics and first contentful paint
+            // entry are all present; FIRST_INPUT_DELAY_MS is not checked, so its absence throws
+            // inside this block.
+            if (scoreSet != null && scoreSet.overall_category != null && scoreSet.metrics != null && scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS != null && scoreSet.metrics != null)
+            {
+                ds.FieldDataOverallCategory = scoreSet.overall_category.ToObject<string>();
+
+                ds.FieldDataFirstContentfulPaint = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.category.ToObject<string>();
+                ds.FieldDataFirstContentfulPaintPercentile = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.percentile.ToObject<int>();
+
+                ds.FieldDataFirstInputDelay = scoreSet.metrics.FIRST_INPUT_DELAY_MS.category.ToObject<string>();
+                ds.FieldDataFirstInputDelayPercentile = scoreSet.metrics.FIRST_INPUT_DELAY_MS.percentile.ToObject<int>();
+            }
+
+            // The same block shape is reused for site-wide data, filling the Origin fields instead
+            // of the page fields.
+            scoreSet = results.originLoadingExperience;
+
+            if (scoreSet != null && scoreSet.overall_category != null && scoreSet.metrics != null && scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS != null && scoreSet.metrics != null)
+            {
+                ds.OriginOverallCategory = scoreSet.overall_category.ToObject<string>();
+
+                ds.OriginFirstContentfulPaint = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.category.ToObject<string>();
+                ds.OriginFirstContentfulPaintPercentile = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.percentile.ToObject<int>();
+
+                ds.OriginFirstInputDelay = scoreSet.metrics.FIRST_INPUT_DELAY_MS.category.ToObject<string>();
+                ds.OriginFirstInputDelayPercentile = scoreSet.metrics.FIRST_INPUT_DELAY_MS.percentile.ToObject<int>();
+            }
+
+            dynamic audits = results.lighthouseResult.audits;
+            dynamic lighthouse = results.lighthouseResult;
+
+            // The performance score is a fraction, so 0.87 is stored as 87.
+            ds.SpeedScore = lighthouse.categories.performance.score.ToObject<decimal>() * 100;
+
+            // Timings in milliseconds are divided by 1000 to give seconds, so 2450 becomes 2.45;
+            // ObservedFirstVisualChange and EstimatedInputLatency are kept unscaled.
+            ds.FirstMeaningfulPaint = lighthouse.audits.metrics.details.items[0].firstMeaningfulPaint.ToObject<decimal>() / 1000;
+            ds.ObservedFirstVisualChange = lighthouse.audits.metrics.details.items[0].observedFirstVisualChange.ToObject<decimal>();
+            ds.EstimatedInputLatency = lighthouse.audits.metrics.details.items[0].estimatedInputLatency.ToObject<decimal>();
+            ds.FirstCPUIdle = lighthouse.audits.metrics.details.items[0].firstCPUIdle.ToObject<decimal>() / 1000;
+            ds.Interactive = lighthouse.audits.metrics.details.items[0].interactive.ToObject<decimal>() / 1000;
+            ds.FirstContentfulPaint = lighthouse.audits.metrics.details.items[0].firstContentfulPaint.ToObject<decimal>() / 1000;
+            ds.SpeedIndex = lighthouse.audits.metrics.details.items[0].speedIndex.ToObject<decimal>() / 1000;
+
+            // Checks shown as numeric are skipped, since their values are already taken from the
+            // metrics item above.
+            foreach (var audit in audits)
+            {
+                var mode = GetScoreDisplayMode(audit);
+
+                if (mode != "numeric")
+                {
+                    if (buildTitles) 
+                        PageSpeedTitles.Add(audit);
+
+                    var id = GetId(audit);
+                    var score = GetScore(audit);
+
+                    ds.InsightData.Add(new InsightData() { Id = id, Score = score });
+                }
+            }
+
+            return ds;
+        }
+    }
+}

@@ -1,0 +1,3 @@
+namespace AltaRio.Core.ThirdPartyMetrics.MozApi.UrlMetrics
+{
+}
