@@ -100,7 +100,7 @@ namespace AltaRio.Core.Threading
             }
         }
 
-        public virtual void DoWork(Action action, int timeout = 2000)
+        public virtual void DoWork(System.Action action, int timeout = 2000)
         {
             if (action == null)
             {
@@ -150,7 +150,7 @@ namespace AltaRio.Core.Threading
             return (_numberOfRunningThreads > 0);
         }
 
-        protected virtual void RunAction(Action action, bool incrementThreadCount = true)
+        protected virtual void RunAction(System.Action action, bool incrementThreadCount = true)
         {
             try
             {
@@ -237,7 +237,7 @@ namespace AltaRio.Core.Threading
             }
         }
 
-        protected void RunActionOnDedicatedThread(Action action, int timeout = (5 * 60 * 1000))
+        protected void RunActionOnDedicatedThread(System.Action action, int timeout = (5 * 60 * 1000))
         {
             var t = new Thread(() => RunAction(action));
             t.Start();

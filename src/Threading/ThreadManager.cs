@@ -83,7 +83,7 @@ namespace AltaRio.Core.Threading
         /// Adds an Action to the threadmanager to run, when an unused thread becomes available, or threadLimit is reached
         /// </summary>
         /// <param name="action">The Action to be invoked</param>
-        public virtual void DoWork(Action action)
+        public virtual void DoWork(System.Action action)
         {
             if (action == null) return;
             if (_abortAllCalled) return;
@@ -199,7 +199,7 @@ namespace AltaRio.Core.Threading
         /// </summary>
         /// <param name="action"></param>
         /// <param name="decrementRunningThreadCountOnCompletion"></param>
-        protected virtual void RunAction(Action action, bool decrementRunningThreadCountOnCompletion = true)
+        protected virtual void RunAction(System.Action action, bool decrementRunningThreadCountOnCompletion = true)
         {
             try
             {
@@ -237,7 +237,7 @@ namespace AltaRio.Core.Threading
         /// NOTE: This method creates a new thread to do the work; when it finishes, the running thread count is decremented, which allows the calling code to continue.
         /// </summary>
         /// <param name="action"></param>
-        protected void RunActionOnDedicatedThread(Action action)
+        protected void RunActionOnDedicatedThread(System.Action action)
         {
             var thread = new Thread(delegate()
             {

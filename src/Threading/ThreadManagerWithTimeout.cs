@@ -72,7 +72,7 @@ namespace AltaRio.Core.Threading
         /// Adds an Action to the threadmanager to run, when an unused thread becomes available (if threadLimit is reached)
         /// </summary>
         /// <param name="action">The Action to be invoked</param>
-        public virtual void DoWork(Action action, int timeout = 60000)
+        public virtual void DoWork(System.Action action, int timeout = 60000)
         {
             if (action == null) return;
             if (_abortAllCalled) return;
@@ -193,7 +193,7 @@ namespace AltaRio.Core.Threading
         /// </summary>
         /// <param name="action"></param>
         /// <param name="decrementRunningThreadCountOnCompletion"></param>
-        protected virtual void RunAction(Action action, bool decrementRunningThreadCountOnCompletion = true)
+        protected virtual void RunAction(System.Action action, bool decrementRunningThreadCountOnCompletion = true)
         {
             try
             {
@@ -228,7 +228,7 @@ namespace AltaRio.Core.Threading
         /// </summary>
         /// <param name="action"></param>
         /// <param name="timeout"></param>
-        protected void RunActionOnDedicatedThread(Action action, int timeout = 60000)
+        protected void RunActionOnDedicatedThread(System.Action action, int timeout = 60000)
         {
             // The outer thread enforces the time limit, and WithTimeout runs the action on a
             // second thread.
@@ -265,7 +265,7 @@ namespace AltaRio.Core.Threading
         /// the action has not finished by then, that thread is aborted. The finally block returns
         /// exactly one slot whether the action finished, timed out or failed.
         /// </summary>
-        public void WithTimeout(Action action, int duration)
+        public void WithTimeout(System.Action action, int duration)
         {
             try
             {

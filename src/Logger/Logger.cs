@@ -1,0 +1,5 @@
+// The namespace that FileBuilder.6.cs, UsageMetrics.cs and Utilities.cs name in a using; nothing
+// is used from it.
+namespace AltaRio.Core.Logger
+{
+}
