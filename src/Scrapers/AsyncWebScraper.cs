@@ -237,6 +237,11 @@ namespace AltaRio.Core.Scrapers
                 else
                 {
                     var byteLength = state.Stream.Length;
+                    PageResponse.HttpStatusCode = state.Response.StatusCode;
+                    PageResponse.Uri = state.Response.ResponseUri;
+                    PageResponse.Encoding = state.Encoding;
+                    PageResponse.Bytes = state.Stream.ToArray();
+                    PageResponse.Content = state.Encoding.GetString(PageResponse.Bytes);
                     CloseResponseAndStream(state);
                 }
             }
