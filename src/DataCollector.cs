@@ -38,6 +38,9 @@ using AltaRio.Core.Threading;
 using AltaRio.Core.Utilities;
 using AltaRio.Core.WindowsOS;
 using UClassifyClient = AltaRio.Core.ThirdPartyMetrics.UClassifyClient;
+using UrlMetrics = AltaRio.Core.ThirdPartyMetrics.MozApi.UrlMetrics;
+using MajesticSeo = AltaRio.Core.ThirdPartyMetrics.MajesticSeo;
+using TransportType = Heijden.DNS.TransportType;
 
 namespace AltaRio.Core
 {
@@ -234,6 +237,7 @@ namespace AltaRio.Core
 
         public void Process(IList<string> urls)
         {
+            _domains = new ConcurrentBag<Domain>();
             _licenseHelper = new LicensingHelper();
             _license = _licenseHelper.Check(true, true);
             if (!_license.IsValid)
@@ -247,8 +251,6 @@ namespace AltaRio.Core
 
             _strings = _licenseHelper.Strings;
             _licenseType = _license.LicenseType;
-
-            _domains = new ConcurrentBag<Domain>();
 
             UpdateProcessCompleted("Initializing");
             UpdateDomainStatusMessage("Loading URL List");
@@ -447,6 +449,8 @@ namespace AltaRio.Core
             if (_maxOnSiteThreadCount == 0) _maxOnSiteThreadCount = _settings.Threads;
 
             var maxThreads = _licenseHelper.MaximumConnections();
+            // Later steps restore _settings.Threads, so the licensed cap is kept there too.
+            if (_settings.Threads > maxThreads) _settings.Threads = maxThreads;
             // The licensed maximum number of connections caps the pool, whatever the settings ask
             // for.
             _threadManager = _settings.Threads > maxThreads ? new ThreadManagerWithTimeout(maxThreads) : new ThreadManagerWithTimeout(_settings.Threads);
@@ -889,8 +893,8 @@ namespace AltaRio.Core
                         url.IsFinished = true;
                         continue;
                     }
-                    // The per-domain counter is shared by all steps and guarded by
-                    // _processCountLocker. Once a domain reaches the cap, later URLs are marked
+                    // The per-domain counter is guarded by _processCountLocker and set back to
+                    // zero by ResetUrls between steps. Once a domain reaches the cap, later URLs are marked
                     // Skipped, and every later step leaves them out without checking the count
                     // again.
                     lock (_processCountLocker)
@@ -1143,7 +1147,7 @@ namespace AltaRio.Core
                             {
                                 // Site type is detected once for each domain unless it is still
                                 // HTML. After that, each URL is checked once.
-                                if (!domain.SiteType.HasValue || domain.SiteType.Value == SiteType.Html)
+                                if (!domain.SiteType.HasValue || domain.SiteType.Value == SiteTypeEnum.Website)
                                 {
                                     if (!url.SiteType.HasValue)
                                     {
@@ -2097,6 +2101,11 @@ namespace AltaRio.Core
             var urls = _domains.SelectMany(domain => domain.Urls);
             foreach (var url in urls.OrderBy(u => u.Id))
                 url.IsFinished = false;
+
+            // Each step counts the URLs it takes from a domain afresh, so the per-domain cap lets
+            // the same first URLs through every step.
+            foreach (var domain in _domains)
+                domain.ProcessedUrlCount = 0;
         }
 
         /// <summary>
@@ -4036,7 +4045,7 @@ namespace AltaRio.Core
 
                     var responseBits = response.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 
-                    if (responseBits.Length > 2)
+                    if (responseBits.Length > 3)
                     {
                         domain.AlexaTraffic = responseBits[0];
                         domain.AlexaRank = responseBits[3];
