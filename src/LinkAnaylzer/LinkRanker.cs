@@ -1,5 +1,4 @@
 using System;
-using AltaRio.Core.Domains;
 using AltaRio.Core.FileBuilder;
 
 namespace AltaRio.Core.LinkAnaylzer
@@ -68,7 +67,9 @@ namespace AltaRio.Core.LinkAnaylzer
 
             // Ignore internal linking
             // Happens with forum sites where users share links to their own pages
-            if (url.Uri.Host.EndsWith(urlBeingChecked))
+            // Mended: the host must be the domain or end with "." plus it, as at DataCollector.cs:1046,
+            // so "notexample.com" is no longer internal to "example.com".
+            if (url.Uri.Host == urlBeingChecked || url.Uri.Host.EndsWith("." + urlBeingChecked))
             {
                 link.ScoreReason = "Internal link";
                 link.Score = LinkScore.Ignore;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
-using AltaRio.Core.Analysis;
 using AltaRio.Core.Utilities;
 
 namespace AltaRio.Core.LinkAnaylzer
