@@ -419,7 +419,7 @@ namespace AltaRio.Core.FileBuilder
                     // Free rate gives 4 metric columns. Any other rate gives 6, plus 20 more when
                     // MozscapeBasic is off. With the error column, the group is 5, 7 or 27 columns
                     // wide.
-                    if (settings.MozRate == MozRates.Free)
+                    if (settings.MozRate == ThirdPartyMetrics.MozApi.MozRate.Free)
                     {
                         AddHeader(xls, "Domain Mozscape Domain Authority");
                         AddHeader(xls, "Domain Mozscape Page Authority");
@@ -552,7 +552,7 @@ namespace AltaRio.Core.FileBuilder
                 {
                     // Same layout as the domain group: 5 columns on Free, 7 on a basic paid rate,
                     // 27 on a full paid rate, counting the error column.
-                    if (settings.MozRate == MozRates.Free)
+                    if (settings.MozRate == ThirdPartyMetrics.MozApi.MozRate.Free)
                     {
                         AddHeader(xls, "URL Mozscape Domain Authority");
                         AddHeader(xls, "URL Mozscape Page Authority");

@@ -951,7 +951,7 @@ namespace AltaRio.Core.FileBuilder
                 {
                     // The free rate writes 4 cells. A paid rate writes 6 cells, plus 20 more
                     // unless basic mode is on. The error cell is always written last.
-                    if (settings.MozRate == MozRateEnum.Free)
+                    if (settings.MozRate == ThirdPartyMetrics.MozApi.MozRate.Free)
                     {
                         AddColumn(xls, domain.DomainAuthority ?? 0.0M);
                         AddColumn(xls, domain.PageAuthority ?? 0.0M);
@@ -1072,7 +1072,7 @@ namespace AltaRio.Core.FileBuilder
                 // values are nullable and default to 0.
                 if (settings.UrlCheckMozscape)
                 {
-                    if (settings.MozRate == MozRateEnum.Free)
+                    if (settings.MozRate == ThirdPartyMetrics.MozApi.MozRate.Free)
                     {
                         AddColumn(xls, url.DomainAuthority ?? 0.0M);
                         AddColumn(xls, url.PageAuthority ?? 0.0M);
