@@ -268,6 +268,13 @@ namespace AltaRio.Core
 		public string Word2 { get; set; }
 		public string Word3 { get; set; }
 		public string Word4 { get; set; }
+		public string Word5 { get; set; }
+		public string Word6 { get; set; }
+		public string Word7 { get; set; }
+		public string Word8 { get; set; }
+		public string Word9 { get; set; }
+		public int? WordCount { get; set; }
+		public string YoutubeProfile1 { get; set; }
 		public string SearchAnalyticsKeywordOne { get; set; }
 		public double? SearchAnalyticsKeywordOneClicks { get; set; }
 		public double? SearchAnalyticsKeywordOneImpressions { get; set; }
