@@ -16,8 +16,8 @@ namespace AltaRio.Core.Scrapers
         {
             _customScrapeItems = customScrapeItems;
             // Records whether any item uses XPath, so the HtmlAgilityPack parse happens only when
-            // needed.
-            foreach (var csi in customScrapeItems.Where(customScrapeItem => customScrapeItem.ScrapeType == CustomScrapeType.XPath))
+            // needed. A null list (the settings' default) has none.
+            foreach (var csi in (customScrapeItems ?? new List<CustomScrapeItem>()).Where(customScrapeItem => customScrapeItem.ScrapeType == CustomScrapeType.XPath))
             {
                 _containsXPath = true;
                 break;
