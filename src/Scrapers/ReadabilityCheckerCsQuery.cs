@@ -334,7 +334,7 @@ namespace AltaRio.Core.Scrapers
                     return 0;
                 }
 
-                return 206.835 - (1.015 * (WordCount / SentenceCount)) - 84.6 * (SyllableCount / WordCount);
+                return 206.835 - (1.015 * ((double)WordCount / SentenceCount)) - 84.6 * (SyllableCount / WordCount);
             }
         }
 
@@ -356,7 +356,7 @@ namespace AltaRio.Core.Scrapers
                     return 0;
                 }
 
-                return (0.39 * (WordCount / SentenceCount)) + (11.8 * (SyllableCount / WordCount)) - 15.59;
+                return (0.39 * ((double)WordCount / SentenceCount)) + (11.8 * (SyllableCount / WordCount)) - 15.59;
             }
         }
 
@@ -378,7 +378,7 @@ namespace AltaRio.Core.Scrapers
                     return 0;
                 }
 
-                return 0.4 * ((WordCount / SentenceCount) + 100d * ComplexWordCount / WordCount);
+                return 0.4 * (((double)WordCount / SentenceCount) + 100d * ComplexWordCount / WordCount);
             }
         }
 
@@ -467,7 +467,7 @@ namespace AltaRio.Core.Scrapers
         {
             if (this.SentenceCount > 0)
             {
-                return (this.WordCount / this.SentenceCount);
+                return ((double)this.WordCount / this.SentenceCount);
             }
             return 1;
         }
