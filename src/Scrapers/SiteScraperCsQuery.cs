@@ -256,6 +256,34 @@ namespace AltaRio.Core.Scrapers
             LinkRanker.ScoreLinks(url, checkerDomain);
         }
 
+        internal void Readability(ReadabilityCheckerCsQuery checker, Url url, CQ dom, Encoding encoding)
+        {
+            checker.CheckHtml(dom, encoding);
+
+            url.WordCount = checker.WordCount;
+            url.SentenceCount = checker.SentenceCount;
+            url.HeaderCount = checker.HeaderCount;
+            url.ParagraphCount = checker.ParagraphCount;
+            url.ReadingTime = checker.ReadingTime;
+            url.Sentiment = checker.Sentiment;
+            url.SentimentScore = checker.SentimentScore;
+            url.DaleChall = checker.DaleChall;
+            url.FleschKincaidGradeLevel = checker.FleschKincaidGradeLevel;
+            url.FleschKincaidReadingEaseScore = checker.FleschKincaidReadingEaseScore;
+            url.GunningFogScore = checker.GunningFogScore;
+            url.SmogIndex = checker.SmogIndex;
+            url.Word1 = checker.Word1;
+            url.Word2 = checker.Word2;
+            url.Word3 = checker.Word3;
+            url.Word4 = checker.Word4;
+            url.Word5 = checker.Word5;
+            url.Word6 = checker.Word6;
+            url.Word7 = checker.Word7;
+            url.Word8 = checker.Word8;
+            url.Word9 = checker.Word9;
+            url.Word10 = checker.Word10;
+        }
+
         public static HttpStatusCode CheckStatus(Uri uri, Proxy proxy, int timeout, out string location, string userAgent)
         {
             string contentType;

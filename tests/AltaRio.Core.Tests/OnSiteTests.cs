@@ -216,6 +216,26 @@ namespace AltaRio.Core.Tests
         }
 
         [Fact]
+        public void ReadabilityFiguresLandOnTheUrl()
+        {
+            using (var server = new Loopback(req => Reply.Text("<html><body><h1>Baking at Home</h1>" +
+                "<p>The bread was baked slowly. It smells wonderful and the crust is perfect.</p>" +
+                "<p>She bakes bread daily! Bad dough makes a flat loaf.</p></body></html>")))
+            {
+                var scraper = Scraper(Settings());
+                var page = Page(scraper, server.BaseUrl + "bread");
+                scraper.Readability(new ReadabilityCheckerCsQuery(), page.Url, page.Dom, page.Response.Encoding);
+
+                var url = page.Url;
+                Assert.Equal(new int?[] { 26, 5, 2, 1, 4 }, new[] { url.WordCount, url.SentenceCount, url.ParagraphCount, url.HeaderCount, url.SentimentScore });
+                Assert.Equal(0.9611, url.FleschKincaidGradeLevel, 4);
+                Assert.Equal("Positive", url.Sentiment);
+                Assert.Equal(new[] { "baking", "bread", "slowly" }, new[] { url.Word1, url.Word2, url.Word3 });
+                Assert.False(string.IsNullOrEmpty(url.ReadingTime));
+            }
+        }
+
+        [Fact]
         public void SiteTypeFollowsTheRulesAndKeepsTheHeaders()
         {
             const string rules = "[{\"Type\":\"Forum\",\"CmsName\":\"phpBB\",\"Location\":\"HttpHeader\",\"Expression\":\"Contains\",\"Value\":\"phpbb\"}," +
