@@ -71,19 +71,37 @@ namespace AltaRio.Core.Scrapers
             return Get(url, data.AllKeys.ToDictionary(k => k, k => data[k]));
         }
 
+        /// <summary>
+        /// The reply's body, or an empty string when the server cannot be reached or answers with an
+        /// error, as the licence callers expect.
+        /// </summary>
         public static string Get(string url, Dictionary<string, string> data)
         {
             var query = FormBody(data);
-            using (var client = new WebClient { Encoding = Encoding.UTF8 })
-                return client.DownloadString(query.Length == 0 ? url : url + (url.Contains("?") ? "&" : "?") + query);
+            try
+            {
+                using (var client = new WebClient { Encoding = Encoding.UTF8 })
+                    return client.DownloadString(query.Length == 0 ? url : url + (url.Contains("?") ? "&" : "?") + query);
+            }
+            catch (WebException)
+            {
+                return string.Empty;
+            }
         }
 
         public static string Post(string url, Dictionary<string, string> data)
         {
-            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+            try
             {
-                client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                return client.UploadString(url, FormBody(data));
+                using (var client = new WebClient { Encoding = Encoding.UTF8 })
+                {
+                    client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                    return client.UploadString(url, FormBody(data));
+                }
+            }
+            catch (WebException)
+            {
+                return string.Empty;
             }
         }
 
