@@ -33,9 +33,9 @@ namespace AltaRio.Core.Extensions
         public static decimal ToInvariantCultureDecimal(this string value)
         {
             decimal result;
-            // Reads the decimal's scale byte. The retry treats every comma as a decimal point, so
-            // "1,5" gives 1.5.
-            if (decimal.TryParse(value, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture, out result) || BitConverter.GetBytes(decimal.GetBits(result)[3])[2] == 0)
+            // Retries when the parse fails or gives no decimals (the scale byte is 0), treating
+            // every comma as a decimal point, so "1,5" gives 1.5 and "1,234.5" stays 1234.5.
+            if (!decimal.TryParse(value, System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture, out result) || BitConverter.GetBytes(decimal.GetBits(result)[3])[2] == 0)
             {
                 decimal.TryParse(value.Replace(",", "."), System.Globalization.NumberStyles.Any, CultureInfo.InvariantCulture, out result);
             }

@@ -195,11 +195,10 @@ namespace AltaRio.Core.Licensing
 
         public LicensingResponse ExtendTrial(string feedback)
         {            
+            if (_license == null) BuildLicenseFromFile();
             try
             {
                 LicenseServiceObject lso = new LicenseServiceObject();
-                // Uses the loaded _license without reloading. Call this only after a check or file
-                // load has set it.
                 lso.MachineId = _license.MachineId;
                 lso.SerialNumber = _license.SerialNumber;
                 lso.Feedback = feedback;
@@ -271,9 +270,8 @@ namespace AltaRio.Core.Licensing
 
                 string json = JsonConvert.SerializeObject(lso);
                 string response = GetServiceJsonValue("register", json);
-                // A null reply from a failed call is returned as is, not replaced by the fallback
-                // message.
-                return response;
+                if (!string.IsNullOrEmpty(response))
+                    return response;
             }
             catch (Exception ex)
             {
@@ -288,8 +286,8 @@ namespace AltaRio.Core.Licensing
                 ErrorReportingClient.SendError(ex, null, null, data);
             }
 
-            // Fallback JSON in the same Title/Message shape the caller parses from the service. It
-            // is returned only when an exception is thrown.
+            // Fallback JSON in the same Title/Message shape the caller parses from the service,
+            // for no reply or an exception.
             return "{\"Title\":\"Registration Error\",\"Message\":\"Could not contact registration server, please try again later!\"}";
         }
 
@@ -435,8 +433,7 @@ namespace AltaRio.Core.Licensing
 
         public bool Deactiviate()
         {
-            // Throws if nothing has been loaded yet, because _license is null until a check,
-            // activation or file load.
+            if (_license == null) BuildLicenseFromFile();
             return Deactiviate(_license);
         }
 
@@ -560,11 +557,9 @@ namespace AltaRio.Core.Licensing
                 dynamic parsedJson = JsonConvert.DeserializeObject(response);                
                 LicensingResponse licensingResponse = ConvertLicensingResponse(parsedJson.Response.ToString());
 
-                // Deliberately switches on the stored response from the file load, not on
-                // licensingResponse just parsed from the service. The new file is written only if
-                // the licence was already in a good state before this check; any other state
-                // returns the service's answer unchanged.
-                switch (_license.LicensingResponse)
+                // Only a good answer from the service replaces the file; any other answer is
+                // returned as it is.
+                switch (licensingResponse)
                 {
                     case LicensingResponse.Valid:
                     case LicensingResponse.Activated:
@@ -787,8 +782,7 @@ namespace AltaRio.Core.Licensing
 
         public string ResponseMessage()
         {
-            // Throws if no licence has been loaded.
-            return ResponseMessage(_license.LicensingResponse, _license.IsTrial);
+            return ResponseMessage(_license?.LicensingResponse ?? LicensingResponse.None, _license?.IsTrial ?? false);
         }
 
         public string ResponseMessage(LicensingResponse response, bool isTrial)

@@ -132,6 +132,10 @@ namespace AltaRio.Core.Licensing
 				}
 				return true;
 			}
+			catch (LicenseExpiredException)
+			{
+				throw;
+			}
 			catch (Exception)
 			{
 				return false;
@@ -240,11 +244,11 @@ namespace AltaRio.Core.Licensing
 			// The value needs exactly seven fractional-second digits. On a mismatch,
 			// ExpirationDate keeps its earlier value, which is DateTime.MinValue on a fresh
 			// instance.
-			if (DateTime.TryParseExact(expirationDateValue, "yyyy-MM-ddTHH:mm:ss.fffffff", CultureInfo.CurrentCulture,
+			if (DateTime.TryParseExact(expirationDateValue, "yyyy-MM-ddTHH:mm:ss.fffffff", CultureInfo.InvariantCulture,
 				DateTimeStyles.AssumeUniversal, out _))
 			{
 				ExpirationDate = DateTime.ParseExact(expirationDateValue, "yyyy-MM-ddTHH:mm:ss.fffffff",
-				CultureInfo.CurrentCulture);
+				CultureInfo.InvariantCulture);
 				license.Expires = ExpirationDate.ToString("dddd d MMM yyyy");
 			}
 			
