@@ -135,6 +135,30 @@ namespace AltaRio.Core.Tests
         }
 
         [Fact]
+        public void BingCountsAreReadFromTheResultPage()
+        {
+            using (var server = new Loopback(req =>
+            {
+                var query = Uri.UnescapeDataString(req.Url.Query);
+                if (query == "?q=linkfromdomain:example.com")
+                    return Reply.Text("<html><body><span class=\"sb_count\">1,234 results</span></body></html>");
+                if (query == "?q=site:www.example.com")
+                    return Reply.Text("<html><body><span class=\"sb_count\">56&#160;resultat</span></body></html>");
+                return Reply.Text("<html><body>No results found for <b>" + query + "</b></body></html>");
+            }).Route("www.bing.com"))
+            {
+                var bing = new Bing.BingClient();
+                var domain = new Domain { RootDomain = "example.com", Uri = new Uri("http://www.example.com/") };
+                Assert.Equal(1234, bing.LinkFromDomain(domain));
+                Assert.Equal(56, bing.IndexedPages(domain));
+
+                var unknown = new Domain { RootDomain = "example.org", Uri = new Uri("http://example.org/") };
+                Assert.Equal(0, bing.LinkFromDomain(unknown));
+                Assert.Equal(0, bing.IndexedPages(unknown));
+            }
+        }
+
+        [Fact]
         public void PinterestCountsComeFromTheCountReply()
         {
             using (var server = new Loopback(req => Reply.Text("{\"url\":\"x\",\"count\":" + (req.Url.Query.Contains("page") ? 7 : 42) + "}", "application/json")).Route("api.pinterest.com"))
