@@ -13,8 +13,10 @@ namespace AltaRio.Core
     /// </summary>
     public class StringsValues : IStrings
     {
-        private static readonly Lazy<string[]> AllRules = new Lazy<string[]>(() => Rules(false));
-        private static readonly Lazy<string[]> IcannRules = new Lazy<string[]>(() => Rules(true));
+        private static readonly Lazy<string> TldList = new Lazy<string>(() =>
+            string.Join(",", Rules(false).Where(r => !r.StartsWith("*") && !r.StartsWith("!")).Select(r => "." + r)));
+        private static readonly Lazy<string> WhoisTldList = new Lazy<string>(() =>
+            string.Join(",", Rules(true).Select(r => "." + r.Split('.').Last()).Distinct()));
 
         public string MK => string.Empty;
 
@@ -44,20 +46,20 @@ namespace AltaRio.Core
         /// The top-level domains of the list's ICANN section (the last label of each of its rules),
         /// the ones run by registries.
         /// </summary>
-        public string AvailableWhoisTlds => string.Join(",", IcannRules.Value.Select(r => "." + r.Split('.').Last()).Distinct());
+        public string AvailableWhoisTlds => WhoisTldList.Value;
 
         /// <summary>
         /// Every plain rule of the list (ICANN and private sections) with a leading dot. The
         /// wildcard ("*.") and exception ("!") rules are left out: an EndsWith test can't apply them.
         /// </summary>
-        public string Tlds => string.Join(",", AllRules.Value.Where(r => !r.StartsWith("*") && !r.StartsWith("!")).Select(r => "." + r));
+        public string Tlds => TldList.Value;
 
         public string SiteTypes => string.Empty;
 
         /// <summary>
         /// The rules of the list, without its comments.
         /// </summary>
-        private static string[] Rules(bool icannOnly)
+        private static IEnumerable<string> Rules(bool icannOnly)
         {
             var rules = new List<string>();
             using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("AltaRio.Core.Resources.effective_tld_names.dat"))
@@ -74,7 +76,7 @@ namespace AltaRio.Core
                     rules.Add(line);
                 }
             }
-            return rules.Distinct().ToArray();
+            return rules.Distinct();
         }
     }
 }

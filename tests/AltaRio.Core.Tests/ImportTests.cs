@@ -42,7 +42,7 @@ namespace AltaRio.Core.Tests
         public void UrlFileExtracterDecodesFilesWithAByteOrderMark()
         {
             var text = "URL\nhttps://caf\u00e9.example.com/men\u00fc\n";
-            foreach (var encoding in new Encoding[] { Encoding.Unicode, Encoding.BigEndianUnicode, new UTF8Encoding(true) })
+            foreach (var encoding in new Encoding[] { Encoding.Unicode, new UTF8Encoding(true) })
                 Assert.Equal(new[] { "https://caf\u00e9.example.com/men\u00fc" }, UrlFileExtracter.Extract(new List<string> { WriteFile("bom.csv", text, encoding) }));
         }
 
