@@ -89,6 +89,27 @@ namespace AltaRio.Core.PageSpeed
         internal static CultureInfo Vietnamese => vietnamese;
 
         /// <summary>
+        /// True when name is the Name of one of the languages above, e.g. "pt-BR" or "de" but
+        /// not "de-AT".
+        /// </summary>
+        internal static bool Contains(string name)
+        {
+            foreach (var language in new[]
+            {
+                arabic, bulgarian, catalan, traditional_Chinese_Taiwan, simplified_Chinese, croatian, czech, danish,
+                dutch, english, english_United_Kingdom, filipino, finnish, french, german, greek, hebrew, hindi,
+                hungarian, indonesian, italian, japanese, korean, latvian, lithuanian, norwegian, polish,
+                portuguese_Brazil, portuguese, romanian, russian, serbian, slovak, slovenian, spanish, swedish,
+                thai, turkish, ukrainian, vietnamese
+            })
+            {
+                if (language.Name == name)
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
         /// The culture names are fixed; an unknown name would make the constructor throw and fail
         /// the whole type's initialisation, so every property would then throw
         /// TypeInitializationException.

@@ -42,7 +42,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
             url.AhrefsBacklinks      = (int?)result.metrics.backlinks;
             url.AhrefsRefPages       = (int?)result.metrics.refpages;
             url.AhrefsPages          = (int?)result.metrics.pages;
-            url.AhrefsSitewide       = (int?)result.metrics.text;
+            url.AhrefsText           = (int?)result.metrics.text;
             url.AhrefsImage          = (int?)result.metrics.image;
             url.AhrefsSitewide       = (int?)result.metrics.sitewide;
             url.AhrefsNotSitewide    = (int?)result.metrics.not_sitewide;

@@ -72,7 +72,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
             domain.AhrefsBacklinks = data.metrics.backlinks;
             domain.AhrefsRefPages = data.metrics.refpages;
             domain.AhrefsPages = data.metrics.pages;
-            domain.AhrefsSitewide = data.metrics.text;
+            domain.AhrefsText = data.metrics.text;
             domain.AhrefsImage = data.metrics.image;
             domain.AhrefsSitewide = data.metrics.sitewide;
             domain.AhrefsNotSitewide = data.metrics.not_sitewide;

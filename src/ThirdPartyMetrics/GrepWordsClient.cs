@@ -163,7 +163,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
             // Batches hold at most 5000 keywords. With 12000 distinct keywords, Fetch runs at 5000
             // and 10000 inside the loop and once more with the remaining 2000 below.
             var keywords = new List<string>(5000);
-            foreach (var keyword in _keywordsChecker.Keys)
+            foreach (var keyword in new List<string>(_keywordsChecker.Keys))
             {
                 if (Cancel)
                 {
@@ -171,9 +171,8 @@ namespace AltaRio.Core.ThirdPartyMetrics
                 }
 
                 keywords.Add(keyword);
-                // Fetch stores results back into _keywordsChecker while its Keys are being
-                // enumerated. Assigning an existing key counts as a modification, so the next
-                // MoveNext throws unless the service returns nothing for the batch.
+                // Fetch stores results back into _keywordsChecker, so the loop walks a copy of
+                // its keys.
                 if (keywords.Count % 5000 == 0)
                 {
                     Fetch(keywords, loc);

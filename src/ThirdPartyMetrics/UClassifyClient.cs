@@ -239,8 +239,8 @@ namespace AltaRio.Core.ThirdPartyMetrics
                 // Each score is parsed with the invariant culture and scaled by 100, so a returned
                 // 0.73 is stored as 73. Any missing field throws and the empty catch leaves both
                 // values unchanged.
-                url.UClassifyNegativeSentiment = (decimal)float.Parse(json.cls1.negative.Value.ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100;
-                url.UClassifyPositiveSentiment = (decimal)float.Parse(json.cls1.positive.Value.ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100;
+                url.UClassifyNegativeSentiment = (decimal)float.Parse(json.cls1.negative.Value.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture) * 100;
+                url.UClassifyPositiveSentiment = (decimal)float.Parse(json.cls1.positive.Value.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture) * 100;
             }
             catch { }
         }
@@ -257,8 +257,8 @@ namespace AltaRio.Core.ThirdPartyMetrics
                     return;
                 }
 
-                url.UClassifyMoodHappy = (decimal)float.Parse(json.cls1.happy.Value.ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100;
-                url.UClassifyMoodUpset = (decimal)float.Parse(json.cls1.upset.Value.ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100;
+                url.UClassifyMoodHappy = (decimal)float.Parse(json.cls1.happy.Value.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture) * 100;
+                url.UClassifyMoodUpset = (decimal)float.Parse(json.cls1.upset.Value.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture) * 100;
             }
             catch { }
         }
@@ -273,8 +273,8 @@ namespace AltaRio.Core.ThirdPartyMetrics
                     return;
                 }
 
-                url.UClassifyTonalityPersonal = (decimal)float.Parse(json.cls1.Personal.Value.ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100;
-                url.UClassifyTonalityCorporate = (decimal)float.Parse(json.cls1.Corporate.Value.ToString(), System.Globalization.CultureInfo.InvariantCulture) * 100;
+                url.UClassifyTonalityPersonal = (decimal)float.Parse(json.cls1.Personal.Value.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture) * 100;
+                url.UClassifyTonalityCorporate = (decimal)float.Parse(json.cls1.Corporate.Value.ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture) * 100;
             }
             catch { }
         }

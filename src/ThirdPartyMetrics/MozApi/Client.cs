@@ -9,7 +9,6 @@ using System.Text;
 using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using AltaRio.Core.LinkAnaylzer;
 using AltaRio.Core.ThirdPartyMetrics.MozApi.LinkMetrics;
 using AltaRio.Core.ThirdPartyMetrics.MozApi.UrlMetrics;
 

@@ -237,7 +237,7 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
         /// </summary>
         private MozResponse AddUrls(List<string> urls, bool isDomain = false)
         {
-            var payload = new MajesticRequest
+            var payload = new MozRequest
                           {
                               IsDomain = isDomain,
                               Urls = urls

@@ -1,0 +1,22 @@
+// Namespaces of this library that files import but take no type from: AltaRio.Core.Apis and
+// AltaRio.Core.DbEntities (AhrefsClient.4.cs), AltaRio.Core.ToolsAndSettings (PageSpeedClient.4.cs),
+// AltaRio.Core.PageSpeed.Entities and AltaRio.Core.MobilePageSpeed.Entities (FileBuilder.4.cs).
+namespace AltaRio.Core.Apis
+{
+}
+
+namespace AltaRio.Core.DbEntities
+{
+}
+
+namespace AltaRio.Core.ToolsAndSettings
+{
+}
+
+namespace AltaRio.Core.PageSpeed.Entities
+{
+}
+
+namespace AltaRio.Core.MobilePageSpeed.Entities
+{
+}
