@@ -3707,7 +3707,7 @@ namespace AltaRio.Core
         {
             if (IsCancelled || !_settings.CheckAnalytics) return;
 
-            _gac = new GoogleAnalyticsClient();
+            _gac = new GoogleAnalyticsClient(_settings.AnalyticsEmailAccount, _settings.AnalyticsCertificateFilePath);
 
             UpdateProcessCompleted("Google Analytics Data");
             UpdateUrlStatusMessage("Fetching data from Google Analytics");
@@ -3918,7 +3918,7 @@ namespace AltaRio.Core
 
             var originalThreads = _threadManager.MaxThreads;
             _threadManager.ResetMaxThreads(4);
-            _gwt = new GoogleWebmasterTools();
+            _gwt = new GoogleWebmasterTools(_settings.AnalyticsEmailAccount, _settings.AnalyticsCertificateFilePath);
 
             UpdateProcessCompleted("Google Search Analytics Data");
             UpdateUrlStatusMessage("Fetching data from Google Search Analytics");
