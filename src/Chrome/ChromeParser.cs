@@ -17,7 +17,7 @@ namespace AltaRio.Core.Chrome
     /// </summary>
     public class ChromeParser
     {
-        private Browser _browser;
+        private IBrowser _browser;
         private WebScraper webScraper = new WebScraper(0, null);
         public ChromeParser()
         {
@@ -81,7 +81,7 @@ namespace AltaRio.Core.Chrome
                                 pageResponse.Headers.Add(header.Key, header.Value);
                         }
 
-                        pageResponse.StatusCode = e.Response.Status;
+                        pageResponse.HttpStatusCode = e.Response.Status;
                         // Only the first matching response may swap the URL, so one redirect hop
                         // is followed; a second redirect's target is never matched.
                         if (!originalUrlLoaded)
@@ -92,9 +92,6 @@ namespace AltaRio.Core.Chrome
                             if (responseStatus >= 300 && responseStatus < 400)
                                 absoluteUri = GetHeaderValue("location", e.Response.Headers);
                         }
-
-                        if (long.TryParse(GetHeaderValue("content-length", e.Response.Headers), out long size))
-                            pageResponse.PageSize = size;
 
                         string contentType = GetHeaderValue("content-type", e.Response.Headers);
                         if (!string.IsNullOrEmpty(contentType))
@@ -120,14 +117,14 @@ namespace AltaRio.Core.Chrome
                             pageResponse.Encoding = Encoding.UTF8;
                         }
 
-                        pageResponse.ResponseUri = new Uri(absoluteUri);
+                        pageResponse.Uri = new Uri(absoluteUri);
                     }
                 };
 
                 page.GoToAsync(absoluteUri).Wait();
-                // Extra fixed wait, in seconds, so scripts can finish before the HTML and
+                // Extra fixed wait, in milliseconds, so scripts can finish before the HTML and
                 // screenshots are taken; zero means none.
-                Thread.Sleep(settings.ScreenCaptureDelay * 1000);
+                Thread.Sleep(settings.ScreenCaptureRenderTimeout);
 
                 content = page.GetContentAsync().Result;
                 response.Content = content;
@@ -136,14 +133,14 @@ namespace AltaRio.Core.Chrome
                     // Reference comparison: only the shared Unicode and UTF8 instances match, so
                     // any other charset uses Encoding.Default rather than its declared encoding.
                     if (response.Encoding == Encoding.Unicode)
-                        response.ContentBytes = Encoding.Unicode.GetBytes(content);
+                        response.Bytes = Encoding.Unicode.GetBytes(content);
                     else if (response.Encoding == Encoding.UTF8)
-                        response.ContentBytes = Encoding.UTF8.GetBytes(content);
+                        response.Bytes = Encoding.UTF8.GetBytes(content);
                     else
-                        response.ContentBytes = Encoding.Default.GetBytes(content);
+                        response.Bytes = Encoding.Default.GetBytes(content);
                 }
 
-                if (settings.SaveScreenCaptures)
+                if (settings.ScreenCapture)
                     CaptureImages(page, url, settings, imageFolder);
 
                 // An empty or whitespace page yields an empty CQ instead of parsing nothing.
@@ -187,7 +184,7 @@ namespace AltaRio.Core.Chrome
                 page.SetUserAgentAsync(settings.UserAgent).Wait();
 
                 page.GoToAsync(url.Uri.AbsoluteUri).Wait();
-                Thread.Sleep(settings.ScreenCaptureDelay * 1000);
+                Thread.Sleep(settings.ScreenCaptureRenderTimeout);
 
                 CaptureImages(page, url, settings, imageFolder);
             }
@@ -202,23 +199,23 @@ namespace AltaRio.Core.Chrome
         /// Takes one PNG per enabled resolution; FILENAME in the path becomes "width_height", or
         /// "width_full" in full-page mode.
         /// </summary>
-        private void CaptureImages(Page page, Url url, DataCollectorSettings settings, string imageFolder)
+        private void CaptureImages(IPage page, Url url, DataCollectorSettings settings, string imageFolder)
         {
             var fileResult = CreateFilePathAndDirectory(url, settings, imageFolder);
             var filePath = string.Format("{0}", Path.Combine(fileResult.Folder, fileResult.File));
             // Records the folder on the Url so callers can find its images.
-            url.ScreenCaptureFolder = fileResult.Folder;
+            url.ScreenCapturePath = fileResult.Folder;
             ScreenshotOptions screenshotOptions = new ScreenshotOptions();
             screenshotOptions.Type = ScreenshotType.Png;
             foreach (var screenCaptureResolution in settings.ScreenCaptureResolutions)
             {
-                if (screenCaptureResolution.Enabled)
+                if (screenCaptureResolution.Active)
                 {
                     var viewPortOptions = new ViewPortOptions();
                     viewPortOptions.Width = screenCaptureResolution.Width;
                     viewPortOptions.Height = screenCaptureResolution.Height;
                     page.SetViewportAsync(viewPortOptions).Wait();
-                    if (settings.ScreenCaptureFullPage)
+                    if (settings.ScreenCaptureEntirePage)
                     {
                         // Full-page height comes from the body's box; a page without a body
                         // element makes this throw.
@@ -252,7 +249,7 @@ namespace AltaRio.Core.Chrome
 
             var pageFilename = string.Empty;
             var originalUri = url.Uri.AbsoluteUri;
-            if (settings.SeperateImagesForSessions)
+            if (settings.ScreenCaptureDirectoryPerDomain)
                 originalUri = url.Uri.PathAndQuery;
 
             pageFilename = originalUri
@@ -266,9 +263,9 @@ namespace AltaRio.Core.Chrome
             pageFilename = pageFilename.Trim('_');
 
             var newImageFolder = imageFolder;
-            if (settings.SeperateImagesForSessions)
+            if (settings.ScreenCaptureDirectoryPerDomain)
             {
-                var folderName = url.DomainHost.Replace(".", "_");
+                var folderName = url.Domain.Replace(".", "_");
                 //replace not allowed directory characters
                 newImageFolder = Path.GetInvalidFileNameChars().Aggregate(folderName, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_"));
                 newImageFolder = Path.GetInvalidPathChars().Aggregate(newImageFolder, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_"));
@@ -278,7 +275,7 @@ namespace AltaRio.Core.Chrome
                 if (!Directory.Exists(newImageFolder))
                     Directory.CreateDirectory(newImageFolder);
             }
-            if (settings.SeperateImagesPerPage)
+            if (settings.ScreenCaptureDirectoryPerUrl)
             {
                 // Per-page folders are named after the page, and the file name repeats inside
                 // unless replaced below.

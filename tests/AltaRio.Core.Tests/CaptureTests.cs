@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using AltaRio.Core.Phantom;
+using Xunit;
+
+namespace AltaRio.Core.Tests
+{
+    public class CaptureTests
+    {
+        private const string TallPage = "<html><body style='margin:0'><div style='height:2000px;background:#c33'>tall</div></body></html>";
+
+        [Fact]
+        public void TakesAFixedSizeAndAWholePageCaptureOfAServedPage()
+        {
+            var folder = Path.Combine(AppFolder.Root, "captures");
+            Directory.CreateDirectory(folder);
+            using (var server = new Loopback(req => Reply.Text(TallPage)))
+            {
+                var service = new CaptureService();
+                var fixedPath = Path.Combine(folder, "page_640_480.png");
+                var fullPath = Path.Combine(folder, "page_640_full.png");
+
+                service.TakeScreenShot(server.BaseUrl + "page", fixedPath, 640, 480, 100);
+                service.TakeScreenShot(server.BaseUrl + "page", fullPath, 640, 0, 0);
+
+                Assert.Equal(Tuple.Create(640, 480), PngSize(fixedPath));
+                var full = PngSize(fullPath);
+                Assert.Equal(640, full.Item1);
+                Assert.True(full.Item2 >= 2000, "whole page height " + full.Item2);
+                Assert.Equal(2, server.Requests.FindAll(r => r.Url.AbsolutePath == "/page").Count);
+            }
+        }
+
+        [Fact]
+        public void AnUnreachablePageThrows()
+        {
+            var service = new CaptureService();
+            Assert.ThrowsAny<Exception>(() => service.TakeScreenShot("http://127.0.0.1:1/", Path.Combine(AppFolder.Root, "none.png"), 320, 200, 0));
+        }
+
+        /// <summary>Width and height from the PNG's IHDR chunk (bytes 16-23, big-endian).</summary>
+        private static Tuple<int, int> PngSize(string path)
+        {
+            var bytes = File.ReadAllBytes(path);
+            Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, new[] { bytes[0], bytes[1], bytes[2], bytes[3] });
+            Func<int, int> at = i => (bytes[i] << 24) | (bytes[i + 1] << 16) | (bytes[i + 2] << 8) | bytes[i + 3];
+            return Tuple.Create(at(16), at(20));
+        }
+    }
+}
