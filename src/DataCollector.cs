@@ -2513,9 +2513,9 @@ namespace AltaRio.Core
 
                 if (domains.Count % 500 == 0)
                 {
-                    // The batch list is cleared right after being queued, and the worker is given
-                    // the same list object.
-                    CheckMalwareForBatchOfDomains(domains, count);
+                    // The batch list is cleared right after being queued, so the worker is given
+                    // its own copy.
+                    CheckMalwareForBatchOfDomains(domains.ToList(), count);
                     UpdateDomainStatusMessage($"Google Malware check completed {count} of {_domains.Count} - Sleeping for 10 seconds");
                     Thread.Sleep(10000);
                     domains.Clear();
@@ -2524,7 +2524,7 @@ namespace AltaRio.Core
 
             if (domains.Count > 0)
             {
-                CheckMalwareForBatchOfDomains(domains, count);
+                CheckMalwareForBatchOfDomains(domains.ToList(), count);
                 domains.Clear();
             }
 
