@@ -2522,9 +2522,9 @@ namespace AltaRio.Core
 
                 if (domains.Count % 500 == 0)
                 {
-                    // The batch list is cleared right after being queued, and the worker is given
-                    // the same list object.
-                    CheckMalwareForBatchOfDomains(domains, count);
+                    // The batch list is cleared right after being queued, so the worker is given
+                    // its own copy.
+                    CheckMalwareForBatchOfDomains(domains.ToList(), count);
                     UpdateDomainStatusMessage($"Google Malware check completed {count} of {_domains.Count} - Sleeping for 10 seconds");
                     Thread.Sleep(10000);
                     domains.Clear();
@@ -2533,7 +2533,7 @@ namespace AltaRio.Core
 
             if (domains.Count > 0)
             {
-                CheckMalwareForBatchOfDomains(domains, count);
+                CheckMalwareForBatchOfDomains(domains.ToList(), count);
                 domains.Clear();
             }
 
@@ -3716,7 +3716,7 @@ namespace AltaRio.Core
         {
             if (IsCancelled || !_settings.CheckAnalytics) return;
 
-            _gac = new GoogleAnalyticsClient();
+            _gac = new GoogleAnalyticsClient(_settings.AnalyticsEmailAccount, _settings.AnalyticsCertificateFilePath);
 
             UpdateProcessCompleted("Google Analytics Data");
             UpdateUrlStatusMessage("Fetching data from Google Analytics");
@@ -3927,7 +3927,7 @@ namespace AltaRio.Core
 
             var originalThreads = _threadManager.MaxThreads;
             _threadManager.ResetMaxThreads(4);
-            _gwt = new GoogleWebmasterTools();
+            _gwt = new GoogleWebmasterTools(_settings.AnalyticsEmailAccount, _settings.AnalyticsCertificateFilePath);
 
             UpdateProcessCompleted("Google Search Analytics Data");
             UpdateUrlStatusMessage("Fetching data from Google Search Analytics");
