@@ -1,6 +1,8 @@
 // Namespaces of this library that files import but take no type from: AltaRio.Core.Apis and
 // AltaRio.Core.DbEntities (AhrefsClient.4.cs), AltaRio.Core.ToolsAndSettings (PageSpeedClient.4.cs),
-// AltaRio.Core.PageSpeed.Entities and AltaRio.Core.MobilePageSpeed.Entities (FileBuilder.4.cs).
+// AltaRio.Core.PageSpeed.Entities and AltaRio.Core.MobilePageSpeed.Entities (FileBuilder.4.cs),
+// AltaRio.Core.Google.Client(.Analytics, .SearchConsole), AltaRio.Core.External and
+// AltaRio.Core.Versioning (FileBuilder.6.cs).
 namespace AltaRio.Core.Apis
 {
 }
@@ -18,5 +20,21 @@ namespace AltaRio.Core.PageSpeed.Entities
 }
 
 namespace AltaRio.Core.MobilePageSpeed.Entities
+{
+}
+
+namespace AltaRio.Core.Google.Client.Analytics
+{
+}
+
+namespace AltaRio.Core.Google.Client.SearchConsole
+{
+}
+
+namespace AltaRio.Core.External
+{
+}
+
+namespace AltaRio.Core.Versioning
 {
 }

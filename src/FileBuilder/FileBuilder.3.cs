@@ -14,12 +14,6 @@ namespace AltaRio.Core.FileBuilder
 
     internal partial class FileBuilder
     {
-        /// <summary>
-        /// Static, so the row position is shared by every build in the process.
-        /// </summary>
-        private static int _rowIndex;
-        private static int _columnIndex;
-
         private static string SaveFileSafely(string saveFilePath, XlsFile xls, License license, bool isRetry = false)
         {
             try

@@ -46,7 +46,7 @@ namespace AltaRio.Core.FileBuilder
                 // Tld is stored with its leading dot, which is removed for display. For example
                 // ".co.uk" is shown as "co.uk". The domain-history block further down compares
                 // against the dotted form, so Tld itself must keep the dot.
-                AddColumn(xls, domain.Tld.TrimStart(new char[] { '.' }));
+                AddColumn(xls, domain.Tld?.TrimStart(new char[] { '.' }));
                 AddColumn(xls, url.Uri.Scheme);
                 // These seven cells appear only when IP checks are on. A null sharing count is
                 // written as 0 rather than left blank.
@@ -208,12 +208,10 @@ namespace AltaRio.Core.FileBuilder
                     {
                         AddColumn(xls, "Not Checked - Over Max URLs Per Domain");
                         AddColumn(xls, "");
-                        AddColumn(xls, "");
                     }
                     else if (!domain.GoogleIndexedStarted.HasValue)
                     {
                         AddColumn(xls, "Not Checked");
-                        AddColumn(xls, "");
                         AddColumn(xls, "");
                     }
                     else
@@ -241,12 +239,10 @@ namespace AltaRio.Core.FileBuilder
                     {
                         AddColumn(xls, "Not Checked - Over Max URLs Per Domain");
                         AddColumn(xls, "");
-                        AddColumn(xls, "");
                     }
                     else if (!url.GoogleIndexedStarted.HasValue)
                     {
                         AddColumn(xls, "Not Checked");
-                        AddColumn(xls, "");
                         AddColumn(xls, "");
                     }
                     else
@@ -536,7 +532,7 @@ namespace AltaRio.Core.FileBuilder
                         // A non-HTML content type is tested first, so it wins over a failed or
                         // skipped download. A 200 response that is HTML but has no matching link
                         // reaches the final branch and reads "Not Found".
-                        if (url.ContentType.IndexOf("html", StringComparison.OrdinalIgnoreCase) == -1)
+                        if (url.ContentType?.IndexOf("html", StringComparison.OrdinalIgnoreCase) == -1)
                         {
                             if (buildStats)
                             {
@@ -1209,7 +1205,7 @@ namespace AltaRio.Core.FileBuilder
                 if (settings.UrlCheckMobilePageSpeed)
                 {
                     AddColumn(xls, "Mobile");
-                    if (url.MobileReadyPageSpeedFailed)
+                    if (url.MobilePageSpeedFailed)
                     {
                         AddColumn(xls, "Check Failed");
                         AddColumn(xls, "");

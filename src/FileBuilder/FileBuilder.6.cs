@@ -109,8 +109,6 @@ namespace AltaRio.Core.FileBuilder
             keywords.Add(new KeywordOpportunity() { Keyword = keyword, Ams = ams, Ctr = ctr, Cpc = cpc, Cmp = cmp, Impressions = impressions, Clicks = clicks, Position = position, Location = location, Url = url });
         }
 
-        private static int _rowIndex;
-        private static int _columnIndex;
         private static void NewRow()
         {
             _rowIndex += 1;
@@ -311,9 +309,9 @@ namespace AltaRio.Core.FileBuilder
             var analyticsFile = new Dictionary<string, Tuple<Domain, Url, Link>>();
 
             int urlColumn = IO.UrlFileExtracter.GetUrlColumn(prependingFile);
-            // Row 0 is the CSV header row, so data rows start at index 1; when a title line was
-            // skipped, lengthReducation also drops the last parsed row from the loop.
-            for (int i = 1; i < parsedCsvLines.Length - lengthReducation; i++)
+            // Row 0 is the CSV header row, so data rows start at index 1; a skipped title line is
+            // already out of lines, so every parsed row after the header is a data row.
+            for (int i = 1; i < parsedCsvLines.Length; i++)
             {
                 var csvLine = parsedCsvLines[i];
                 var url = csvLine[urlColumn];
@@ -357,7 +355,7 @@ namespace AltaRio.Core.FileBuilder
             // them, so its headers continue on the same row to the right of the imported columns.
             CreateHeader(settings, xls, justHttpStatus, disavowClient);
             _rowIndex = 1;
-            for (int analyticsLineIndex = 1; analyticsLineIndex < parsedCsvLines.Length - lengthReducation; analyticsLineIndex++)
+            for (int analyticsLineIndex = 1; analyticsLineIndex < parsedCsvLines.Length; analyticsLineIndex++)
             {
                 _rowIndex += 1;
                 _columnIndex = 1;
