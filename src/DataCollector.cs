@@ -73,7 +73,7 @@ namespace AltaRio.Core
 
         public Action<string, decimal> UpdateProgress;
         public Action<string, decimal> UpdateCurrentProgress;
-        public Action Started;
+        public System.Action Started;
         public Action<List<Domain>> Finished;
         private LicenseType _licenseType = LicenseType.Solo;
         private IStrings _strings;
