@@ -40,7 +40,7 @@ namespace AltaRio.Example
 
             Console.WriteLine("Finished with " + (result?.Count ?? 0) + " domains");
             if (result == null || result.Count == 0)
-                return 1;
+                return 0;
 
             var reportPath = collector.BuildAndSaveFile(Path.Combine(settings.SaveFilePath, "report.xlsx"), urls, null);
             Console.WriteLine("Report saved to " + reportPath);
