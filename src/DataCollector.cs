@@ -894,9 +894,9 @@ namespace AltaRio.Core
                         continue;
                     }
                     // The per-domain counter is guarded by _processCountLocker and set back to
-                    // zero by ResetUrls between steps. Once a domain reaches the cap, later URLs are marked
-                    // Skipped, and every later step leaves them out without checking the count
-                    // again.
+                    // zero by ResetUrls between steps. Once a domain reaches the cap, later URLs
+                    // are marked Skipped, and every later step leaves them out without checking
+                    // the count again.
                     lock (_processCountLocker)
                     {
                         if (url.ParentDomain.ProcessedUrlCount >= _settings.MaximumUrlsPerDomain)

@@ -67,8 +67,7 @@ namespace AltaRio.Core.LinkAnaylzer
 
             // Ignore internal linking
             // Happens with forum sites where users share links to their own pages
-            // Mended: the host must be the domain or end with "." plus it, as at DataCollector.cs:1046,
-            // so "notexample.com" is no longer internal to "example.com".
+            // The host is the domain itself or one of its subdomains, as at DataCollector.cs:1046.
             if (url.Uri.Host == urlBeingChecked || url.Uri.Host.EndsWith("." + urlBeingChecked))
             {
                 link.ScoreReason = "Internal link";

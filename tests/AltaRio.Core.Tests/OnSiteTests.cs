@@ -12,28 +12,10 @@ namespace AltaRio.Core.Tests
 {
     public class OnSiteTests
     {
-        /// <summary>The string table with only the site-type rules set.</summary>
-        private sealed class Strings : IStrings
-        {
-            public string SiteTypes { get; set; }
-            public string MK => "";
-            public string MUrl => "";
-            public string FacebookUrlFormat => "";
-            public string TwitterUrlFormat => "";
-            public string PinterestUrlFormat => "";
-            public string LinkedInUrlFormat => "";
-            public string GooglePlusUrlFormat => "";
-            public string RedditUrlFormat => "";
-            public string DeliciousUrlFormat => "";
-            public string StumbleUrlFormat => "";
-            public string AvailableWhoisTlds => "";
-            public string Tlds => "";
-        }
-
         private static DataCollectorSettings Settings() => new DataCollectorSettings { ResponseTimeout = 5000, MaximumDownloadSize = 100 };
 
         private static SiteScraperCsQuery Scraper(DataCollectorSettings settings, string siteTypes = "") =>
-            new SiteScraperCsQuery(new Strings { SiteTypes = siteTypes }, new ProxyManager(false), settings, settings.ResponseTimeout);
+            new SiteScraperCsQuery(new TestStrings { SiteTypes = siteTypes }, new ProxyManager(false), settings, settings.ResponseTimeout);
 
         /// <summary>Downloads a served page as DataCollector does, for a Url of a Domain.</summary>
         private static Fetched Page(SiteScraperCsQuery scraper, string address)

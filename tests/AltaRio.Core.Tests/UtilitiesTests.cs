@@ -70,23 +70,6 @@ namespace AltaRio.Core.Tests
             }
         }
 
-        private sealed class WhoisStrings : IStrings
-        {
-            public string MK => "";
-            public string MUrl => "";
-            public string FacebookUrlFormat => "";
-            public string TwitterUrlFormat => "";
-            public string PinterestUrlFormat => "";
-            public string LinkedInUrlFormat => "";
-            public string GooglePlusUrlFormat => "";
-            public string RedditUrlFormat => "";
-            public string DeliciousUrlFormat => "";
-            public string StumbleUrlFormat => "";
-            public string AvailableWhoisTlds => ".com,.net";
-            public string Tlds => "";
-            public string SiteTypes => "";
-        }
-
         private const string WhoisReply =
             "<body><whois_record>\nDomain Name: \"EXAMPLE.COM\"\nRegistrant Email: owner@example.com\nTech Email: tech@example.com, owner@example.com\n</whois_record>" +
             "<domain><registered>YES</registered><name>example.com</name><contact_email></contact_email><contact_person>Ann Lee</contact_person>" +
@@ -97,7 +80,7 @@ namespace AltaRio.Core.Tests
         {
             using (var server = new Loopback(r => Reply.Text(r.Url.AbsolutePath.EndsWith("/bad.net") ? "<body><error>Wrong key</error></body>" : WhoisReply, "text/xml")).Route("whois.my-addr.com"))
             {
-                var lookup = new WhoisLookup("key-1", new WhoisStrings());
+                var lookup = new WhoisLookup("key-1", new TestStrings { AvailableWhoisTlds = ".com,.net" });
                 var domain = new Domain { Host = "www.example.com" };
                 lookup.Lookup(domain);
 
