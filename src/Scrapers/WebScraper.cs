@@ -57,7 +57,7 @@ namespace AltaRio.Core.Scrapers
         /// </summary>
         public dynamic GetJson(string url, bool getIpAddress, Proxy proxy, bool allowAutoRedirect, int maxDownloadSize, string referer = null)
         {
-            var response = Send("GET", url, getIpAddress, proxy, allowAutoRedirect, maxDownloadSize, "application/json", referer, null);
+            var response = Send("GET", url, getIpAddress, proxy, allowAutoRedirect, maxDownloadSize, "application/json, text/javascript, */*", referer, null);
             return string.IsNullOrEmpty(response.Content) ? null : JsonConvert.DeserializeObject(response.Content);
         }
 
