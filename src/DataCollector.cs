@@ -1145,8 +1145,8 @@ namespace AltaRio.Core
 
                             if (_settings.SiteType || _settings.CheckLinkStatus)
                             {
-                                // Site type is detected once for each domain unless it is still
-                                // HTML. After that, each URL is checked once.
+                                // Site type is detected for each domain until it is found to be
+                                // other than a plain website. Each URL is checked once.
                                 if (!domain.SiteType.HasValue || domain.SiteType.Value == SiteTypeEnum.Website)
                                 {
                                     if (!url.SiteType.HasValue)

@@ -9,12 +9,18 @@ namespace AltaRio.Core
     /// <summary>
     /// The shared text values. Tlds and AvailableWhoisTlds are made from the embedded public suffix
     /// list as comma lists of dotted suffixes (".com,.co.uk,..."), the form DisavowClient and
-    /// WhoisLookup test hosts against with EndsWith. Members no code reads stay empty.
+    /// WhoisLookup test hosts against with EndsWith. SiteTypes is an embedded rule table. Members no
+    /// code reads stay empty.
     /// </summary>
     public class StringsValues : IStrings
     {
         private static readonly Lazy<string> TldList = new Lazy<string>(() =>
             string.Join(",", Rules(false).Where(r => !r.StartsWith("*") && !r.StartsWith("!")).Select(r => "." + r)));
+        private static readonly Lazy<string> SiteTypeRules = new Lazy<string>(() =>
+        {
+            using (var reader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("AltaRio.Core.Resources.site-types.json")))
+                return reader.ReadToEnd();
+        });
         private static readonly Lazy<string> WhoisTldList = new Lazy<string>(() =>
             string.Join(",", Rules(true).Select(r => "." + r.Split('.').Last()).Distinct()));
 
@@ -54,7 +60,12 @@ namespace AltaRio.Core
         /// </summary>
         public string Tlds => TldList.Value;
 
-        public string SiteTypes => string.Empty;
+        /// <summary>
+        /// The site-type rules SiteScraperCsQuery reads, from the embedded site-types.json: the
+        /// generator values, script and style paths and page markers that common blog, forum, wiki,
+        /// shop, gallery, video, directory and press-release sites show. The first match wins.
+        /// </summary>
+        public string SiteTypes => SiteTypeRules.Value;
 
         /// <summary>
         /// The rules of the list, without its comments.

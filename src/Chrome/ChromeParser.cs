@@ -25,12 +25,17 @@ namespace AltaRio.Core.Chrome
         }
         public void Start()
         {
-            // Chrome is expected in a chrome-win folder beside this assembly, not on the system
-            // path.
+            // Chrome is expected in a chrome-win folder beside this assembly; without one, the
+            // chromium that CaptureService launches is used.
             var appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string chromePath = Path.Combine(appPath, "chrome-win", "chrome.exe");
 
             LaunchOptions launchOptions = new LaunchOptions();
+            if (!File.Exists(chromePath))
+            {
+                chromePath = Phantom.CaptureService.ChromiumPath;
+                launchOptions.Args = Phantom.CaptureService.ChromiumArgs;
+            }
 
             launchOptions.Headless = true;
             launchOptions.ExecutablePath = chromePath;

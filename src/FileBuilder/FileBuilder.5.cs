@@ -26,8 +26,8 @@ namespace AltaRio.Core.FileBuilder
             {
                 Uri uri = url.Uri;
                 // The statistics counters are touched only on the pass where buildStats is set.
-                // Each URL is counted exactly once, as either profiled or skipped.
-                if (buildStats)
+                // Each URL is counted exactly once, on its first row, as either profiled or skipped.
+                if (buildStats && (link == null || url.LinksFound.IndexOf(link) == 0))
                 {
                     if (url.Skipped)
                     {

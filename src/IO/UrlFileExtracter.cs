@@ -46,10 +46,6 @@ namespace AltaRio.Core.IO
                     var delimiter = DetectDelimiter(filePath, 2, new List<char> { ',', '\t', ';', '|', '#' });
                     using (var fileReader = new StreamReader(filePath, Encoding.Default))
                     {
-                        // Checked, not a fault: nothing is read yet, so this is the Default given
-                        // above, but only as the fallback. The CSV reader's own StreamReader takes a
-                        // byte-order mark's encoding (UTF-8, UTF-16), which is what was meant;
-                        // GetEncoding would give ASCII to files without a mark, so it stays unused.
                         var encoding = fileReader.CurrentEncoding;
 
                         using (var csv = new CsvReader(fileReader.BaseStream, false, encoding, delimiter))
@@ -135,10 +131,10 @@ namespace AltaRio.Core.IO
                                             }
                                         }
 
-                                        // Reading of this file ends here even when a column was
-                                        // just found. A file with no column after its first row
-                                        // adds nothing.
-                                        break;
+                                        // A file with no column after its first row adds
+                                        // nothing. Otherwise this row is read as an address.
+                                        if (urlColumn == -1)
+                                            break;
                                     }
 
                                     var item = csv[urlColumn];

@@ -55,9 +55,7 @@ namespace AltaRio.Core.LinkAnaylzer
                     
                     var domain = r.Replace("domain:", string.Empty).Trim().TrimEnd('/');
                     var match = string.Empty;
-                    // Takes the alphabetically first configured suffix the domain ends with, not
-                    // the longest.
-                    foreach (var tld in _tlds.OrderBy(t => t).Where(domain.EndsWith))
+                    foreach (var tld in _tlds.OrderByDescending(t => t.Length).Where(domain.EndsWith))
                     {
                         match = tld;
                         break;

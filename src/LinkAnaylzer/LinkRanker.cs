@@ -67,7 +67,7 @@ namespace AltaRio.Core.LinkAnaylzer
 
             // Ignore internal linking
             // Happens with forum sites where users share links to their own pages
-            // The host is the domain itself or one of its subdomains, as at DataCollector.cs:1046.
+            // The host is the domain itself or one of its subdomains.
             if (url.Uri.Host == urlBeingChecked || url.Uri.Host.EndsWith("." + urlBeingChecked))
             {
                 link.ScoreReason = "Internal link";
@@ -131,9 +131,7 @@ namespace AltaRio.Core.LinkAnaylzer
 
                     break;
                 default:
-                    // Review leaves ScoreReason as it was, which may be empty or a value from an
-                    // earlier run. The final check only fills it in when it is empty or Score is
-                    // 0.
+                    link.ScoreReason = string.Empty;
                     link.Score = LinkScore.Review;
                     break;
             }

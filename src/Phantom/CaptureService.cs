@@ -12,7 +12,13 @@ namespace AltaRio.Core.Phantom
     /// </summary>
     public class CaptureService
     {
-        private const string ChromiumPath = "/usr/bin/chromium";
+        internal const string ChromiumPath = "/usr/bin/chromium";
+
+        internal static readonly string[] ChromiumArgs =
+        {
+            "--no-sandbox", "--disable-gpu", "--disable-quic", "--no-first-run", "--disable-background-networking",
+            "--disable-component-update", "--disable-sync"
+        };
 
         /// <summary>
         /// Loads url in a window width x height pixels, waits renderTimeout milliseconds after
@@ -34,11 +40,7 @@ namespace AltaRio.Core.Phantom
                 ExecutablePath = ChromiumPath,
                 Headless = true,
                 UserDataDir = profile,
-                Args = new[]
-                {
-                    "--no-sandbox", "--disable-gpu", "--disable-quic", "--no-first-run", "--disable-background-networking",
-                    "--disable-component-update", "--disable-sync"
-                }
+                Args = ChromiumArgs
             };
             try
             {

@@ -7,6 +7,19 @@ using HtmlAgilityPack;
 
 namespace AltaRio.Core.Scrapers
 {
+    /// <summary>
+    /// Number is not read by CustomScraper; the item's list position decides which value slot it
+    /// fills.
+    /// </summary>
+    public class CustomScrapeItem
+    {
+        public int Number { get; set; }
+        public CustomScrapeType ScrapeType { get; set; }
+        public CustomScrapeValueType ScrapeValueType { get; set; }
+        public string Lookup { get; set; }
+        public string Attribute { get; set; }
+    }
+
     public class CustomScraper
     {
         private readonly List<CustomScrapeItem> _customScrapeItems;

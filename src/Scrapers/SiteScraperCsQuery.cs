@@ -20,11 +20,12 @@ namespace AltaRio.Core.Scrapers
     public class SiteScraperCsQuery
     {
         private static readonly Regex EmailRegex = new Regex(@"[A-Za-z0-9._+\-]+@(?:[A-Za-z0-9\-]+\.)+[A-Za-z]{2,}", RegexOptions.Compiled);
+        private static readonly Regex FileEnding = new Regex(@"\.(png|jpe?g|gif|svg|webp|bmp|ico|css|js)$", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         /// <summary>
-        /// Share and follow buttons point at the network, not at a profile.
+        /// Share and follow buttons, and video links, point at the network, not at a profile.
         /// </summary>
-        private static readonly Regex ShareRegex = new Regex(@"^/(share|sharer|intent|dialog|pin/create|shareArticle)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex ShareRegex = new Regex(@"^/(share|sharer|intent|dialog|pin/create|shareArticle|(watch|embed|shorts|playlist)\b)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         private static readonly string[] VideoHosts = { "youtube.com", "youtube-nocookie.com", "youtu.be", "vimeo.com", "dailymotion.com" };
 
@@ -331,7 +332,7 @@ namespace AltaRio.Core.Scrapers
         /// The distinct e-mail addresses in a page, ';'-separated. Pages hide addresses from
         /// harvesters as HTML entities (info&amp;#64;example.com) or %-escapes, often in mailto:
         /// links; both are undone first, the %-escapes in the page's encoding (UTF-8 when null).
-        /// A '+' is kept, as addresses may hold one.
+        /// A '+' is kept, as addresses may hold one. File names such as logo@2x.png are left out.
         /// </summary>
         public static string ExtractEmailAndDecode(string html, Encoding encoding)
         {
@@ -339,7 +340,7 @@ namespace AltaRio.Core.Scrapers
                 return string.Empty;
 
             var text = HttpUtility.UrlDecode(HttpUtility.HtmlDecode(html).Replace("+", "%2B"), encoding ?? Encoding.UTF8);
-            return string.Join(";", EmailRegex.Matches(text).Cast<Match>().Select(match => match.Value).Distinct(StringComparer.OrdinalIgnoreCase));
+            return string.Join(";", EmailRegex.Matches(text).Cast<Match>().Select(match => match.Value).Where(value => !FileEnding.IsMatch(value)).Distinct(StringComparer.OrdinalIgnoreCase));
         }
 
         private static HttpStatusCode Status(HttpWebResponse response, out string location, out string contentType)

@@ -23,16 +23,16 @@ namespace AltaRio.Core.ThirdPartyMetrics
         }
 
         /// <summary>
-        /// Returns false only when the subscription query explicitly reports zero rows left; a null
-        /// response or a missing info object counts as a pass. The host argument is not used, so
-        /// the quota check always targets the fixed domain in TestUrl.
+        /// Returns false when the subscription query reports zero rows left or answers without an
+        /// info object (the error form); a null response counts as a pass. The host argument is not
+        /// used, so the quota check always targets the fixed domain in TestUrl.
         /// </summary>
         public bool Test(string host, out string error)
         {
             dynamic stats = Get(string.Format(TestUrl, _accessToken));
 
             error = string.Empty;
-            if (stats != null && stats.info != null && stats.info.rows_left == 0)
+            if (stats != null && (stats.info == null || stats.info.rows_left == 0))
             {
                 // The stats null check here repeats the outer condition. When no error text is
                 // present, error stays empty even though the result is false.
@@ -50,7 +50,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
             dynamic stats = Get(string.Format(TestUrl, _accessToken));
 
             error = string.Empty;
-            if (stats != null && stats.info != null && stats.info.rows_left == 0)
+            if (stats != null && (stats.info == null || stats.info.rows_left == 0))
             {
                 if (stats != null && stats.error != null)
                     error = (string)stats.error;
@@ -58,8 +58,8 @@ namespace AltaRio.Core.ThirdPartyMetrics
                 return "0";
             }
 
-            // Reached with a null stats or info when Get returns nothing, so the dynamic access
-            // throws instead of returning "0".
+            // Reached with a null stats when Get returns nothing, so the dynamic access throws
+            // instead of returning "0".
             return (string) stats.info.rows_left;
         }
     }

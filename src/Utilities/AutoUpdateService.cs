@@ -42,8 +42,8 @@ namespace AltaRio.Core.Utilities
 
                 dynamic result = JToken.Parse(jsonResult);
                 var actualVersion = System.Reflection.Assembly.GetAssembly(typeof (AutoUpdateService)).GetName().Version;
-                // update.version is major * 100 + minor, so 3.12 (312) is newer than 3.2 (302).
-                int av = actualVersion.Major * 100 + actualVersion.Minor;
+                int av;
+                int.TryParse(string.Format("{0}{1}", actualVersion.Major, actualVersion.Minor), out av);
 
                 int uv = result.update.version;
                 

@@ -12,12 +12,7 @@ namespace CsQuery
 {
     public enum NodeType
     {
-        ELEMENT_NODE = 1,
-        TEXT_NODE = 3,
-        COMMENT_NODE = 8,
-        DOCUMENT_NODE = 9,
-        DOCUMENT_TYPE_NODE = 10,
-        DOCUMENT_FRAGMENT_NODE = 11
+        TEXT_NODE = 3
     }
 
     public interface IDomNode

@@ -15,7 +15,6 @@ namespace FlexCel.Core
     [Flags]
     public enum TPrintOptions
     {
-        None = 0,
         /// <summary>Set: portrait; clear: landscape.</summary>
         Orientation = 1,
         /// <summary>Set: the printer-specific settings (paper, scale, copies) are not valid and defaults apply.</summary>

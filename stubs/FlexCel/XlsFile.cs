@@ -45,7 +45,6 @@ namespace FlexCel.XlsAdapter
         /// <summary>The sheet that every other call acts on.</summary>
         public int ActiveSheet
         {
-            get { return _activeSheet; }
             set
             {
                 if (value < 1 || value > SheetCount)
@@ -56,7 +55,6 @@ namespace FlexCel.XlsAdapter
 
         public string SheetName
         {
-            get { return Sheet.Name; }
             set { Sheet.Name = value; }
         }
 
@@ -77,14 +75,6 @@ namespace FlexCel.XlsAdapter
         /// <summary>The active sheet's print settings; only the orientation is kept by ClosedXML.</summary>
         public TPrintOptions PrintOptions
         {
-            get
-            {
-                // ClosedXML keeps no printer-specific settings, so NoPls always reads as set.
-                var orientation = Sheet.PageSetup.PageOrientation == XLPageOrientation.Landscape
-                    ? TPrintOptions.None
-                    : TPrintOptions.Orientation;
-                return orientation | TPrintOptions.NoPls;
-            }
             set
             {
                 Sheet.PageSetup.PageOrientation = (value & TPrintOptions.Orientation) != 0

@@ -36,24 +36,20 @@ namespace Heijden.DNS
         private string _dnsServer;
         private LookupClient _client;
 
-        public bool Recursion { get => _settings.Recursion; set { _settings.Recursion = value; _client = null; } }
+        public bool Recursion { set { _settings.Recursion = value; _client = null; } }
 
-        public bool UseCache { get => _settings.UseCache; set { _settings.UseCache = value; _client = null; } }
+        public bool UseCache { set { _settings.UseCache = value; _client = null; } }
 
         /// <summary>The server's IP address; queries go to its port 53.</summary>
-        public string DnsServer { get => _dnsServer; set { _dnsServer = value; _client = null; } }
+        public string DnsServer { set { _dnsServer = value; _client = null; } }
 
         /// <summary>Seconds to wait for each answer.</summary>
-        public int TimeOut { get => (int)_settings.Timeout.TotalSeconds; set { _settings.Timeout = TimeSpan.FromSeconds(value); _client = null; } }
+        public int TimeOut { set { _settings.Timeout = TimeSpan.FromSeconds(value); _client = null; } }
 
         /// <summary>Further tries after a timeout.</summary>
-        public int Retries { get => _settings.Retries; set { _settings.Retries = value; _client = null; } }
+        public int Retries { set { _settings.Retries = value; _client = null; } }
 
-        public TransportType TransportType
-        {
-            get => _settings.UseTcpOnly ? TransportType.Tcp : TransportType.Udp;
-            set { _settings.UseTcpOnly = value == TransportType.Tcp; _client = null; }
-        }
+        public TransportType TransportType { set { _settings.UseTcpOnly = value == TransportType.Tcp; _client = null; } }
 
         /// <summary>
         /// Sends one query. A DNS error code (such as a name that does not exist) gives a Response

@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using AltaRio.Core.Chrome;
 using AltaRio.Core.Phantom;
+using AltaRio.Core.Scrapers;
 using Xunit;
 
 namespace AltaRio.Core.Tests
@@ -32,10 +37,32 @@ namespace AltaRio.Core.Tests
         }
 
         [Fact]
-        public void AnUnreachablePageThrows()
+        public void ChromeParserRendersAPageAndCapturesIt()
         {
-            var service = new CaptureService();
-            Assert.ThrowsAny<Exception>(() => service.TakeScreenShot("http://127.0.0.1:1/", Path.Combine(AppFolder.Root, "none.png"), 320, 200, 0));
+            var folder = Path.Combine(AppFolder.Root, "chrome");
+            Directory.CreateDirectory(folder);
+            using (var server = new Loopback(req => Reply.Text(TallPage.Replace("tall", "<span id='x'></span><script>x.textContent = 'drawn'</script>"))))
+            {
+                var settings = new DataCollectorSettings
+                {
+                    UserAgent = "Test/1.0", ScreenCapture = true,
+                    ScreenCaptureResolutions = new List<ScreenCaptureResolution> { new ScreenCaptureResolution { Active = true, Width = 320, Height = 200 } }
+                };
+                var parser = new ChromeParser();
+                parser.Start();
+                try
+                {
+                    var dom = parser.DownloadDocument(new Url(server.BaseUrl + "page"), settings, folder, out var response);
+                    Assert.Equal("drawn", dom.Select("#x")[0].InnerText);
+                    Assert.Equal(HttpStatusCode.OK, response.HttpStatusCode);
+                    Assert.Equal("text/html", response.ContentType);
+                    Assert.Equal(Tuple.Create(320, 200), PngSize(Directory.GetFiles(folder, "127_0_0_1*_page_320_200.png").Single()));
+                }
+                finally
+                {
+                    parser.Close();
+                }
+            }
         }
 
         /// <summary>Width and height from the PNG's IHDR chunk (bytes 16-23, big-endian).</summary>

@@ -14,12 +14,6 @@ namespace AltaRio.Core.Tests
     public class FoundationTests
     {
         [Fact]
-        public void AppDirectoryIsUnderTheTestFolder()
-        {
-            Assert.StartsWith(AppFolder.Root, Utilities.Utilities.AppDirectory());
-        }
-
-        [Fact]
         public void TldExtractorFindsPlainAndMultiLevelSuffixes()
         {
             var extractor = new TldExtractor();

@@ -27,14 +27,16 @@ namespace AltaRio.Core.Tests
             // No header: the first cell starting with "http" marks the column; schemes are mended.
             var tsv = WriteFile("links.tsv", "Home\thttp://b.example.com/\nShop\twww.b.example.com/shop\nCdn\t//cdn.b.example.com/x\nBad\thttp:/c.example.com/\nNone\tnot-a-url\n");
             var txt = WriteFile("list.txt", "https://d.example.com/\nhttps://d.example.com/about\n");
+            // An unknown header word: the next row's "http" cell marks the column.
+            var other = WriteFile("other.csv", "Page,Comment\nhttps://e.example.com/,x\nhttps://e.example.com/b,y\n");
 
-            var urls = UrlFileExtracter.Extract(new List<string> { csv, tsv, txt }, new List<string> { "https://d.example.com/" });
+            var urls = UrlFileExtracter.Extract(new List<string> { csv, tsv, txt, other }, new List<string> { "https://d.example.com/" });
 
             Assert.Equal(new[]
             {
                 "https://d.example.com/", "https://a.example.com/one", "https://a.example.com/two",
                 "http://b.example.com/", "https://www.b.example.com/shop", "https://cdn.b.example.com/x", "http://c.example.com/",
-                "https://d.example.com/about"
+                "https://d.example.com/about", "https://e.example.com/", "https://e.example.com/b"
             }, urls);
         }
 
@@ -127,17 +129,17 @@ namespace AltaRio.Core.Tests
         [Fact]
         public void DisavowFileMatchesRootDomainsSubdomainsAndUrls()
         {
-            var text = string.Join(Environment.NewLine, "# links we asked to remove", "domain:spam.co.uk", "domain:www.spam.example.com", "https://blog.example.org/post?id=1");
+            var text = string.Join(Environment.NewLine, "# links we asked to remove", "domain:spam.com.au", "domain:www.spam.example.com", "https://blog.example.org/post?id=1");
             DisavowClient.Save(text);
             Assert.Equal(text, DisavowClient.FetchText());
 
             var disavow = new DisavowClient(new StringsValues());
             disavow.Process();
             Assert.True(disavow.ContainsUris);
-            Assert.True(disavow.IsRootDomainDisavowed(new Domain { RootDomain = "spam.co.uk" }));
+            Assert.True(disavow.IsRootDomainDisavowed(new Domain { RootDomain = "spam.com.au" }));
             Assert.False(disavow.IsRootDomainDisavowed(new Domain { RootDomain = "spam.example.com" }));
             Assert.True(disavow.IsSubDomainDisavowed(new Domain { Uri = new Uri("http://www.spam.example.com/") }));
-            Assert.False(disavow.IsSubDomainDisavowed(new Domain { Uri = new Uri("http://spam.co.uk/") }));
+            Assert.False(disavow.IsSubDomainDisavowed(new Domain { Uri = new Uri("http://spam.com.au/") }));
             Assert.True(disavow.IsUrlDisavowed(new Url("https://blog.example.org/post?id=1")));
             Assert.False(disavow.IsUrlDisavowed(new Url("https://blog.example.org/post?id=2")));
         }
@@ -158,7 +160,7 @@ namespace AltaRio.Core.Tests
             Assert.Equal(new[] { LinkScore.Ignore, LinkScore.Unnatural, LinkScore.Suspect, LinkScore.Low }, links.Select(l => l.Score).ToArray());
             Assert.Equal(new[] { "Rel nofollow", "Forum link with commercial long tail anchor text", "Forum link in footer", "Forum link" }, links.Select(l => l.ScoreReason));
 
-            // Only the checked domain and its subdomains are internal ("notexample.com" was, before the mend).
+            // Only the checked domain and its subdomains are internal, not "notexample.net".
             var internalLink = new Link();
             LinkRanker.ScoreLink(new Url("http://blog.example.net/") { ParentDomain = new Domain() }, internalLink, "example.net");
             Assert.Equal("Internal link", internalLink.ScoreReason);
@@ -166,6 +168,10 @@ namespace AltaRio.Core.Tests
             LinkRanker.ScoreLink(new Url("http://notexample.net/") { ParentDomain = new Domain() }, outside, "example.net");
             Assert.Equal(LinkScore.Review, outside.Score);
             Assert.Equal(LinkRanker.ReviewMessage, outside.ScoreReason);
+            var footer = new Link { LinkLocation = LinkLocationEnum.Footer };
+            for (var i = 0; i < 2; i++)
+                LinkRanker.ScoreLink(new Url("http://notexample.net/") { ParentDomain = new Domain() }, footer, "example.net");
+            Assert.Equal("In footer", footer.ScoreReason);
 
             var listed = new Link();
             LinkRanker.ScoreLink(new Url("http://a.example.org/") { ParentDomain = new Domain { Whitelist = true, Blacklist = true } }, listed, "example.com");

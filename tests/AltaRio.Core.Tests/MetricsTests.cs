@@ -30,12 +30,16 @@ namespace AltaRio.Core.Tests
         [Fact]
         public void AhrefsChecksTheKeyAndReadsTheQuota()
         {
-            var rows = "0";
-            using (var server = new Loopback(r => Json("{\"info\":{\"rows_left\":" + rows + "}}")).Route("apiv2.ahrefs.com"))
+            var body = "{\"error\":\"invalid token\"}";
+            using (var server = new Loopback(r => Json(body)).Route("apiv2.ahrefs.com"))
             {
                 var client = new AhrefsClient("tok");
+                Assert.False(client.Test("example.org", out var refused));
+                Assert.Equal("invalid token", refused);
+                Assert.Equal("0", client.SubscriptionInfo(out _));
+                body = "{\"info\":{\"rows_left\":0}}";
                 Assert.False(client.Test("example.org", out _));
-                rows = "1234";
+                body = "{\"info\":{\"rows_left\":1234}}";
                 Assert.True(client.Test("example.org", out _));
                 Assert.Equal("1234", client.SubscriptionInfo(out var error));
                 Assert.Equal("", error);
@@ -258,7 +262,7 @@ namespace AltaRio.Core.Tests
         public void MozFetchesUrlMetricsWithASignedRequest()
         {
             using (var server = new Loopback(r => Json("[{\"uu\":\"example.org/\",\"upa\":41.5,\"pda\":55.25,\"ueid\":120,\"uid\":300," +
-                    "\"umrp\":4.5,\"umrr\":0.0001,\"utrp\":5.1,\"us\":200,\"fspsc\":3},{\"uu\":\"example.net/a\",\"upa\":12}]")).Route("lsapi.seomoz.com"))
+                    "\"umrp\":4.5,\"umrr\":0.0001,\"utrp\":5.1,\"uemrp\":3.5,\"fejp\":2.5,\"us\":200,\"fspsc\":3},{\"uu\":\"example.net/a\",\"upa\":12}]")).Route("lsapi.seomoz.com"))
             {
                 var metrics = Client.Create("member-1", "secret").UrlMetrics().With().ExternalLinks().Links().MozRank()
                     .PageAuthority().DomainAuthority().Url().Fetch(new List<string> { "example.org/", "example.net/a" }, out var error).ToList();
@@ -270,6 +274,8 @@ namespace AltaRio.Core.Tests
                 Assert.Equal(120, metrics[0].ExternalLinks);
                 Assert.Equal(4.5, metrics[0].MozRank.Points);
                 Assert.Equal(5.1, metrics[0].MozTrust.Points);
+                Assert.Equal(3.5, metrics[0].ExternalMozRank.Points);
+                Assert.Equal(2.5, metrics[0].SubdomainExternalDomainLinkingJuice.Points);
                 Assert.Equal(0, metrics[1].ExternalLinks);
 
                 var request = server.Requests.Single();

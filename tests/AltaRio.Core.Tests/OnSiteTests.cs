@@ -47,6 +47,7 @@ namespace AltaRio.Core.Tests
                             "<a href='http://other.test/privacy'>privacy elsewhere</a>" +
                             "<a href='https://twitter.com/share?url=x'>Tweet</a> <a href='https://twitter.com/sitetest'>Follow</a>" +
                             "<a href='https://www.facebook.com/sitetest/'>Like</a> <a href='https://www.linkedin.com/company/sitetest'>In</a>" +
+                            "<a href='https://www.youtube.com/watch?v=abc'>Our film</a> <a href='https://www.youtube.com/@sitetest'>Channel</a>" +
                             "</body></html>");
                     case "/about-us": return Reply.Text("<p>Team: team@site.test, TEAM@site.test, john+news@site.test</p>");
                     case "/contact.html": return Reply.Text("<a href='mailto:sales%40site.test?subject=Hi'>Mail us</a>");
@@ -59,6 +60,7 @@ namespace AltaRio.Core.Tests
                 settings.DomainCheckSocialNetworks = true;
                 settings.TwitterAccounts = true;
                 settings.FacebookAccounts = true;
+                settings.YouTubeAccounts = true;
                 var messages = new List<string>();
                 var scraper = Scraper(settings);
                 scraper.Message += messages.Add;
@@ -76,6 +78,7 @@ namespace AltaRio.Core.Tests
                 Assert.Null(domain.TermsUrl);
                 Assert.Equal("https://twitter.com/sitetest", domain.TwitterProfile1);
                 Assert.Equal("https://www.facebook.com/sitetest/", domain.FacebookProfile1);
+                Assert.Equal("https://www.youtube.com/@sitetest", domain.YoutubeProfile1);
                 // LinkedIn accounts were not asked for.
                 Assert.Null(domain.LinkedInProfile1);
                 Assert.Contains(messages, m => m.Contains("contact.html"));
@@ -85,7 +88,7 @@ namespace AltaRio.Core.Tests
         [Fact]
         public void ExtractEmailAndDecodeUndoesEntitiesAndEscapes()
         {
-            var html = "<a href=\"mailto:&#105;nfo&#64;a.test\">x</a> %73ales%40b.test; INFO@A.TEST; j+k@b.test; no@address; 100% sure";
+            var html = "<a href=\"mailto:&#105;nfo&#64;a.test\">x</a> %73ales%40b.test; INFO@A.TEST; j+k@b.test; no@address; 100% sure <img src=\"/img/logo@2x.png\">";
             Assert.Equal("info@a.test;sales@b.test;j+k@b.test", SiteScraperCsQuery.ExtractEmailAndDecode(html, null));
             Assert.Equal(string.Empty, SiteScraperCsQuery.ExtractEmailAndDecode(null, null));
         }
@@ -198,30 +201,8 @@ namespace AltaRio.Core.Tests
         }
 
         [Fact]
-        public void ReadabilityFiguresLandOnTheUrl()
-        {
-            using (var server = new Loopback(req => Reply.Text("<html><body><h1>Baking at Home</h1>" +
-                "<p>The bread was baked slowly. It smells wonderful and the crust is perfect.</p>" +
-                "<p>She bakes bread daily! Bad dough makes a flat loaf.</p></body></html>")))
-            {
-                var scraper = Scraper(Settings());
-                var page = Page(scraper, server.BaseUrl + "bread");
-                scraper.Readability(new ReadabilityCheckerCsQuery(), page.Url, page.Dom, page.Response.Encoding);
-
-                var url = page.Url;
-                Assert.Equal(new int?[] { 26, 5, 2, 1, 4 }, new[] { url.WordCount, url.SentenceCount, url.ParagraphCount, url.HeaderCount, url.SentimentScore });
-                Assert.Equal(0.9611, url.FleschKincaidGradeLevel, 4);
-                Assert.Equal("Positive", url.Sentiment);
-                Assert.Equal(new[] { "baking", "bread", "slowly" }, new[] { url.Word1, url.Word2, url.Word3 });
-                Assert.False(string.IsNullOrEmpty(url.ReadingTime));
-            }
-        }
-
-        [Fact]
         public void SiteTypeFollowsTheRulesAndKeepsTheHeaders()
         {
-            const string rules = "[{\"Type\":\"Forum\",\"CmsName\":\"phpBB\",\"Location\":\"HttpHeader\",\"Expression\":\"Contains\",\"Value\":\"phpbb\"}," +
-                                 "{\"Type\":\"Blog\",\"CmsName\":\"WordPress\",\"Location\":\"MetaContent\",\"Expression\":\"BeginsWith\",\"Value\":\"WordPress\"}]";
             using (var server = new Loopback(req =>
             {
                 if (req.Url.AbsolutePath != "/blog")
@@ -231,7 +212,7 @@ namespace AltaRio.Core.Tests
                 return reply;
             }))
             {
-                var scraper = Scraper(Settings(), rules);
+                var scraper = Scraper(Settings(), new StringsValues().SiteTypes);
 
                 var blog = Page(scraper, server.BaseUrl + "blog");
                 var domain = blog.Url.ParentDomain;

@@ -173,7 +173,7 @@ namespace AltaRio.Core.Tests
                 var summary = workbook.Worksheet("Summary");
                 var counts = new Dictionary<string, string>
                 {
-                    ["3,2"] = "2", ["4,2"] = "4", ["6,2"] = "1", ["7,2"] = "3",                      // domains, URLs, skipped, links
+                    ["3,2"] = "2", ["4,2"] = "4", ["5,2"] = "3", ["6,2"] = "1", ["7,2"] = "3",       // domains, URLs, profiled, skipped, links
                     ["10,2"] = "1", ["10,3"] = "1", ["11,2"] = "1", ["11,3"] = "2",                  // found / not found
                     ["3,6"] = "2", ["4,6"] = "1", ["5,6"] = "1", ["6,6"] = "0", ["9,6"] = "1",       // scores
                     ["6,9"] = "2", ["7,9"] = "1",                                                    // content, footer

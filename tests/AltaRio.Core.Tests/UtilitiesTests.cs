@@ -24,9 +24,10 @@ namespace AltaRio.Core.Tests
         public void UpdateCheckRaisesUpdateAvailableOnlyForANewerVersion()
         {
             var version = typeof(AutoUpdateService).Assembly.GetName().Version;
-            var current = version.Major * 100 + version.Minor;
+            // The server writes major and minor joined: 3.2 is 32, and 3.3 is 33.
+            var current = int.Parse(version.Major + "" + version.Minor);
 
-            foreach (var served in new[] { current, current + 10 })
+            foreach (var served in new[] { current, int.Parse(version.Major + "" + (version.Minor + 1)) })
             {
                 using (var server = new Loopback(_ => Reply.Text(UpdateFile(served), "application/json")).Route("altario.com"))
                 {

@@ -288,7 +288,7 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
                                 RootDomainDomainJuice = ConvertDouble("pjp", "pjr", u),
                                 SubdomainDomainJuice = ConvertDouble("fjp", "fjr", u),
                                 RootDomainExternalDomainJuice = ConvertDouble("pejp", "pejr", u),
-                                SubdomainExternalDomainLinkingJuice = ConvertDouble("uemrp", "uemrr", u),
+                                SubdomainExternalDomainLinkingJuice = ConvertDouble("fejp", "fejr", u),
                                 ExternalMozRank = ConvertDouble("uemrp", "uemrr", u),
                                 MozTrust = ConvertDouble("utrp", "utrr", u),
                                 SubdomainMozTrust = ConvertDouble("ftrp", "ftrr", u),
