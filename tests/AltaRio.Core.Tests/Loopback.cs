@@ -54,6 +54,20 @@ namespace AltaRio.Core.Tests
         public readonly string BaseUrl;
         public readonly int Port;
 
+        /// <summary>
+        /// Mono's HttpListener reads the system code page the first time it parses a request. Once
+        /// AngleSharp (behind the CsQuery stand-in) has registered the code-page provider, whose
+        /// lookup calls Windows, that read throws and the request is never answered; so it is made
+        /// before any test runs.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void ReadCodePageFirst()
+        {
+            var builder = typeof(HttpListener).Assembly.GetType("System.Net.HttpListenerRequestUriBuilder");
+            if (builder != null)
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(builder.TypeHandle);
+        }
+
         public Loopback(Func<Received, Reply> handler)
         {
             _handler = handler;
