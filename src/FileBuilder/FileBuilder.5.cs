@@ -26,8 +26,9 @@ namespace AltaRio.Core.FileBuilder
             {
                 Uri uri = url.Uri;
                 // The statistics counters are touched only on the pass where buildStats is set.
-                // Each URL is counted exactly once, on its first row, as either profiled or skipped.
-                if (buildStats && (link == null || url.LinksFound.IndexOf(link) == 0))
+                // Each URL is counted exactly once, on its first row (its first link, or none), as
+                // either profiled or skipped.
+                if (buildStats && link == url.LinksFound.FirstOrDefault())
                 {
                     if (url.Skipped)
                     {
