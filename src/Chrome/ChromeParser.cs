@@ -78,6 +78,7 @@ namespace AltaRio.Core.Chrome
                     // the response; images, scripts and other subresources are ignored.
                     if (e.Response.Url == absoluteUri)
                     {
+                        pageResponse.Headers.Clear();
                         foreach (var header in e.Response.Headers)
                         {
                             // Headers joined by newlines, such as repeated Set-Cookie, are dropped
@@ -94,8 +95,9 @@ namespace AltaRio.Core.Chrome
                             originalUrlLoaded = true;
 
                             int responseStatus = (int)e.Response.Status;
-                            if (responseStatus >= 300 && responseStatus < 400)
-                                absoluteUri = GetHeaderValue("location", e.Response.Headers);
+                            string location = responseStatus >= 300 && responseStatus < 400 ? GetHeaderValue("location", e.Response.Headers) : null;
+                            if (!string.IsNullOrEmpty(location))
+                                absoluteUri = new Uri(new Uri(e.Response.Url), location).AbsoluteUri;
                         }
 
                         string contentType = GetHeaderValue("content-type", e.Response.Headers);

@@ -41,7 +41,8 @@ namespace AltaRio.Core.Tests
         {
             var folder = Path.Combine(AppFolder.Root, "chrome");
             Directory.CreateDirectory(folder);
-            using (var server = new Loopback(req => Reply.Text(TallPage.Replace("tall", "<span id='x'></span><script>x.textContent = 'drawn'</script>"))))
+            using (var server = new Loopback(req => req.Url.AbsolutePath == "/old" ? Reply.Redirect("page", 302)
+                : Reply.Text(TallPage.Replace("tall", "<span id='x'></span><script>x.textContent = 'drawn'</script>"))))
             {
                 var settings = new DataCollectorSettings
                 {
@@ -57,6 +58,11 @@ namespace AltaRio.Core.Tests
                     Assert.Equal(HttpStatusCode.OK, response.HttpStatusCode);
                     Assert.Equal("text/html", response.ContentType);
                     Assert.Equal(Tuple.Create(320, 200), PngSize(Directory.GetFiles(folder, "127_0_0_1*_page_320_200.png").Single()));
+
+                    // A redirect with a relative Location is followed to the page it names.
+                    parser.DownloadDocument(new Url(server.BaseUrl + "old"), settings, folder, out var moved);
+                    Assert.Equal(HttpStatusCode.OK, moved.HttpStatusCode);
+                    Assert.Equal(server.BaseUrl + "page", moved.Uri.AbsoluteUri);
                 }
                 finally
                 {
