@@ -25,11 +25,11 @@ namespace AltaRio.Core.FileBuilder
             {
                 // File open or something, save to fallback location
                 ErrorReportingClient.SendError(ex, license);
-                // Only one fallback attempt is made, so the recursion stops here, and the returned
-                // path was not written.
+                // Only one fallback attempt is made, so the recursion stops here, and no path is
+                // returned.
                 if (isRetry)
                 {
-                    return saveFilePath;
+                    return null;
                 }
 
                 string p = Path.GetDirectoryName(saveFilePath);
@@ -45,9 +45,9 @@ namespace AltaRio.Core.FileBuilder
                 ErrorReportingClient.SendError(ex, license);
             }
 
-            // Reached only after a non-IO failure, so the returned path names a file that was not
+            // Reached only after a non-IO failure, so no path is returned as the file was not
             // saved.
-            return saveFilePath;
+            return null;
         }
 
         private static void ResetRowAndColumnIndex()
