@@ -205,7 +205,7 @@ namespace AltaRio.Core.FileBuilder
                 }
                 if (settings.DomainCheckGoogleIndex)
                 {
-                    if (!domain.GoogleIndexedStarted.HasValue)
+                    if (url.Skipped)
                     {
                         AddColumn(xls, "Not Checked - Over Max URLs Per Domain");
                         AddColumn(xls, "");
