@@ -172,8 +172,15 @@ namespace AltaRio.Core.IO
 
                             // Each index entry is read only as a urlset. An index nested inside an
                             // index adds nothing.
-                            var innerDoc = GetXmlDocument(url);
-                            Read(innerDoc, url);
+                            try
+                            {
+                                var innerDoc = GetXmlDocument(url);
+                                Read(innerDoc, url);
+                            }
+                            catch (WebException ex)
+                            {
+                                Message("Could not read " + url + ": " + ex.Message);
+                            }
                         }
                     }
                 }
@@ -251,6 +258,8 @@ namespace AltaRio.Core.IO
             while (bytesRequired > 0)
             {
                 var bytesRead = fs.Read(signature, index, bytesRequired);
+                if (bytesRead == 0)
+                    return false;
                 bytesRequired -= bytesRead;
                 index += bytesRead;
             }

@@ -68,7 +68,7 @@ namespace AltaRio.Core.Tests
                 {
                     case "/sitemap.xml": return Reply.Text(urlset(new[] { "https://f.example.com/", "https://f.example.com/a" }), "application/xml");
                     case "/sitemap.xml.gz": return new Reply { Body = Gzip(urlset(new[] { "https://f.example.com/a", "https://f.example.com/gz" })), ContentType = "application/x-gzip" };
-                    case "/index.xml": return Reply.Text("<?xml version=\"1.0\"?><sitemapindex xmlns=\"" + ns + "\"><sitemap><loc>" + server.BaseUrl + "sitemap.xml</loc></sitemap><sitemap><loc>" + server.BaseUrl + "sitemap.xml.gz</loc></sitemap></sitemapindex>", "application/xml");
+                    case "/index.xml": return Reply.Text("<?xml version=\"1.0\"?><sitemapindex xmlns=\"" + ns + "\"><sitemap><loc>" + server.BaseUrl + "sitemap.xml</loc></sitemap><sitemap><loc>" + server.BaseUrl + "missing.xml</loc></sitemap><sitemap><loc>" + server.BaseUrl + "sitemap.xml.gz</loc></sitemap></sitemapindex>", "application/xml");
                     default: return null;
                 }
             }))
