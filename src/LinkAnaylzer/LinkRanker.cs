@@ -239,12 +239,11 @@ namespace AltaRio.Core.LinkAnaylzer
 
             decimal percentage = 1;
 
-            // The gap is multiplied by 100, not divided, so any CitationFlow above TrustFlow gives
-            // at least 100. That always exceeds 40 and sets None. Only CF ≤ TF keeps the value at
-            // 1 and gets past this check.
+            // The gap is taken as a percentage of CitationFlow, and a gap above 40 percent sets
+            // None. When CF ≤ TF the value stays at 1 and gets past this check.
             if (diff > 0)
             {
-                percentage = diff * 100;
+                percentage = (decimal)diff * 100 / domain.CitationFlow;
             }
 
             if (percentage > 40)
