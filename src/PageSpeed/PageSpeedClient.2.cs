@@ -15,9 +15,9 @@ namespace AltaRio.Core.PageSpeed
             dynamic scoreSet = results.loadingExperience;
 
             // Field data is copied only when the category, metrics and first contentful paint
-            // entry are all present; FIRST_INPUT_DELAY_MS is not checked, so its absence throws
-            // inside this block.
-            if (scoreSet != null && scoreSet.overall_category != null && scoreSet.metrics != null && scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS != null && scoreSet.metrics != null)
+            // entry are all present; FIRST_INPUT_DELAY_MS is checked as well, so its absence skips
+            // this block.
+            if (scoreSet != null && scoreSet.overall_category != null && scoreSet.metrics != null && scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS != null && scoreSet.metrics.FIRST_INPUT_DELAY_MS != null)
             {
                 ds.FieldDataOverallCategory = scoreSet.overall_category.ToObject<string>();
 
@@ -32,7 +32,7 @@ namespace AltaRio.Core.PageSpeed
             // of the page fields.
             scoreSet = results.originLoadingExperience;
 
-            if (scoreSet != null && scoreSet.overall_category != null && scoreSet.metrics != null && scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS != null && scoreSet.metrics != null)
+            if (scoreSet != null && scoreSet.overall_category != null && scoreSet.metrics != null && scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS != null && scoreSet.metrics.FIRST_INPUT_DELAY_MS != null)
             {
                 ds.OriginOverallCategory = scoreSet.overall_category.ToObject<string>();
 

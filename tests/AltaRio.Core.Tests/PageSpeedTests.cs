@@ -28,7 +28,9 @@ namespace AltaRio.Core.Tests
         [Fact]
         public void PageSpeedReadsDesktopAndMobileData()
         {
-            using (var server = new Loopback(r => Reply.Text(Lighthouse, "application/json")).Route("www.googleapis.com"))
+            // The mobile reply's field data has no first input delay.
+            var withoutInputDelay = Lighthouse.Replace(",\"FIRST_INPUT_DELAY_MS\":{\"percentile\":120,\"category\":\"AVERAGE\"}", "");
+            using (var server = new Loopback(r => Reply.Text(r.Url.Query.Contains("mobile") ? withoutInputDelay : Lighthouse, "application/json")).Route("www.googleapis.com"))
             {
                 var url = new Url("http://example.org/a%20b");
                 var client = NewClient();
@@ -47,6 +49,7 @@ namespace AltaRio.Core.Tests
                 Assert.Equal("Serve images in next-gen formats", PageSpeedTitles.Titles["uses-webp-images"]);
                 Assert.False(PageSpeedTitles.Titles.ContainsKey("speed-index"));
                 Assert.Equal(2.8m, mobile.SpeedIndex);
+                Assert.Null(mobile.FieldDataOverallCategory);
                 Assert.False(url.DesktopPageSpeedFailed || url.MobilePageSpeedFailed);
 
                 var query = HttpUtility.ParseQueryString(server.Requests[0].Url.Query);
