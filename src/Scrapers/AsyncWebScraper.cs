@@ -8,7 +8,7 @@ namespace AltaRio.Core.Scrapers
 {
     /// <summary>
     /// Wraps one asynchronous GET at a time: the caller blocks until the callbacks finish or
-    /// Timeout elapses. Instance state is not reset between calls.
+    /// Timeout elapses. PageResponse is not reset between calls.
     /// </summary>
     public class AsyncWebScraper
     {
@@ -48,6 +48,8 @@ namespace AltaRio.Core.Scrapers
             // Finished is only set here and on completion paths; callers can poll it after the
             // wait.
             Finished = false;
+            _totalBytesReceived = 0;
+            _allDone.Reset();
 
             var request = (HttpWebRequest)WebRequest.Create(url);
             State = new RequestState();
@@ -217,8 +219,7 @@ namespace AltaRio.Core.Scrapers
                         _totalBytesReceived += read;
                     }
 
-                    // The total accumulates across calls on the same instance because it is never
-                    // reset.
+                    // The total is reset at the start of each call.
                     if (_totalBytesReceived > 0 && _totalBytesReceived > MaximumFileSize)
                     {
                         PageResponse.MaximumFileSizeExceeded = true;
@@ -253,8 +254,8 @@ namespace AltaRio.Core.Scrapers
         }
 
         /// <summary>
-        /// Signals completion to the waiting caller; the _closing flag skips re-entrant calls while
-        /// a signal is being raised.
+        /// Closes the response and its stream and signals completion to the waiting caller; the
+        /// _closing flag skips re-entrant calls while a signal is being raised.
         /// </summary>
         private void CloseResponseAndStream(RequestState state)
         {
@@ -264,6 +265,11 @@ namespace AltaRio.Core.Scrapers
             }
 
             _closing = true;
+            if (state != null)
+            {
+                if (state.ResponseStream != null) state.ResponseStream.Close();
+                if (state.Response != null) state.Response.Close();
+            }
             Finished = true;
             _allDone.Set();
             _closing = false;
