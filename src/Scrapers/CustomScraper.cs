@@ -145,25 +145,25 @@ namespace AltaRio.Core.Scrapers
 
             foreach (var node in nodes)
             {
-                // Unlike the CSS path, XPath values are concatenated without a ";" separator; the
+                // Like the CSS path, XPath values are joined with a ";" separator; the
                 // Regex value type returns inner HTML with no regex applied.
                 switch (csUserInput.ScrapeValueType)
                 {
                     case CustomScrapeValueType.InnerHtml:
-                        values += node.InnerHtml;
+                        values += node.InnerHtml + ";";
                         break;
                     case CustomScrapeValueType.InnerText:
-                        values += node.InnerText;
+                        values += node.InnerText + ";";
                         break;
                     case CustomScrapeValueType.Attribute:
                         var attributeValue = node.Attributes[csUserInput.Attribute];
                         if (attributeValue != null)
                         {
-                            values += attributeValue.Value;
+                            values += attributeValue.Value + ";";
                         }
                         break;
                     case CustomScrapeValueType.Regex:
-                        values += node.InnerHtml;
+                        values += node.InnerHtml + ";";
                         break;
                 }
             }

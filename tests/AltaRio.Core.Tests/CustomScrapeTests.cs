@@ -32,8 +32,7 @@ namespace AltaRio.Core.Tests
                 }).Find(response.Content, dom, url);
 
                 Assert.Equal("One;Two", url.CustomScrapeValue1);
-                // XPath values are joined with nothing between them.
-                Assert.Equal("9.9912.50", url.CustomScrapeValue2);
+                Assert.Equal("9.99;12.50", url.CustomScrapeValue2);
                 Assert.Equal("SKU-1234;SKU-99", url.CustomScrapeValue3);
                 Assert.Equal("A1", url.CustomScrapeValue4);
                 // Nothing found: XPath leaves the value as it was, CSS writes an empty one.
