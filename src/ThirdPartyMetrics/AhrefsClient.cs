@@ -8,11 +8,11 @@ namespace AltaRio.Core.ThirdPartyMetrics
 	{
         private readonly string _accessToken;
 
-        private const string TestUrl = "http://apiv2.ahrefs.com?token={0}&from=subscription_info&target=ahrefs.com&mode=domain&output=json";
-        private const string MetricsUrl = "http://apiv2.ahrefs.com/?token={0}&target={1}&limit=1&from=metrics_extended&mode=exact&output=json";
-        private const string RankUrl = "http://apiv2.ahrefs.com/?token={0}&target={1}&limit=1&from=ahrefs_rank&mode=exact&output=json";
-        private const string RankDomain = "http://apiv2.ahrefs.com/?token={0}&target={1}&limit=1&from=domain_rating&mode={2}&output=json";
-        private const string MetricsDomain = "http://apiv2.ahrefs.com/?token={0}&target={1}&limit=1&from=metrics_extended&mode={2}&output=json";
+        private const string TestUrl = "https://apiv2.ahrefs.com?token={0}&from=subscription_info&target=ahrefs.com&mode=domain&output=json";
+        private const string MetricsUrl = "https://apiv2.ahrefs.com/?token={0}&target={1}&limit=1&from=metrics_extended&mode=exact&output=json";
+        private const string RankUrl = "https://apiv2.ahrefs.com/?token={0}&target={1}&limit=1&from=ahrefs_rank&mode=exact&output=json";
+        private const string RankDomain = "https://apiv2.ahrefs.com/?token={0}&target={1}&limit=1&from=domain_rating&mode={2}&output=json";
+        private const string MetricsDomain = "https://apiv2.ahrefs.com/?token={0}&target={1}&limit=1&from=metrics_extended&mode={2}&output=json";
 
         private bool Error { get; set; }
         private string ErrorMessage { get; set; }
