@@ -252,6 +252,8 @@ namespace AltaRio.Core.Tests
                 Assert.StartsWith("/linkscape/anchor-text/sample-site.example", server.Requests[0].Url.AbsolutePath);
                 reply = Json("{\"status\":\"403\",\"error_message\":\"Access denied\"}", 403);
                 Assert.False(Client.Create("id", "secret").IsPaidAccount(out error));
+                reply = Reply.Text("<html>Down for maintenance</html>");
+                Assert.False(Client.Create("id", "secret").IsPaidAccount(out error));
                 reply = Json("[]");
                 Assert.True(Client.Create("id", "secret").IsPaidAccount(out error));
                 Assert.Equal("POST", server.Requests.Last().Method);

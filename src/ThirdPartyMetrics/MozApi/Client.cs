@@ -30,12 +30,11 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
         private ApiCallType _apiCallType;
 
         /// <summary>
-        /// The credentials are static, so creating any Client overwrites the id and key used by
-        /// every other instance.
+        /// The credentials belong to each instance, so every Client signs with its own id and key.
         /// </summary>
-        private static string _accessId;
+        private string _accessId;
 
-        private static string _secretKey;
+        private string _secretKey;
 
         public Client(string accessId, string secretKey)
         {
@@ -132,7 +131,7 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
             var result = GetIsPaidJson();
             // The body is only parsed when the request failed and something came back. An HTML or
             // empty failure body skips straight to returning false.
-            if (!result.Success && !string.IsNullOrEmpty(result.Json))
+            if (!result.Success && !result.IsHtml && !string.IsNullOrEmpty(result.Json))
             {
                 var json = JObject.Parse(result.Json);
                 error = (string)json["error_message"];
@@ -219,10 +218,17 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
             }
             if (!result.Success)
             {
-                // A failure body that is not JSON, or is empty, makes JObject.Parse throw out of
-                // this method.
-                var json = JObject.Parse(result.Json);
-                error = (string)json["error_message"];
+                // A failure body that is not JSON, or is empty, is reported through its parse
+                // error message.
+                try
+                {
+                    var json = JObject.Parse(result.Json);
+                    error = (string)json["error_message"];
+                }
+                catch (Exception ex)
+                {
+                    error = ex.Message;
+                }
                 var umList = new List<UrlMetric>();
                 foreach (var url in urls)
                 {
@@ -300,13 +306,12 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
                 error = null;
                 return urlMetrics.ToList();
             }
-            catch
+            catch (Exception ex)
             {
 
-                // This is reached when an array element fails to convert. Because the body parsed
-                // as an array, JObject.Parse here throws again out of the method.
-                var json = JObject.Parse(result.Json);
-                error = json["error_message"].ToString();
+                // This is reached when an array element fails to convert. The conversion message
+                // is returned as the error.
+                error = ex.Message;
                 return null;
             }
         }
