@@ -49,10 +49,20 @@ namespace AltaRio.Core.Threading
         /// <param name="maxThreads">The new maximum number of threads to be used</param>
         public void ResetMaxThreads(int maxThreads)
         {
-            MaxThreads = maxThreads;
-            // The running count restarts at zero. Threads already running still decrement it when
-            // they finish.
-            _numberOfRunningThreads = 0;
+            lock (_locker)
+            {
+                MaxThreads = maxThreads;
+                // The running count is kept. Threads already running still decrement it when
+                // they finish.
+                if (!_isPaused && _numberOfRunningThreads < MaxThreads)
+                {
+                    _resetEvent.Set();
+                }
+                else
+                {
+                    _resetEvent.Reset();
+                }
+            }
         }
 
         /// <summary>
@@ -90,26 +100,37 @@ namespace AltaRio.Core.Threading
 
             if (MaxThreads > 1)
             {
-                //Wait a thread to be available before starting
-                _resetEvent.WaitOne();
-
-                lock (_locker)
+                while (true)
                 {
-                    _numberOfRunningThreads++;
+                    //Wait a thread to be available before starting
+                    _resetEvent.WaitOne();
 
-                    // When this call takes the last slot, later callers block in WaitOne. For
-                    // example, with MaxThreads 5 the fifth call resets the event, so the sixth
-                    // caller waits.
-                    if (_isPaused || _numberOfRunningThreads >= MaxThreads)
+                    lock (_locker)
                     {
-                        _resetEvent.Reset();
-                    }
+                        // Another waiter released by the same signal may already hold the free slot.
+                        if (_numberOfRunningThreads >= MaxThreads)
+                        {
+                            _resetEvent.Reset();
+                            continue;
+                        }
 
-                    // Checked again under the lock, because AbortAll may run while this caller
-                    // waits on the event. The slot counted just above is not returned in that
-                    // case.
-                    if (_abortAllCalled) return;
-                    RunActionOnDedicatedThread(action);
+                        _numberOfRunningThreads++;
+
+                        // When this call takes the last slot, later callers block in WaitOne. For
+                        // example, with MaxThreads 5 the fifth call resets the event, so the sixth
+                        // caller waits.
+                        if (_isPaused || _numberOfRunningThreads >= MaxThreads)
+                        {
+                            _resetEvent.Reset();
+                        }
+
+                        // Checked again under the lock, because AbortAll may run while this caller
+                        // waits on the event. The slot counted just above is not returned in that
+                        // case.
+                        if (_abortAllCalled) return;
+                        RunActionOnDedicatedThread(action);
+                        return;
+                    }
                 }
             }
             else
