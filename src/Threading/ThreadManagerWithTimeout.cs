@@ -41,8 +41,15 @@ namespace AltaRio.Core.Threading
         /// <param name="maxThreads">The new maximum number of threads to be used</param>
         public void ResetMaxThreads(int maxThreads)
         {
-            MaxThreads = maxThreads;
-            _numberOfRunningThreads = 0;
+            lock (_locker)
+            {
+                MaxThreads = maxThreads;
+
+                if (!_isPaused && _numberOfRunningThreads < MaxThreads)
+                {
+                    _resetEvent.Set();
+                }
+            }
         }
 
         /// <summary>
@@ -79,19 +86,29 @@ namespace AltaRio.Core.Threading
 
             if (MaxThreads > 1)
             {
-                //Wait a thread to be available before starting
-                _resetEvent.WaitOne();
-
-                // Only the counting happens inside the lock. The thread is started after the lock
-                // is released.
-                lock (_locker)
+                while (true)
                 {
-                    _numberOfRunningThreads++;
+                    //Wait a thread to be available before starting
+                    _resetEvent.WaitOne();
 
-                    if (_isPaused || _numberOfRunningThreads >= MaxThreads)
+                    // Only the counting happens inside the lock. The thread is started after the lock
+                    // is released.
+                    lock (_locker)
                     {
-                        _resetEvent.Reset();
+                        if (_numberOfRunningThreads >= MaxThreads)
+                        {
+                            _resetEvent.Reset();
+                            continue;
+                        }
+
+                        _numberOfRunningThreads++;
+
+                        if (_isPaused || _numberOfRunningThreads >= MaxThreads)
+                        {
+                            _resetEvent.Reset();
+                        }
                     }
+                    break;
                 }
                 RunActionOnDedicatedThread(action, timeout);
             }
@@ -106,15 +123,9 @@ namespace AltaRio.Core.Threading
         /// </summary>
         public virtual void AbortAll()
         {
-            // A second call while an abort is in progress only zeroes the count.
-            if (_abortAllCalled)
-            {
-                lock (_locker)
-                {
-                    _numberOfRunningThreads = 0;
-                }
-                return;
-            }
+            // A second call while an abort is in progress does nothing. Each aborted thread
+            // returns its own slot in WithTimeout, so the count is not zeroed here.
+            if (_abortAllCalled) return;
 
             _abortAllCalled = true;
 
@@ -134,11 +145,6 @@ namespace AltaRio.Core.Threading
                 catch { } //squelch thread abort errors
             }
 
-            lock (_locker)
-            {
-                _numberOfRunningThreads = 0;
-            }
-                
             // The flag is cleared so that DoWork accepts new work again after the abort.
             _abortAllCalled = false;
         }
@@ -240,21 +246,24 @@ namespace AltaRio.Core.Threading
             // Background threads do not keep the process alive when the application closes.
             thread.IsBackground = true;
 
-            var threadSet = false;
-
-            for (int i = 0; i < _threads.Count; i++)
+            lock (_locker)
             {
-                if (!_threads[i].IsAlive)
+                var threadSet = false;
+
+                for (int i = 0; i < _threads.Count; i++)
                 {
-                    _threads[i] = thread;
-                    threadSet = true;
-                    break;
+                    if (!_threads[i].IsAlive)
+                    {
+                        _threads[i] = thread;
+                        threadSet = true;
+                        break;
+                    }
                 }
-            }
 
-            if (!threadSet)
-            {
-                _threads.Add(thread);
+                if (!threadSet)
+                {
+                    _threads.Add(thread);
+                }
             }
 
             thread.Start();
@@ -267,10 +276,11 @@ namespace AltaRio.Core.Threading
         /// </summary>
         public void WithTimeout(System.Action action, int duration)
         {
+            Thread thread = null;
             try
             {
                 AutoResetEvent areAllDone = new AutoResetEvent(false);
-                var thread = new Thread(delegate() 
+                thread = new Thread(delegate() 
                 {
                     try
                     {
@@ -300,6 +310,11 @@ namespace AltaRio.Core.Threading
             }
             catch (ThreadAbortException)
             {
+                try
+                {
+                    if (thread != null && thread.IsAlive) thread.Abort();
+                }
+                catch { } //squelch exceptions...
             }
             catch (OperationCanceledException)
             {

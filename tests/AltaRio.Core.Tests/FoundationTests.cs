@@ -71,6 +71,31 @@ namespace AltaRio.Core.Tests
         }
 
         [Fact]
+        public void ThreadManagerWithTimeoutKeepsItsLimitWhenResetWhileActionsRun()
+        {
+            var manager = new ThreadManagerWithTimeout(2);
+            var gate = new ManualResetEvent(false);
+            var started = 0;
+            System.Action hold = () => { Interlocked.Increment(ref started); gate.WaitOne(); };
+            manager.DoWork(hold);
+            manager.DoWork(hold);
+            manager.ResetMaxThreads(2);
+            gate.Set();
+            WaitUntil(() => manager.ActiveThreads() == 0);
+
+            gate.Reset();
+            started = 0;
+            var queue = new Thread(() => { for (var i = 0; i < 4; i++) manager.DoWork(hold); });
+            queue.Start();
+            Thread.Sleep(500);
+            Assert.Equal(2, started);
+            gate.Set();
+            queue.Join();
+            WaitUntil(() => !manager.HasRunningThreads());
+            Assert.Equal(4, started);
+        }
+
+        [Fact]
         public void ProxyManagerSavesLoadsAndRotates()
         {
             var manager = new ProxyManager(true);
