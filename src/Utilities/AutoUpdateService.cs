@@ -24,7 +24,7 @@ namespace AltaRio.Core.Utilities
 
                     var ts = DateTime.UtcNow.ToString("yyMMddHmmss");
                     
-                    var url = Utilities.IsMonoRuntime() ? new Uri("http://altario.com/updates/osx-update-new.js?" + ts) : new Uri("http://altario.com/updates/windows-update-new.js?" + ts);
+                    var url = Utilities.IsMonoRuntime() ? new Uri("https://altario.com/updates/osx-update-new.js?" + ts) : new Uri("https://altario.com/updates/windows-update-new.js?" + ts);
                     var response = client.DownloadString(url);
 
                     Complete(response);
