@@ -1,8 +1,8 @@
 // Namespaces of this library that files import but take no type from: AltaRio.Core.Apis and
-// AltaRio.Core.DbEntities (AhrefsClient.4.cs), AltaRio.Core.ToolsAndSettings (PageSpeedClient.4.cs),
-// AltaRio.Core.PageSpeed.Entities and AltaRio.Core.MobilePageSpeed.Entities (FileBuilder.4.cs),
+// AltaRio.Core.DbEntities (AhrefsClient.UrlRank.cs), AltaRio.Core.ToolsAndSettings (PageSpeedClient.MobileReady.cs),
+// AltaRio.Core.PageSpeed.Entities and AltaRio.Core.MobilePageSpeed.Entities (FileBuilder.Header.cs),
 // AltaRio.Core.Google.Client(.Analytics, .SearchConsole), AltaRio.Core.External and
-// AltaRio.Core.Versioning (FileBuilder.6.cs).
+// AltaRio.Core.Versioning (FileBuilder.CellsAndCombine.cs).
 namespace AltaRio.Core.Apis
 {
 }

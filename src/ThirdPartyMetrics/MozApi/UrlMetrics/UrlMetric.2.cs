@@ -1,3 +1,0 @@
-namespace AltaRio.Core.ThirdPartyMetrics.MozApi.UrlMetrics
-{
-}
