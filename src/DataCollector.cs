@@ -674,9 +674,9 @@ namespace AltaRio.Core
         /// -1 means a random pause of 15 to 60 seconds. Any other positive value is in
         /// milliseconds, which is why the message divides by 1000 but Thread.Sleep does not.
         /// </summary>
-        private void Wait(decimal secondsToSleep)
+        private void Wait(decimal millisecondsToSleep)
         {
-            if (secondsToSleep == -1)
+            if (millisecondsToSleep == -1)
             {
                 int randomWait = GetRandomNumber(15, 60);
                 UpdateUrlStatusMessage("Pausing for " + randomWait + " seconds. Please be patient!");
@@ -684,9 +684,9 @@ namespace AltaRio.Core
                 return;
             }
             // Zero or negative values other than -1 do not pause at all.
-            if (secondsToSleep <= 0) return;
-            UpdateUrlStatusMessage("Pausing for " + (secondsToSleep / 1000) + " seconds. Please be patient!");
-            Thread.Sleep((int)secondsToSleep);
+            if (millisecondsToSleep <= 0) return;
+            UpdateUrlStatusMessage("Pausing for " + (millisecondsToSleep / 1000) + " seconds. Please be patient!");
+            Thread.Sleep((int)millisecondsToSleep);
         }
         public string BuildAndSaveFile(string filePath, IList<string> originalUrls, string screamingFrogFilePath)
         {
@@ -874,7 +874,7 @@ namespace AltaRio.Core
         {
             var urlArray = urls as Url[] ?? urls.ToArray();
             var count = urlArray.Length;
-            var firstRun = false;
+            var hasRunBefore = false;
 
             for (var i = 0; i < count; i++)
             {
@@ -920,7 +920,7 @@ namespace AltaRio.Core
                         UrlChecks(localUrl);
                         if (localUrl.HttpStatus == HttpStatusCode.OK)
                         {
-                            if (firstRun && sleep > 0)
+                            if (hasRunBefore && sleep > 0)
                             {
                                 timer.Stop();
                                 // For 200 responses this pads each request out to at least 500 ms.
@@ -930,7 +930,7 @@ namespace AltaRio.Core
                                     Wait(remainingSleep);
                             }
                         }
-                        firstRun = true;
+                        hasRunBefore = true;
                     }, 60000);
                 }
                 catch
@@ -1097,8 +1097,7 @@ namespace AltaRio.Core
                                     headers.Each(header => innerText += header.InnerText);
 
                                     var cleanedInnerText = RemoveWhiteSpace(innerText);
-                                    var hash = GetMd5HashFromHtml(cleanedInnerText);
-                                    url.Hash = hash;
+                                    url.Hash = GetMd5HashFromHtml(cleanedInnerText);
                                 }
 
                                 if (string.IsNullOrEmpty(url.Hash))
@@ -1107,8 +1106,7 @@ namespace AltaRio.Core
                                     if (body != null)
                                     {
                                         var cleanedInnerText = RemoveWhiteSpace(body.InnerText);
-                                        var hash = GetMd5HashFromHtml(cleanedInnerText);
-                                        url.Hash = hash;
+                                        url.Hash = GetMd5HashFromHtml(cleanedInnerText);
                                     }
                                 }
                             }
@@ -1206,8 +1204,8 @@ namespace AltaRio.Core
                                         // For example, 12,000 text bytes out of a 60,000 byte page
                                         // give a ratio of 20, with HtmlBytes 48,000 and TextBytes
                                         // 12,000.
-                                        var htmlTextRatio = ((double)textBytes.Length / (double)response.Bytes.Length) * 100;
-                                        url.HtmlBytes = Math.Round((double)response.Bytes.Length - (double)textBytes.Length, 2);
+                                        var htmlTextRatio = ((double)textBytes.Length / response.Bytes.Length) * 100;
+                                        url.HtmlBytes = Math.Round((double)response.Bytes.Length - textBytes.Length, 2);
                                         url.TextBytes = Math.Round((double)textBytes.Length, 2);
                                         url.HtmlTextRatio = Math.Round(htmlTextRatio, 2);
                                     }
@@ -1290,7 +1288,7 @@ namespace AltaRio.Core
         /// </summary>
         private CQ DechromePage(Url url, CQ document)
         {
-            CQ dechraomedDoc = null;
+            CQ dechromedDoc = null;
             if (!string.IsNullOrEmpty(_settings.ContentXPath))
             {
                 var contentPaths = _settings.ContentXPath.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
@@ -1298,12 +1296,12 @@ namespace AltaRio.Core
                 {
                     try
                     {
-                        dechraomedDoc = document.Select(xpath.Trim());
-                        if (dechraomedDoc != null)
+                        dechromedDoc = document.Select(xpath.Trim());
+                        if (dechromedDoc != null)
                         {
-                            if (dechraomedDoc.Length > 0)
+                            if (dechromedDoc.Length > 0)
                             {
-                                dechraomedDoc = CQ.Create(dechraomedDoc.SelectionHtml(true));
+                                dechromedDoc = CQ.Create(dechromedDoc.SelectionHtml(true));
                                 break;
                             }
                         }
@@ -1314,8 +1312,8 @@ namespace AltaRio.Core
                 }
             }
 
-            if (dechraomedDoc != null && dechraomedDoc.Length > 0)
-                return dechraomedDoc;
+            if (dechromedDoc != null && dechromedDoc.Length > 0)
+                return dechromedDoc;
             return document;
         }
 
@@ -1336,8 +1334,6 @@ namespace AltaRio.Core
             var duplicateContentChecker = new DuplicateContentChecker();
             try
             {
-                var importedUrl = url.Uri.ToString();
-
                 Proxy proxy = null;
                 if (_settings.ProxiesBingAndGoogle)
                     proxy = _proxyManager.GetNextProxy();
@@ -1353,9 +1349,8 @@ namespace AltaRio.Core
             {
                 if (_settings.ProxiesBingAndGoogle)
                 {
-                    var t = tries + 1;
                     if (_settings.ProxyReties != 0 && tries != _settings.ProxyReties)
-                        CheckDuplicateContentStatus(url, contentDom, t);
+                        CheckDuplicateContentStatus(url, contentDom, tries + 1);
                 }
             }
             finally
@@ -2165,10 +2160,10 @@ namespace AltaRio.Core
         private void UpdateUrlCompletionPercentage(bool displayUrlCountLeftToFinish = false)
         {
             // UrlCount counts all URLs that were imported, so this ratio covers every domain.
-            var domainsFinished = _domains.SelectMany(domain => domain.Urls).OrderBy(u => u.Id).ToList().Count(d => d.IsFinished);
-            UpdateSubProcessCompleted(UrlCount, domainsFinished);
+            var urlsFinished = _domains.SelectMany(domain => domain.Urls).OrderBy(u => u.Id).ToList().Count(u => u.IsFinished);
+            UpdateSubProcessCompleted(UrlCount, urlsFinished);
             if (!displayUrlCountLeftToFinish) return;
-            var urlsToFinish = UrlCount - domainsFinished;
+            var urlsToFinish = UrlCount - urlsFinished;
             if (urlsToFinish > 0)
             {
                 var message = "Finishing: " + urlsToFinish + " left to finish";
@@ -2355,8 +2350,7 @@ namespace AltaRio.Core
         {
             try
             {
-                var isPathAllowed = robots.IsPathAllowed("*", url.Uri.PathAndQuery);
-                url.RobotsFileAllowed = isPathAllowed;
+                url.RobotsFileAllowed = robots.IsPathAllowed("*", url.Uri.PathAndQuery);
 
                 var isPathIndexable = robots.IsPathIndexable("*", url.Uri.PathAndQuery);
                 url.RobotsFileIndexable = isPathIndexable;
@@ -2612,7 +2606,7 @@ namespace AltaRio.Core
                 // 1,200 links across 300 pages gives 4.0000.
                 if (domain.BingOutboundLinks > 0 && domain.BingIndexedPages > 0)
                 {
-                    var perPage = ((decimal)domain.BingOutboundLinks.Value / (decimal)domain.BingIndexedPages.Value);
+                    var perPage = ((decimal)domain.BingOutboundLinks.Value / domain.BingIndexedPages.Value);
                     domain.BingOutboundLinksPerPage = Math.Round(perPage, 4);
                 }
             }
@@ -2623,9 +2617,8 @@ namespace AltaRio.Core
             {
                 if (_settings.ProxiesBingAndGoogle)
                 {
-                    var t = tries + 1;
                     if (_settings.ProxyReties != 0 && tries != _settings.ProxyReties)
-                        CheckingBingLinkStats(bingClient, domain, t);
+                        CheckingBingLinkStats(bingClient, domain, tries + 1);
                 }
             }
             finally
@@ -2663,9 +2656,7 @@ namespace AltaRio.Core
                     {
                         UpdateDomainStatusMessage("Checking Domain: " + localDomain.Uri);
 
-                        var timer = Stopwatch.StartNew();
                         _semRushSuccess = semRushClient.GetRank(localDomain);
-                        timer.Stop();
                         Thread.Sleep(100);
 
                     }
@@ -3696,9 +3687,9 @@ namespace AltaRio.Core
                 }
                 else
                 {
-                    var lastOct = domain.IpAddress.LastIndexOf('.');
-                    if (lastOct > -1)
-                        domain.IpAddressCClass = domain.IpAddress.Substring(0, lastOct);
+                    var lastDotIndex = domain.IpAddress.LastIndexOf('.');
+                    if (lastDotIndex > -1)
+                        domain.IpAddressCClass = domain.IpAddress.Substring(0, lastDotIndex);
 
                     domain.Country = IpAddressToCountry.Country(domain.IpAddress);
                 }
@@ -3738,12 +3729,12 @@ namespace AltaRio.Core
                     const int count = 10000;
                     // Pages of 10,000 rows are requested until an empty page comes back. The start
                     // index runs 1, 10000, 20000 and so on.
-                    for (var h = 0; h < 50000; h++)
+                    for (var page = 0; page < 50000; page++)
                     {
                         if (finished) break;
                         var startIndex = 1;
-                        if (h > 0)
-                            startIndex = h * count;
+                        if (page > 0)
+                            startIndex = page * count;
 
                         string errorMessage;
                         int tempTotalResultsReturned;
@@ -3841,7 +3832,7 @@ namespace AltaRio.Core
                             GaResult result;
                             if (!tempHash.ContainsKey(fetchUri))
                             {
-                                var r = false;
+                                var found = false;
                                 if (!string.IsNullOrEmpty(defaultPage) && string.IsNullOrEmpty(query))
                                 {
                                     if (!path.EndsWith("/"))
@@ -3849,18 +3840,18 @@ namespace AltaRio.Core
                                     else
                                         fetchUri = path + defaultPage;
 
-                                    r = tempHash.ContainsKey(fetchUri);
+                                    found = tempHash.ContainsKey(fetchUri);
 
-                                    if (!r)
+                                    if (!found)
                                     {
                                         if (!path.EndsWith("/"))
                                             fetchUri = uri.Host + path + "/" + defaultPage;
                                         else
                                             fetchUri = uri.Host + path + defaultPage;
-                                        r = tempHash.ContainsKey(fetchUri);
+                                        found = tempHash.ContainsKey(fetchUri);
                                     }
                                 }
-                                if (!r)
+                                if (!found)
                                 {
                                     fetchUri = uri.Host + pathAndQuery;
 
@@ -4293,7 +4284,7 @@ namespace AltaRio.Core
             {
                 if (IsCancelled) return;
 
-                const string lookApiUrl = "https://whoisrequest.com/includes/scripts/get_quick_history.php?str=";
+                const string historyApiUrl = "https://whoisrequest.com/includes/scripts/get_quick_history.php?str=";
                 switch (domain.Tld)
                 {
                     case ".com":
@@ -4308,7 +4299,7 @@ namespace AltaRio.Core
                         return;
                 }
 
-                var checkUrl = lookApiUrl + domain.RootDomain;
+                var checkUrl = historyApiUrl + domain.RootDomain;
                 UpdateDomainStatusMessage("Fetching Domain History: " + domain.RootDomain);
                 Proxy proxy = null;
                 if (_settings.ProxiesDropHistory)
@@ -4367,10 +4358,8 @@ namespace AltaRio.Core
         {
             if (_settings.ProxiesDropHistory)
             {
-                const int t = 1;
-                var newTry = tries + t;
                 if (_settings.ProxyReties != 0 && tries != _settings.ProxyReties)
-                    DomainHistory(domain, newTry);
+                    DomainHistory(domain, tries + 1);
             }
             else
             {
@@ -4765,15 +4754,15 @@ namespace AltaRio.Core
                             safeUrlFilePath = localUrl.Uri.ToString().Replace("https://", string.Empty).Replace("http://", string.Empty).Replace("/", "_").Replace("?", "_").Replace(".", "_");
 
                             //Invalid File Name Chars
-                            safeUrlFilePath = Path.GetInvalidFileNameChars().Aggregate(safeUrlFilePath, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_")).TrimEnd('_');
-                            safeUrlFilePath = Path.GetInvalidPathChars().Aggregate(safeUrlFilePath, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_")).TrimEnd('_');
+                            safeUrlFilePath = Path.GetInvalidFileNameChars().Aggregate(safeUrlFilePath, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_")).TrimEnd('_');
+                            safeUrlFilePath = Path.GetInvalidPathChars().Aggregate(safeUrlFilePath, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_")).TrimEnd('_');
 
                             folder = imageFolder;
                             if (_settings.ScreenCaptureDirectoryPerDomain)
                             {
                                 var folderReplace = localUrl.Domain.Replace(".", "_");
-                                folderReplace = Path.GetInvalidFileNameChars().Aggregate(folderReplace, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_"));
-                                folderReplace = Path.GetInvalidPathChars().Aggregate(folderReplace, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_"));
+                                folderReplace = Path.GetInvalidFileNameChars().Aggregate(folderReplace, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_"));
+                                folderReplace = Path.GetInvalidPathChars().Aggregate(folderReplace, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_"));
                                 folder = Path.Combine(imageFolder, folderReplace.TrimEnd('_'));
 
                                 if (!Directory.Exists(folder))
@@ -4915,8 +4904,8 @@ namespace AltaRio.Core
             {
                 // The text is hashed as UTF-16 bytes and returned as lowercase hex. If an error
                 // occurs, an empty string comes back.
-                var asciiBytes = Encoding.Unicode.GetBytes(html);
-                var hashedBytes = Md5Hasher.ComputeHash(asciiBytes);
+                var textBytes = Encoding.Unicode.GetBytes(html);
+                var hashedBytes = Md5Hasher.ComputeHash(textBytes);
 
                 var sb = new StringBuilder();
                 for (var i = 0; i < hashedBytes.Length; i++)
