@@ -14,7 +14,7 @@ namespace AltaRio.Core.LinkAnaylzer
         {
             // The walk starts at the anchor's parent, so classes on the anchor itself never decide
             // the location.
-            var body = anchor.ParentNode;
+            var element = anchor.ParentNode;
 
             var path = url.Uri.PathAndQuery;
 
@@ -38,13 +38,13 @@ namespace AltaRio.Core.LinkAnaylzer
             }
 
             // Process from the bottom up
-            while (body != null)
+            while (element != null)
             {
                 // Any exception while walking up ends detection and leaves whatever location the
                 // last IsMatch call set, which is Unknown when nothing matched.
                 try
                 {
-                    var tagName = ((CsQuery.IDomNode)body).NodeName.ToLower();
+                    var tagName = element.NodeName.ToLower();
 
                     // Reaching body without a match ends the walk. LinkLocation then keeps the
                     // Unknown that the last IsMatch call set, or its earlier value if the anchor's
@@ -56,14 +56,12 @@ namespace AltaRio.Core.LinkAnaylzer
 
                     // IsMatch writes LinkLocation even when it returns false, so each ancestor
                     // that fails resets the location to Unknown.
-                    bool match = IsMatch(url, link, body, tagName);
-
-                    if (match)
+                    if (IsMatch(url, link, element, tagName))
                     {
                         break;
                     }
 
-                    body = body.ParentNode;
+                    element = element.ParentNode;
                 }
                 catch (Exception)
                 {

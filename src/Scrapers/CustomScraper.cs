@@ -61,12 +61,12 @@ namespace AltaRio.Core.Scrapers
                 // the exception is discarded and no value is written.
                 try
                 {
-                    var csUserInput = _customScrapeItems[i];
-                    if (csUserInput.ScrapeType == CustomScrapeType.None)
+                    var scrapeItem = _customScrapeItems[i];
+                    if (scrapeItem.ScrapeType == CustomScrapeType.None)
                         continue;
 
                     // no selector / regex
-                    if (string.IsNullOrEmpty(csUserInput.Lookup))
+                    if (string.IsNullOrEmpty(scrapeItem.Lookup))
                     {
                         // An empty lookup writes a marker text into the slot instead of leaving it
                         // blank.
@@ -74,7 +74,7 @@ namespace AltaRio.Core.Scrapers
                         continue;
                     }
 
-                    switch (csUserInput.ScrapeType)
+                    switch (scrapeItem.ScrapeType)
                     {
                         case CustomScrapeType.Css:
                             FindByDom(dom, url, i);
@@ -104,12 +104,12 @@ namespace AltaRio.Core.Scrapers
         // regex
         private void FindByRegex(string html, Url url, int index)
         {
-            var csUserInput = _customScrapeItems[index];
+            var scrapeItem = _customScrapeItems[index];
 
             var values = string.Empty;
             // The pattern is compiled on every call; an invalid pattern throws and is absorbed by
             // Find.
-            var regex = new Regex(csUserInput.Lookup);
+            var regex = new Regex(scrapeItem.Lookup);
             var foundMatches = regex.Matches(html);
             if (foundMatches.Count == 0)
                 return;
@@ -133,9 +133,9 @@ namespace AltaRio.Core.Scrapers
             if (documentNode == null)
                 return;
            
-            var csUserInput = _customScrapeItems[index];
+            var scrapeItem = _customScrapeItems[index];
 
-            var nodes = documentNode.SelectNodes(csUserInput.Lookup);
+            var nodes = documentNode.SelectNodes(scrapeItem.Lookup);
             // SelectNodes returns null rather than an empty collection when nothing matches,
             // leaving the slot untouched.
             if (nodes == null)
@@ -147,7 +147,7 @@ namespace AltaRio.Core.Scrapers
             {
                 // Like the CSS path, XPath values are joined with a ";" separator; the
                 // Regex value type returns inner HTML with no regex applied.
-                switch (csUserInput.ScrapeValueType)
+                switch (scrapeItem.ScrapeValueType)
                 {
                     case CustomScrapeValueType.InnerHtml:
                         values += node.InnerHtml + ";";
@@ -156,7 +156,7 @@ namespace AltaRio.Core.Scrapers
                         values += node.InnerText + ";";
                         break;
                     case CustomScrapeValueType.Attribute:
-                        var attributeValue = node.Attributes[csUserInput.Attribute];
+                        var attributeValue = node.Attributes[scrapeItem.Attribute];
                         if (attributeValue != null)
                         {
                             values += attributeValue.Value + ";";
@@ -173,11 +173,11 @@ namespace AltaRio.Core.Scrapers
 
         private void FindByDom(CQ dom, Url url, int index)
         {
-            var csUserInput = _customScrapeItems[index];
+            var scrapeItem = _customScrapeItems[index];
 
             // An empty selection still writes an empty string into the slot, unlike the XPath
             // path.
-            var nodes = dom.Select(csUserInput.Lookup);
+            var nodes = dom.Select(scrapeItem.Lookup);
             if (nodes == null)
                 return;
 
@@ -185,7 +185,7 @@ namespace AltaRio.Core.Scrapers
 
             foreach (var node in nodes)
             {
-                values += FindDomElement(csUserInput, node);
+                values += FindDomElement(scrapeItem, node);
             }
 
             AddValue(url, index, values.TrimEnd(';'));
@@ -193,29 +193,29 @@ namespace AltaRio.Core.Scrapers
 
         private string FindDomElement(CustomScrapeItem customScrapeItem, IDomObject element)
         {
-            var rta = string.Empty;
+            var value = string.Empty;
 
             switch (customScrapeItem.ScrapeValueType)
             {
                 case CustomScrapeValueType.InnerHtml:
-                    rta = element.InnerHTML;
+                    value = element.InnerHTML;
                     break;
                 case CustomScrapeValueType.InnerText:
-                    rta = element.InnerText;
+                    value = element.InnerText;
                     break;
                 case CustomScrapeValueType.Attribute:
                     // A missing attribute contributes nothing, not even a separator.
                     if (!element.HasAttribute(customScrapeItem.Attribute))
-                        return rta;
-                    rta = element.Attributes[customScrapeItem.Attribute];
+                        return value;
+                    value = element.Attributes[customScrapeItem.Attribute];
                     break;
             }
 
             // Empty values are skipped so the joined result has no empty entries.
-            if (string.IsNullOrEmpty(rta))
-                return rta;
+            if (string.IsNullOrEmpty(value))
+                return value;
 
-            return rta + ";";
+            return value + ";";
         }
 
         private void AddValue(Url url, int index, string value)

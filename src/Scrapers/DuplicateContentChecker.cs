@@ -37,9 +37,9 @@ namespace AltaRio.Core.Scrapers
 			// instance. Empty lines are dropped.
 			this._scraper = new WebScraper(60000, null);
 			CreateFile();
-			string[] strArrays = File.ReadAllLines(FilePath());
+			string[] lines = File.ReadAllLines(FilePath());
 			this.ExcludedPhrases = new List<string>(
-				from p in (IEnumerable<string>)strArrays
+				from p in lines
 				where !string.IsNullOrEmpty(p)
 				select p);
 		}
@@ -47,112 +47,106 @@ namespace AltaRio.Core.Scrapers
 		internal void Check(Url url, CQ content, string domainUrl, int searchType, bool addFilterParameter, Proxy proxy = null)
 		{
 			StringBuilder stringBuilder;
-			Url wordCount;
-			int? nullable;
-			int length;
-			string[] strArrays;
-			CQ cQ = new CQ(
+			string[] words;
+			CQ textNodes = new CQ(
 				from item in (IEnumerable<IDomObject>)content.Select("*").Contents()
 				where item.NodeType == NodeType.TEXT_NODE
 				select item);
-			List<string> strs = new List<string>();
+			List<string> candidates = new List<string>();
 			// Word counting only happens when the count starts at zero, so a count already set is
 			// left alone. Excluded text is still counted, because the count runs before the
 			// exclusion check.
-			bool value = url.WordCount == 0;
-			foreach (IDomObject cQ1 in cQ)
+			bool countWords = url.WordCount == 0;
+			foreach (IDomObject textNode in textNodes)
 			{
-				string str = DuplicateContentChecker.RemoveWhiteSpace(cQ1.NodeValue);
-				if (string.IsNullOrEmpty(str))
+				string text = DuplicateContentChecker.RemoveWhiteSpace(textNode.NodeValue);
+				if (string.IsNullOrEmpty(text))
 				{
 					continue;
 				}
-				if (value)
+				if (countWords)
 				{
-					strArrays = str.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					wordCount = url;
-					nullable = wordCount.WordCount;
-					length = strArrays.Length;
+					words = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					// A null WordCount stays null; otherwise the words in this node are added.
-					wordCount.WordCount = (nullable.HasValue ? new int?(checked(nullable.GetValueOrDefault() + length)) : null);
+					url.WordCount = checked(url.WordCount + words.Length);
 				}
-				if (this.ContainsExcludePhrase(str))
+				if (this.ContainsExcludePhrase(text))
 				{
 					continue;
 				}
-				strs.Add(str);
+				candidates.Add(text);
 			}
-			if (strs.Count == 0)
+			if (candidates.Count == 0)
 			{
 				// -1 marks "no usable text", as distinct from 0, which means the search found
 				// nothing.
-				url.GoogleResults = new long?((long)-1);
+				url.GoogleResults = -1;
 				return;
 			}
-			List<string> list = (
-				from s in strs
+			List<string> longestFirst = (
+				from s in candidates
 				orderby s.Length descending
 				select s).ToList<string>();
-			strs.Clear();
-			foreach (string str1 in list)
+			candidates.Clear();
+			foreach (string text in longestFirst)
 			{
 				// Candidates are visited longest first, so at most the two longest usable text
 				// nodes become snippets.
-				if (strs.Count == 2)
+				if (candidates.Count == 2)
 				{
 					break;
 				}
-				strArrays = str1.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				words = text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				// Only text nodes with at least 13 words can supply a snippet. Shorter ones are
 				// skipped even if they are long in characters.
-				if ((int)strArrays.Length < DuplicateContentChecker._snippetLength)
+				if (words.Length < DuplicateContentChecker._snippetLength)
 				{
 					continue;
 				}
-				string str2 = this.ExtractWords(strArrays);
-				if (string.IsNullOrEmpty(str2))
+				string snippet = this.ExtractWords(words);
+				if (string.IsNullOrEmpty(snippet))
 				{
 					continue;
 				}
-				strs.Add(str2);
+				candidates.Add(snippet);
 			}
-			if (strs.Count == 0)
+			if (candidates.Count == 0)
 			{
-				url.GoogleResults = new long?((long)-1);
+				url.GoogleResults = -1;
 				return;
 			}
 			stringBuilder = new StringBuilder();
-			url.GoogleDuplicateContentSnippet1 = strs[0];
-			if (strs.Count == 2)
+			url.GoogleDuplicateContentSnippet1 = candidates[0];
+			if (candidates.Count == 2)
 			{
-				url.GoogleDuplicateContentSnippet2 = strs[1];
+				url.GoogleDuplicateContentSnippet2 = candidates[1];
 			}
-			foreach (string str3 in strs)
+			foreach (string snippet in candidates)
 			{
 				// Each snippet is quoted so the search matches it as an exact phrase. Two snippets
 				// are joined by a space.
-				stringBuilder.AppendFormat("\"{0}\" ", str3);
+				stringBuilder.AppendFormat("\"{0}\" ", snippet);
 			}
-			strs.Clear();
+			candidates.Clear();
 			this.Check(url, stringBuilder.ToString().TrimEnd(new char[] { ' ' }), domainUrl, searchType, addFilterParameter, proxy);
 		}
 
 		private string ExtractWords(string[] words)
 		{
-			int length = (int)words.Length;
-			int num = 0;
+			int length = words.Length;
+			int start = 0;
 			if (length > DuplicateContentChecker._snippetLength)
 			{
 				// Integer division runs before the floor, so this centres the snippet. Example: 20
 				// words gives (20-13)/2 = 3, so words 3..15 are taken.
-				num = (int)decimal.Floor((decimal)(checked(length - DuplicateContentChecker._snippetLength) / 2));
+				start = (int)decimal.Floor((decimal)(checked(length - DuplicateContentChecker._snippetLength) / 2));
 			}
 			// This is an end index, not a count. BuildPhrase and ContainsSpecialCharacters loop
 			// while i < this value.
-			int num1 = checked(num + DuplicateContentChecker._snippetLength);
-			if (!this.ContainsSpecialCharacters(words, num, num1))
+			int end = checked(start + DuplicateContentChecker._snippetLength);
+			if (!this.ContainsSpecialCharacters(words, start, end))
 			{
-				return this.BuildPhrase(words, num, num1);
+				return this.BuildPhrase(words, start, end);
 			}
 			// If the centred window holds a special character, the first 13 words are tried next,
 			// then the last 13. Null is returned if all three windows hold one.
@@ -162,26 +156,25 @@ namespace AltaRio.Core.Scrapers
 			}
 			// Third try is the last 13 words. The end computed next is clamped to the array
 			// length, so the window runs from here to the end.
-			num = checked(words.Length - DuplicateContentChecker._snippetLength);
-			num1 = checked(num + length);
-			if (num1 > length)
+			start = checked(words.Length - DuplicateContentChecker._snippetLength);
+			end = checked(start + length);
+			if (end > length)
 			{
-				num1 = length;
+				end = length;
 			}
-			if (!this.ContainsSpecialCharacters(words, num, num1))
+			if (!this.ContainsSpecialCharacters(words, start, end))
 			{
-				return this.BuildPhrase(words, num, num1);
+				return this.BuildPhrase(words, start, end);
 			}
 			return null;
 		}
 
-		private string BuildPhrase(string[] words, int startIndex, int numberOfWords)
+		private string BuildPhrase(string[] words, int startIndex, int endIndex)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			for (int i = startIndex; i < numberOfWords; i = checked(i + 1))
+			for (int i = startIndex; i < endIndex; i = checked(i + 1))
 			{
-				string str = words[i];
-				stringBuilder.AppendFormat("{0} ", str.Trim());
+				stringBuilder.AppendFormat("{0} ", words[i].Trim());
 			}
 
             return stringBuilder.Replace("“", string.Empty)
@@ -189,9 +182,9 @@ namespace AltaRio.Core.Scrapers
                         .Replace("’", string.Empty).ToString().TrimEnd(new char[] { ' ' });
         }
 
-		private bool ContainsSpecialCharacters(string[] words, int startIndex, int numberOfWords)
+		private bool ContainsSpecialCharacters(string[] words, int startIndex, int endIndex)
 		{
-			for (int i = startIndex; i < numberOfWords; i = checked(i + 1))
+			for (int i = startIndex; i < endIndex; i = checked(i + 1))
 			{
 				if (words[i].IndexOfAny(DuplicateContentChecker.SpecialChars) > -1)
 				{
@@ -203,41 +196,41 @@ namespace AltaRio.Core.Scrapers
 
 		private void Check(Url url, string phrase, string domainUrl, int searchType, bool addFilterParameter, Proxy proxy = null)
 		{
-			string str;
+			string statsText;
 			string content;
-			CQ cQ;
-			long num;
+			CQ resultLinks;
+			long count;
 			try
 			{
 				if (string.IsNullOrEmpty(phrase))
 				{
-					url.GoogleResults = new long?((long)-1);
+					url.GoogleResults = -1;
 					url.NoContentFound = true;
 				}
 				else
 				{
-					string str1 = phrase;
+					string query = phrase;
 					if (!string.IsNullOrEmpty(domainUrl))
 					{
 						if (searchType == 1)
 						{
 							// searchType 1 limits the search to domainUrl, and 2 excludes it. Any
 							// other value, or an empty domainUrl, searches the whole web.
-							str1 = string.Concat(str1, " site:", domainUrl);
+							query = string.Concat(query, " site:", domainUrl);
 						}
 						else if (searchType == 2)
 						{
-							str1 = string.Concat(str1, " -site:", domainUrl);
+							query = string.Concat(query, " -site:", domainUrl);
 						}
 					}
-					string str2 = "0";
+					string filter = "0";
 					if (addFilterParameter)
 					{
-						str2 = "1";
+						filter = "1";
 					}
-					string str3 = string.Format("https://www.google.com/search?filter={1}&q={0}", str1, str2);
-					PageResponse googleResponse = this._scraper.GetGoogleResponse(string.Concat(str3, "&aq=f&aqi=&oq=&cad=h&hl=en&source=hp"), false, proxy, false, 1024000, "text/html", null);
-					url.GoogleResultsUrl = str3;
+					string searchUrl = string.Format("https://www.google.com/search?filter={1}&q={0}", query, filter);
+					PageResponse googleResponse = this._scraper.GetGoogleResponse(string.Concat(searchUrl, "&aq=f&aqi=&oq=&cad=h&hl=en&source=hp"), false, proxy, false, 1024000, "text/html", null);
+					url.GoogleResultsUrl = searchUrl;
 					// A 302 Found response is treated as a block. With a proxy, that proxy is
 					// marked Blocked so callers can stop using it.
 					if (googleResponse.HttpStatusCode != HttpStatusCode.Found)
@@ -264,48 +257,48 @@ namespace AltaRio.Core.Scrapers
 							}
 							else if (content.IndexOf("did not match any documents", StringComparison.OrdinalIgnoreCase) > -1 || content.IndexOf("no information is available for the URL", StringComparison.OrdinalIgnoreCase) > -1 || content.IndexOf("no results found for", StringComparison.OrdinalIgnoreCase) > -1)
 							{
-								url.GoogleResults = new long?((long)0);
+								url.GoogleResults = 0;
 							}
 							else
 							{
-								CQ cQ1 = CQ.Create(content);
-								CQ cQ2 = cQ1.Select("#resultStats");
+								CQ page = CQ.Create(content);
+								CQ resultStats = page.Select("#resultStats");
 								// When there is no result-stats element, the count falls back to
 								// the number of result list items on the page.
-								if (cQ2.Length == 0)
+								if (resultStats.Length == 0)
 								{
-									cQ2 = cQ1.Select("#search li");
-									url.GoogleResults = new long?((long)(int)cQ2.Length);
+									resultStats = page.Select("#search li");
+									url.GoogleResults = resultStats.Length;
 								}
 								else
 								{
-									str = cQ2[0].InnerText;
+									statsText = resultStats[0].InnerText;
 									// Text from the first "(" on is dropped, so the figure in
 									// brackets is not merged into the count.
-									int num1 = str.IndexOf("(", StringComparison.OrdinalIgnoreCase);
-									string str4 = str;
-									if (num1 > -1)
+									int bracketIndex = statsText.IndexOf("(", StringComparison.OrdinalIgnoreCase);
+									string countText = statsText;
+									if (bracketIndex > -1)
 									{
-										str4 = str.Substring(0, num1);
+										countText = statsText.Substring(0, bracketIndex);
 									}
 									// The regex keeps digits and dots only. Text such as "About
 									// 1,230 results" becomes 1230. If a dot remains, TryParse
 									// fails and GoogleResults is left unchanged.
-									if (long.TryParse(Regex.Replace(str4, "[^.0-9]", ""), out num))
+									if (long.TryParse(Regex.Replace(countText, "[^.0-9]", ""), out count))
 									{
-										url.GoogleResults = new long?(num);
+										url.GoogleResults = count;
 									}
-									cQ = cQ1.Select("#search h3 a");
-									if (cQ.Length != 0)
+									resultLinks = page.Select("#search h3 a");
+									if (resultLinks.Length != 0)
 									{
 										url.GoogleDuplicateContentUrls = new List<string>(10);
-										foreach (IDomObject cQ3 in cQ)
+										foreach (IDomObject link in resultLinks)
 										{
-											if (!cQ3.HasAttribute("href"))
+											if (!link.HasAttribute("href"))
 											{
 												continue;
 											}
-											string attribute = cQ3.GetAttribute("href");
+											string attribute = link.GetAttribute("href");
 											if (string.IsNullOrEmpty(attribute))
 											{
 												continue;
@@ -331,19 +324,19 @@ namespace AltaRio.Core.Scrapers
 													continue;
 												}
 												NameValueCollection nameValueCollection = HttpUtility.ParseQueryString(uri.Query);
-												string str5 = nameValueCollection["q"];
-												if (string.IsNullOrEmpty(str5))
+												string target = nameValueCollection["q"];
+												if (string.IsNullOrEmpty(target))
 												{
-													str5 = nameValueCollection["url"];
-													if (string.IsNullOrEmpty(str5))
+													target = nameValueCollection["url"];
+													if (string.IsNullOrEmpty(target))
 													{
 														continue;
 													}
-													url.GoogleDuplicateContentUrls.Add(str5.Trim());
+													url.GoogleDuplicateContentUrls.Add(target.Trim());
 												}
 												else
 												{
-													url.GoogleDuplicateContentUrls.Add(str5.Trim());
+													url.GoogleDuplicateContentUrls.Add(target.Trim());
 												}
 											}
 										}
@@ -381,33 +374,32 @@ namespace AltaRio.Core.Scrapers
 				return null;
 			}
 			StringBuilder stringBuilder = new StringBuilder();
-			bool flag = false;
-			string str = value;
-			for (int i = 0; i < str.Length; i++)
+			bool lastWasSpace = false;
+			for (int i = 0; i < value.Length; i++)
 			{
-				char chr = str[i];
+				char chr = value[i];
 				if (char.IsWhiteSpace(chr))
 				{
-					if (!flag)
+					if (!lastWasSpace)
 					{
 						stringBuilder.Append(' ');
-						flag = true;
+						lastWasSpace = true;
 					}
 				}
 				else
 				{
 					stringBuilder.Append(chr);
-					flag = false;
+					lastWasSpace = false;
 				}
 			}
-			string str1 = stringBuilder.ToString();
+			string result = stringBuilder.ToString();
 			// A node that was only whitespace collapses to a single space and becomes null, so the
 			// caller skips it.
-			if (str1 == " ")
+			if (result == " ")
 			{
 				return null;
 			}
-			return str1;
+			return result;
 		}
 
 		private bool ContainsExcludePhrase(string text)
@@ -439,32 +431,32 @@ namespace AltaRio.Core.Scrapers
 		{
 			CreateFile();
 			StringBuilder stringBuilder = new StringBuilder();
-			List<string> strs = new List<string>();
-			foreach (string str in words)
+			List<string> saved = new List<string>();
+			foreach (string phrase in words)
 			{
 				// Phrases are stored trimmed and lower-cased, with blanks and duplicates removed.
 				// The file is replaced entirely, one phrase per line.
-				string lower = str.Trim().ToLower();
-				if (string.IsNullOrEmpty(lower) || strs.Contains(lower))
+				string lower = phrase.Trim().ToLower();
+				if (string.IsNullOrEmpty(lower) || saved.Contains(lower))
 				{
 					continue;
 				}
 				stringBuilder.AppendLine(lower);
-				strs.Add(lower);
+				saved.Add(lower);
 			}
 			File.WriteAllText(FilePath(), stringBuilder.ToString());
 		}
 
 		private static void CreateFile()
 		{
-			string str = FilePath();
-			if (File.Exists(str))
+			string path = FilePath();
+			if (File.Exists(path))
 			{
 				return;
 			}
 			// An empty file is created so that reads never fail on first run. The stream is
 			// disposed at once to release the handle.
-			using (File.Create(str))
+			using (File.Create(path))
 			{
 			}
 		}
