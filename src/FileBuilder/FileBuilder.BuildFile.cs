@@ -35,7 +35,7 @@ namespace AltaRio.Core.FileBuilder
 
                 var totalLinks = 0;
 
-                var anchorTextCounts = new Dictionary<string, decimal>();
+                var anchorTextPercentages = new Dictionary<string, decimal>();
 
                 var summaryDictionary = new Dictionary<string, int>();
 
@@ -254,16 +254,16 @@ namespace AltaRio.Core.FileBuilder
                             // This is the domain's share of all links. For example, 5 links out of
                             // 200 gives 2.5. Domains with no links keep their previous value,
                             // which avoids dividing by zero when the total is 0.
-                            domain.TotalLinksPercentage = ((decimal)domain.TotalLinks / (decimal)totalLinks) * 100m;
+                            domain.TotalLinksPercentage = ((decimal)domain.TotalLinks / totalLinks) * 100m;
                         }                        
                     }
 
                     // anchor text            
                     var totalAnchorText = 0;
-                    var anchorTextList = new Dictionary<string, int>();
+                    var anchorTextUseCounts = new Dictionary<string, int>();
 
                     // When no domain reports any links, the found and not-found counts stay at the
-                    // 0 they were given above. anchorTextCounts also stays empty.
+                    // 0 they were given above. anchorTextPercentages also stays empty.
                     if (totalLinks > 0)
                     {
                         var domainsFoundCount = 0;
@@ -282,10 +282,10 @@ namespace AltaRio.Core.FileBuilder
                                 // Not Found, and its links are not tallied.
                                 if (url.Skipped)
                                 {
-                                    AddVale(summaryDictionary, "Link Type Not Processed");
-                                    AddVale(summaryDictionary, "Location Not Processed");
-                                    AddVale(summaryDictionary, "Anchor Type Not Processed");
-                                    AddVale(summaryDictionary, "URLs Skipped");
+                                    IncrementStatistic(summaryDictionary, "Link Type Not Processed");
+                                    IncrementStatistic(summaryDictionary, "Location Not Processed");
+                                    IncrementStatistic(summaryDictionary, "Anchor Type Not Processed");
+                                    IncrementStatistic(summaryDictionary, "URLs Skipped");
                                 }
                                 else if (url.LinksFound.Count == 0)
                                 {
@@ -301,22 +301,22 @@ namespace AltaRio.Core.FileBuilder
                                         switch (link.LinkType)
                                         {
                                             case LinkTypeEnum.Text:
-                                                AddVale(summaryDictionary, "Link Type Text");
+                                                IncrementStatistic(summaryDictionary, "Link Type Text");
                                                 break;
                                             case LinkTypeEnum.Image:
-                                                AddVale(summaryDictionary, "Link Type Image");
+                                                IncrementStatistic(summaryDictionary, "Link Type Image");
                                                 break;
                                             case LinkTypeEnum.JavaScript:
-                                                AddVale(summaryDictionary, "Link Type JavaScript");
+                                                IncrementStatistic(summaryDictionary, "Link Type JavaScript");
                                                 break;
                                             case LinkTypeEnum.Mention:
-                                                AddVale(summaryDictionary, "Link Type Mention");
+                                                IncrementStatistic(summaryDictionary, "Link Type Mention");
                                                 break;
                                             case LinkTypeEnum.ThreeZeroOneRedirect:
-                                                AddVale(summaryDictionary, "Link Type 301 Redirect");
+                                                IncrementStatistic(summaryDictionary, "Link Type 301 Redirect");
                                                 break;
                                             case LinkTypeEnum.ThreeZeroTwoRedirect:
-                                                AddVale(summaryDictionary, "Link Type 302 Redirect");
+                                                IncrementStatistic(summaryDictionary, "Link Type 302 Redirect");
                                                 break;
                                         }
 
@@ -324,83 +324,83 @@ namespace AltaRio.Core.FileBuilder
                                         switch (link.LinkLocation)
                                         {
                                             case LinkLocationEnum.Unknown:
-                                                AddVale(summaryDictionary, "Location Unknown");
+                                                IncrementStatistic(summaryDictionary, "Location Unknown");
                                                 break;
                                             case LinkLocationEnum.Header:
-                                                AddVale(summaryDictionary, "Location Header");
+                                                IncrementStatistic(summaryDictionary, "Location Header");
                                                 break;
                                             case LinkLocationEnum.Content:
-                                                AddVale(summaryDictionary, "Location Content");
+                                                IncrementStatistic(summaryDictionary, "Location Content");
                                                 break;
                                             case LinkLocationEnum.Sidebar:
-                                                AddVale(summaryDictionary, "Location Sidebar");
+                                                IncrementStatistic(summaryDictionary, "Location Sidebar");
                                                 break;
                                             case LinkLocationEnum.Footer:
-                                                AddVale(summaryDictionary, "Location Footer");
+                                                IncrementStatistic(summaryDictionary, "Location Footer");
                                                 break;
                                             case LinkLocationEnum.Comments:
-                                                AddVale(summaryDictionary, "Location Comments");
+                                                IncrementStatistic(summaryDictionary, "Location Comments");
                                                 break;
                                             case LinkLocationEnum.Trackback:
-                                                AddVale(summaryDictionary, "Location Trackback");
+                                                IncrementStatistic(summaryDictionary, "Location Trackback");
                                                 break;
                                             case LinkLocationEnum.Bio:
-                                                AddVale(summaryDictionary, "Location Bio");
+                                                IncrementStatistic(summaryDictionary, "Location Bio");
                                                 break;
                                             case LinkLocationEnum.Advert:
-                                                AddVale(summaryDictionary, "Location Advert");
+                                                IncrementStatistic(summaryDictionary, "Location Advert");
                                                 break;
                                             case LinkLocationEnum.Signature:
-                                                AddVale(summaryDictionary, "Location Signature");
+                                                IncrementStatistic(summaryDictionary, "Location Signature");
                                                 break;
                                             case LinkLocationEnum.Post:
-                                                AddVale(summaryDictionary, "Location Post");
+                                                IncrementStatistic(summaryDictionary, "Location Post");
                                                 break;
                                             case LinkLocationEnum.Profile:
-                                                AddVale(summaryDictionary, "Location Profile");
+                                                IncrementStatistic(summaryDictionary, "Location Profile");
                                                 break;
                                         }
 
                                         switch (link.AnchorTextType)
                                         {
                                             case AnchorTextTypeEnum.NotChecked:
-                                                AddVale(summaryDictionary, "Anchor Type Not Checked");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Not Checked");
                                                 break;
                                             case AnchorTextTypeEnum.Unknown:
-                                                AddVale(summaryDictionary, "Anchor Type Unknown");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Unknown");
                                                 break;
                                             case AnchorTextTypeEnum.None:
-                                                AddVale(summaryDictionary, "Anchor Type None");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type None");
                                                 break;
                                             case AnchorTextTypeEnum.Generic:
-                                                AddVale(summaryDictionary, "Anchor Type Generic");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Generic");
                                                 break;
                                             case AnchorTextTypeEnum.Brand:
-                                                AddVale(summaryDictionary, "Anchor Type Brand");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Brand");
                                                 break;
                                             case AnchorTextTypeEnum.Branded:
-                                                AddVale(summaryDictionary, "Anchor Type Branded");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Branded");
                                                 break;
                                             case AnchorTextTypeEnum.BrandedLongTail:
-                                                AddVale(summaryDictionary, "Anchor Type Branded Long Tail");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Branded Long Tail");
                                                 break;
                                             case AnchorTextTypeEnum.Commercial:
-                                                AddVale(summaryDictionary, "Anchor Type Commercial");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Commercial");
                                                 break;
                                             case AnchorTextTypeEnum.CommercialLongTail:
-                                                AddVale(summaryDictionary, "Anchor Type Commercial Long Tail");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Commercial Long Tail");
                                                 break;
                                             case AnchorTextTypeEnum.Url:
-                                                AddVale(summaryDictionary, "Anchor Type Url");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Url");
                                                 break;
                                             case AnchorTextTypeEnum.AltText:
-                                                AddVale(summaryDictionary, "Anchor Type Alt Text");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Alt Text");
                                                 break;
                                             case AnchorTextTypeEnum.NoAltText:
-                                                AddVale(summaryDictionary, "Anchor Type No Alt Text");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type No Alt Text");
                                                 break;
                                             case AnchorTextTypeEnum.LongTail:
-                                                AddVale(summaryDictionary, "Anchor Type Long Tail");
+                                                IncrementStatistic(summaryDictionary, "Anchor Type Long Tail");
                                                 break;
                                         }
 
@@ -411,14 +411,14 @@ namespace AltaRio.Core.FileBuilder
                                             // with null or empty anchor text are counted neither
                                             // here nor in totalAnchorText.
                                             var text = link.AnchorText.ToLower();
-                                            if (anchorTextList.ContainsKey(text))
+                                            if (anchorTextUseCounts.ContainsKey(text))
                                             {
-                                                var val = anchorTextList[text];
-                                                anchorTextList[text] = val + 1;
+                                                var val = anchorTextUseCounts[text];
+                                                anchorTextUseCounts[text] = val + 1;
                                             }
                                             else
                                             {
-                                                anchorTextList.Add(text, 1);
+                                                anchorTextUseCounts.Add(text, 1);
                                             }
 
                                             totalAnchorText++;
@@ -446,24 +446,24 @@ namespace AltaRio.Core.FileBuilder
                         summaryDictionary["URLs Not Found"] = urlsNotFoundCount;
 
                         // calc anchor text %
-                        foreach (var key in anchorTextList.Keys)
+                        foreach (var key in anchorTextUseCounts.Keys)
                         {
                             if (totalAnchorText > 0 && !string.IsNullOrEmpty(key))
                             {
-                                var val = anchorTextList[key];
+                                var val = anchorTextUseCounts[key];
                                 if (val > 0)
                                 {
                                     // This is the share of non-empty anchor texts. For example, 3
                                     // uses out of 12 gives 25. The keys are already unique, so Add
                                     // cannot meet a duplicate.
-                                    var percentage = ((decimal) val/(decimal) totalAnchorText)*100;
-                                    anchorTextCounts.Add(key, percentage);
+                                    var percentage = ((decimal) val/totalAnchorText)*100;
+                                    anchorTextPercentages.Add(key, percentage);
                                 }
                             }
                         }
 
-                        anchorTextList.Clear();
-                        anchorTextList = null;
+                        anchorTextUseCounts.Clear();
+                        anchorTextUseCounts = null;
                     }
                 }
 
@@ -547,7 +547,7 @@ namespace AltaRio.Core.FileBuilder
                 NewRow();
 
                 // analytics
-                var ga = Google.GoogleAnalyticsClient.GaSegmentText(settings.AnalyticsSegment);
+                var analyticsSegment = Google.GoogleAnalyticsClient.GaSegmentText(settings.AnalyticsSegment);
 
                 if (settings.CheckLinkStatus)
                 {
@@ -557,7 +557,7 @@ namespace AltaRio.Core.FileBuilder
                     ResetRowAndColumnIndex();
 
                     CreateHeader(settings, xls, justHttpStatus, disavowClient);
-                    AddDataRowsToSheet(license, true, settings, allResultsTuple, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                    AddDataRowsToSheet(license, true, settings, allResultsTuple, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
 
                     // add none
                     var noneResults = allResultsTuple.Where(w => w.Item3 == null).ToList();
@@ -566,7 +566,7 @@ namespace AltaRio.Core.FileBuilder
                     ResetRowAndColumnIndex();
 
                     CreateHeader(settings, xls, justHttpStatus, disavowClient);
-                    AddDataRowsToSheet(license, false, settings, noneResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                    AddDataRowsToSheet(license, false, settings, noneResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
 
                     // add not processed 
                     var notProcResults = allResultsTuple.Where(w => w.Item2.Skipped == true).ToList();
@@ -578,7 +578,7 @@ namespace AltaRio.Core.FileBuilder
 
                     if (notProcResults.Count > 0)
                     {
-                        AddDataRowsToSheet(license, false, settings, notProcResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                        AddDataRowsToSheet(license, false, settings, notProcResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
                     }
 
                     // add ignore 
@@ -591,7 +591,7 @@ namespace AltaRio.Core.FileBuilder
 
                     if (ignoreResults.Count > 0)
                     {
-                        AddDataRowsToSheet(license, false, settings, ignoreResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                        AddDataRowsToSheet(license, false, settings, ignoreResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
                     }
 
                     // add review 
@@ -604,7 +604,7 @@ namespace AltaRio.Core.FileBuilder
 
                     if (reviewResults.Count > 0)
                     {
-                        AddDataRowsToSheet(license, false, settings, reviewResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                        AddDataRowsToSheet(license, false, settings, reviewResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
                     }
 
                     // add low 
@@ -617,7 +617,7 @@ namespace AltaRio.Core.FileBuilder
 
                     if (lowResults.Count > 0)
                     {
-                        AddDataRowsToSheet(license, false, settings, lowResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                        AddDataRowsToSheet(license, false, settings, lowResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
                     }
 
                     // add optimized 
@@ -630,7 +630,7 @@ namespace AltaRio.Core.FileBuilder
 
                     if (optimizedResults.Count > 0)
                     {
-                        AddDataRowsToSheet(license, false, settings, optimizedResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                        AddDataRowsToSheet(license, false, settings, optimizedResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
                     }
 
                     // add suspect 
@@ -643,7 +643,7 @@ namespace AltaRio.Core.FileBuilder
 
                     if (suspectResults.Count > 0)
                     {
-                        AddDataRowsToSheet(license, false, settings, suspectResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                        AddDataRowsToSheet(license, false, settings, suspectResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
                     }
 
                     // add unnatural 
@@ -656,7 +656,7 @@ namespace AltaRio.Core.FileBuilder
 
                     if (unnaturalResults.Count > 0)
                     {
-                        AddDataRowsToSheet(license, false, settings, unnaturalResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                        AddDataRowsToSheet(license, false, settings, unnaturalResults, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
                     }
 
                     // add summary 
@@ -665,7 +665,7 @@ namespace AltaRio.Core.FileBuilder
                 else
                 {                    
                     ResetRowAndColumnIndex();
-                    AddDataRowsToSheet(license, true, settings, allResultsTuple, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextCounts, ga);
+                    AddDataRowsToSheet(license, true, settings, allResultsTuple, summaryDictionary, xls, justHttpStatus, disavowClient, anchorTextPercentages, analyticsSegment);
 
                     // optimization opportunities
                     if (settings.CheckSearchAnalytics)
@@ -683,7 +683,7 @@ namespace AltaRio.Core.FileBuilder
                     try
                     {
                         CombineFiles(license, xls, prependingFile, allResultsTuple, settings, justHttpStatus,
-                            disavowClient, anchorTextCounts, ga, summaryDictionary);
+                            disavowClient, anchorTextPercentages, analyticsSegment, summaryDictionary);
                     }
                     catch (Exception ex)
                     {

@@ -284,7 +284,7 @@ namespace AltaRio.Core.FileBuilder
 
             string firstLine = prependingFileLines[0];
 
-            int lengthReducation = 0;
+            int skippedTitleLines = 0;
             string[] lines;
             // A first line that looks like a title (internal/external prefix, optionally quoted,
             // or any " - " separator) is not the CSV header, so it is dropped and the next line
@@ -296,7 +296,7 @@ namespace AltaRio.Core.FileBuilder
                firstLine.StartsWith("\"external - ", System.StringComparison.OrdinalIgnoreCase))
             {
                 lines = prependingFileLines.Skip(1).ToArray();
-                lengthReducation = 1;
+                skippedTitleLines = 1;
             }
             else
             {
@@ -306,7 +306,7 @@ namespace AltaRio.Core.FileBuilder
             CsvParser parser = new CsvParser();
             var parsedCsvLines = parser.Parse(lines);
 
-            var analyticsFile = new Dictionary<string, Tuple<Domain, Url, Link>>();
+            var resultsByImportedUrl = new Dictionary<string, Tuple<Domain, Url, Link>>();
 
             int urlColumn = IO.UrlFileExtracter.GetUrlColumn(prependingFile);
             // Row 0 is the CSV header row, so data rows start at index 1; a skipped title line is
@@ -320,11 +320,7 @@ namespace AltaRio.Core.FileBuilder
                 {
                     var converted = "http://" + url;
 
-                    Uri result;
-
-                    var success = Uri.TryCreate(converted, UriKind.Absolute, out result);
-
-                    if (success)
+                    if (Uri.TryCreate(converted, UriKind.Absolute, out _))
                         csvLine[urlColumn] = converted;
                 }
             }
@@ -333,8 +329,8 @@ namespace AltaRio.Core.FileBuilder
             {
                 Url urlReport = withLinks[withIndex].Item2;
 
-                if (!analyticsFile.ContainsKey(urlReport.ImportedUrl))
-                    analyticsFile.Add(urlReport.ImportedUrl, withLinks[withIndex]);
+                if (!resultsByImportedUrl.ContainsKey(urlReport.ImportedUrl))
+                    resultsByImportedUrl.Add(urlReport.ImportedUrl, withLinks[withIndex]);
             }
 
             // The combined sheet is always added last, after every existing sheet.
@@ -355,32 +351,32 @@ namespace AltaRio.Core.FileBuilder
             // them, so its headers continue on the same row to the right of the imported columns.
             CreateHeader(settings, xls, justHttpStatus, disavowClient);
             _rowIndex = 1;
-            for (int analyticsLineIndex = 1; analyticsLineIndex < parsedCsvLines.Length; analyticsLineIndex++)
+            for (int lineIndex = 1; lineIndex < parsedCsvLines.Length; lineIndex++)
             {
                 _rowIndex += 1;
                 _columnIndex = 1;
-                var analyticsLine = parsedCsvLines[analyticsLineIndex];
+                var csvLine = parsedCsvLines[lineIndex];
 
-                var url = analyticsLine[urlColumn];
+                var url = csvLine[urlColumn];
 
                 // Imported cells are written first and _columnIndex is left after the last one, so
-                // AddSheet appends the analysis columns for a matching URL on the same row.
-                foreach(var cell in analyticsLine)
+                // AddDataRow appends the analysis columns for a matching URL on the same row.
+                foreach(var cell in csvLine)
                 {
                     AddCell(xls, cell, _rowIndex, _columnIndex);
                     _columnIndex += 1;
                 }
 
-                if (analyticsFile.ContainsKey(url))
+                if (resultsByImportedUrl.ContainsKey(url))
                 {
                     try
                     {
-                        var target = analyticsFile[url];
+                        var target = resultsByImportedUrl[url];
                         var domain = target.Item1;
                         var urlReport = target.Item2;
                         var link = target.Item3;
 
-                        AddSheet(license, false, settings, urlReport, statistics, xls, domain, justHttpStatus, disavowClient, link, anchorTextDistribution, analyticsSegment);
+                        AddDataRow(license, false, settings, urlReport, statistics, xls, domain, justHttpStatus, disavowClient, link, anchorTextDistribution, analyticsSegment);
                     }
                     catch (Exception ex)
                     {

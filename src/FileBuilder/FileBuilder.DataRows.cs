@@ -32,12 +32,12 @@ namespace AltaRio.Core.FileBuilder
                     return null;
                 }
 
-                string p = Path.GetDirectoryName(saveFilePath);
+                string folderPath = Path.GetDirectoryName(saveFilePath);
                 // The hour uses "H" without padding, so names can differ in length. Seconds
                 // resolution means two saves within one second share a name.
                 string name = "url_profile_results_" + DateTime.UtcNow.ToString("yyMMddHmmss") + ".xlsx";
                 // Falls back to the same folder as the chosen file.
-                return SaveFileSafely(Path.Combine(p, name), xls, license, true);
+                return SaveFileSafely(Path.Combine(folderPath, name), xls, license, true);
             }
             catch (Exception ex)
             {
@@ -68,9 +68,9 @@ namespace AltaRio.Core.FileBuilder
                 {
                     Tuple<Domain, Url, Link> resultSet = withLinks[i];
                     var d    = resultSet.Item1;
-                    var pa   = resultSet.Item2;
+                    var url  = resultSet.Item2;
                     var link = resultSet.Item3;
-                    AddSheet(license, buildStats, settings, pa, statistics, xls, d, justHttpStatus, disavowClient, link, anchorTextDistribution, analyticsSegment);
+                    AddDataRow(license, buildStats, settings, url, statistics, xls, d, justHttpStatus, disavowClient, link, anchorTextDistribution, analyticsSegment);
                 }
                 catch (Exception ex)
                 {

@@ -19,7 +19,7 @@ namespace AltaRio.Core.FileBuilder
         /// Only counts keys that are already present. A missing key is not added, so every key must
         /// be seeded first.
         /// </summary>
-        private static void AddVale(Dictionary<string, int> statistics, string key)
+        private static void IncrementStatistic(Dictionary<string, int> statistics, string key)
         {
             if (statistics.ContainsKey(key))
                 statistics[key]++;

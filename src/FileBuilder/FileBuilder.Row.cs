@@ -20,7 +20,7 @@ namespace AltaRio.Core.FileBuilder
         /// AddColumn call in any branch shifts every later column for that row. When buildStats is
         /// true, the same call also adds to the statistics counters and runs the link scoring.
         /// </summary>
-        private static void AddSheet(Licensing.License license, bool buildStats, DataCollectorSettings settings, Url url, Dictionary<string, int> statistics, XlsFile xls, Domain domain, bool justHttpStatus, LinkAnaylzer.DisavowClient disavowClient, LinkAnaylzer.Link link, Dictionary<string, decimal> anchorTextDistribution, string analyticsSegment)
+        private static void AddDataRow(Licensing.License license, bool buildStats, DataCollectorSettings settings, Url url, Dictionary<string, int> statistics, XlsFile xls, Domain domain, bool justHttpStatus, LinkAnaylzer.DisavowClient disavowClient, LinkAnaylzer.Link link, Dictionary<string, decimal> anchorTextDistribution, string analyticsSegment)
         {
             try
             {
@@ -32,11 +32,11 @@ namespace AltaRio.Core.FileBuilder
                 {
                     if (url.Skipped)
                     {
-                        AddVale(statistics, "URLs Not Processed");
+                        IncrementStatistic(statistics, "URLs Not Processed");
                     }
                     else
                     {
-                        AddVale(statistics, "URLs Profiled");
+                        IncrementStatistic(statistics, "URLs Profiled");
                     }
                 }
                 AddColumn(xls, Url.ConvertFromPunycode(url.Uri));
@@ -445,39 +445,38 @@ namespace AltaRio.Core.FileBuilder
                             // link.Score is read below, or the score and reason cells would show
                             // whatever value the link held before.
                             LinkAnaylzer.LinkRanker.ScoreLink(url, link, settings.BacklinkCheckerDomain);
-                            LinkAnaylzer.LinkScore score = link.Score;
-                            switch (score)
+                            switch (link.Score)
                             {
                                 case LinkAnaylzer.LinkScore.Blacklist:
-                                    AddVale(statistics, "Score Blacklist");
+                                    IncrementStatistic(statistics, "Score Blacklist");
                                     break;
 
                                 case LinkAnaylzer.LinkScore.Review:
-                                    AddVale(statistics, "Score Review");
+                                    IncrementStatistic(statistics, "Score Review");
                                     break;
 
                                 case LinkAnaylzer.LinkScore.Ignore:
-                                    AddVale(statistics, "Score Ignore");
+                                    IncrementStatistic(statistics, "Score Ignore");
                                     break;
 
                                 case LinkAnaylzer.LinkScore.Optimized:
-                                    AddVale(statistics, "Score Optimized");
+                                    IncrementStatistic(statistics, "Score Optimized");
                                     break;
 
                                 case LinkAnaylzer.LinkScore.Low:
-                                    AddVale(statistics, "Score Low");
+                                    IncrementStatistic(statistics, "Score Low");
                                     break;
 
                                 case LinkAnaylzer.LinkScore.Suspect:
-                                    AddVale(statistics, "Score Suspect");
+                                    IncrementStatistic(statistics, "Score Suspect");
                                     break;
 
                                 case LinkAnaylzer.LinkScore.Unnatural:
-                                    AddVale(statistics, "Score Unnatural");
+                                    IncrementStatistic(statistics, "Score Unnatural");
                                     break;
 
                                 case LinkAnaylzer.LinkScore.Whitelist:
-                                    AddVale(statistics, "Score Whitelist");
+                                    IncrementStatistic(statistics, "Score Whitelist");
                                     break;
                             }
                         }
@@ -537,7 +536,7 @@ namespace AltaRio.Core.FileBuilder
                         {
                             if (buildStats)
                             {
-                                AddVale(statistics, "Score Not Processed");
+                                IncrementStatistic(statistics, "Score Not Processed");
                             }
                             AddColumn(xls, "Not Checked");
                             AddColumn(xls, "Not Processed");
@@ -549,7 +548,7 @@ namespace AltaRio.Core.FileBuilder
                             {
                                 if (buildStats)
                                 {
-                                    AddVale(statistics, "Score Not Processed - Over Max URLs Per Domain");
+                                    IncrementStatistic(statistics, "Score Not Processed - Over Max URLs Per Domain");
                                 }
                                 AddColumn(xls, "Not Checked");
                                 AddColumn(xls, "Not Processed");
@@ -559,7 +558,7 @@ namespace AltaRio.Core.FileBuilder
                             {
                                 if (buildStats)
                                 {
-                                    AddVale(statistics, "Score None");
+                                    IncrementStatistic(statistics, "Score None");
                                 }
                                 AddColumn(xls, "Not Checked");
                                 AddColumn(xls, "None");
@@ -572,7 +571,7 @@ namespace AltaRio.Core.FileBuilder
                             {
                                 if (buildStats)
                                 {
-                                    AddVale(statistics, "Score Not Processed - Over Max URLs Per Domain");
+                                    IncrementStatistic(statistics, "Score Not Processed - Over Max URLs Per Domain");
                                 }
                                 AddColumn(xls, "Not Checked");
                                 AddColumn(xls, "Not Processed");
@@ -582,7 +581,7 @@ namespace AltaRio.Core.FileBuilder
                             {
                                 if (buildStats)
                                 {
-                                    AddVale(statistics, "Score None");
+                                    IncrementStatistic(statistics, "Score None");
                                 }
                                 AddColumn(xls, "Not Found");
                                 AddColumn(xls, "None");
@@ -787,9 +786,8 @@ namespace AltaRio.Core.FileBuilder
                     // The average time is truncated to whole seconds and written as hh:mm:ss. For
                     // example 125.7 seconds becomes "00:02:05". TimeSpan.Hours leaves out whole
                     // days, so 90000 seconds is shown as "01:00:00".
-                    TimeSpan simple = TimeSpan.FromSeconds((double)((int)(url.AvgTimeOnPage ?? 0.0M)));
-                    string simpleTime = string.Format("{0:D2}:{1:D2}:{2:D2}", simple.Hours, simple.Minutes, simple.Seconds);
-                    AddColumn(xls, simpleTime);
+                    TimeSpan avgTimeOnPage = TimeSpan.FromSeconds((int)(url.AvgTimeOnPage ?? 0.0M));
+                    AddColumn(xls, string.Format("{0:D2}:{1:D2}:{2:D2}", avgTimeOnPage.Hours, avgTimeOnPage.Minutes, avgTimeOnPage.Seconds));
                     AddColumn(xls, url.Exits ?? 0M);
                     AddColumn(xls, Math.Round(url.ExitRate ?? 0.0M, 2));
                     AddColumn(xls, url.PageValue ?? 0M);

@@ -15,11 +15,11 @@ namespace AltaRio.Core.FileBuilder
             // extension left. "report.v2.csv" becomes "report_v2.xlsx".
             var fileNameText = Path.GetFileNameWithoutExtension(fileName).Replace("https://", string.Empty).Replace("http://", string.Empty).Replace("/", "_").Replace("?", "_").Replace(".", "_");
 
-            fileNameText = Path.GetInvalidFileNameChars().Aggregate(fileNameText, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_"));
+            fileNameText = Path.GetInvalidFileNameChars().Aggregate(fileNameText, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_"));
 
-            fileNameText = Path.GetInvalidPathChars().Aggregate(fileNameText, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_"));
+            fileNameText = Path.GetInvalidPathChars().Aggregate(fileNameText, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_"));
 
-            return Path.Combine(folderPath, fileNameText + ".xlsx"); ;
+            return Path.Combine(folderPath, fileNameText + ".xlsx");
         }
 
 

@@ -120,16 +120,16 @@ namespace AltaRio.Core.Scrapers
 					{
 						// Tags are replaced by spaces before entity decoding, so "a<br>b" reads as
 						// two words.
-						var opText = StripHtml(h.InnerHTML);
-						if (!string.IsNullOrEmpty(opText))
+						var plainText = StripHtml(h.InnerHTML);
+						if (!string.IsNullOrEmpty(plainText))
 						{
-							textBuilder.AppendLine(opText);
+							textBuilder.AppendLine(plainText);
 							// Counting works on lowercased text. The original-case text goes into
 							// the keyword buffer instead.
-							var sentenceSplit = BuildText(opText.ToLower());
+							var sentencesFound = BuildText(plainText.ToLower());
 							// A heading counts only if it held at least one valid sentence. Text
 							// made of only numbers or punctuation adds nothing.
-							if (sentenceSplit) HeaderCount = checked(HeaderCount + 1);
+							if (sentencesFound) HeaderCount = checked(HeaderCount + 1);
 						}
 					});
 				}
@@ -141,13 +141,13 @@ namespace AltaRio.Core.Scrapers
 				{
 					paragraphs.Each(p =>
 					{
-						var opText = StripHtml(p.InnerHTML);
-						if (!string.IsNullOrEmpty(opText))
+						var plainText = StripHtml(p.InnerHTML);
+						if (!string.IsNullOrEmpty(plainText))
 						{
-							textBuilder.AppendLine(opText);
-							var sentenceSplit = BuildText(opText.ToLower());
+							textBuilder.AppendLine(plainText);
+							var sentencesFound = BuildText(plainText.ToLower());
 							// This counter includes list items as well as paragraphs.
-							if (sentenceSplit) ParagraphCount = checked(ParagraphCount + 1);
+							if (sentencesFound) ParagraphCount = checked(ParagraphCount + 1);
 						}
 					});
 				}
@@ -207,10 +207,10 @@ namespace AltaRio.Core.Scrapers
 			        if (string.IsNullOrEmpty(text)) continue;
 			        // Node values can still carry literal markup or entities, so they are stripped
 			        // and decoded like element HTML.
-			        var opText = StripHtml(text);
-			        if (string.IsNullOrEmpty(opText)) continue;
-			        var sentenceSplit = BuildText(opText.ToLower());
-			        if (sentenceSplit) ParagraphCount = checked(ParagraphCount + 1);
+			        var plainText = StripHtml(text);
+			        if (string.IsNullOrEmpty(plainText)) continue;
+			        var sentencesFound = BuildText(plainText.ToLower());
+			        if (sentencesFound) ParagraphCount = checked(ParagraphCount + 1);
 		        }
 	        }
         }
@@ -401,9 +401,9 @@ namespace AltaRio.Core.Scrapers
                     return 0;
                 }
 
-                double percentDifficultWords = (double)DifficultWordCount / (double)WordCount * 100;
+                double percentDifficultWords = (double)DifficultWordCount / WordCount * 100;
                 double part1 = 0.1579 * percentDifficultWords;
-                double part2 = 0.0496 * ((double)WordCount / (double)SentenceCount);
+                double part2 = 0.0496 * ((double)WordCount / SentenceCount);
                 double rawScore = part1 + part2;
 
                 // The constant is added only when more than 5% of words are difficult. A share of
@@ -610,8 +610,7 @@ namespace AltaRio.Core.Scrapers
         {
             // Accepts any number style under invariant culture, including thousands separators,
             // exponents and parentheses. Such tokens are treated as numbers, not words.
-            double retNum;
-            return Double.TryParse(expression, NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
+            return Double.TryParse(expression, NumberStyles.Any, NumberFormatInfo.InvariantInfo, out _);
         }
 
 		/// <summary>
