@@ -50,18 +50,18 @@ namespace AltaRio.Core.PageSpeed
         {
             try
             {
-                string gmfTestUrl = _googleMobileFriendlyApiUrl + _apiKey;
+                string requestUrl = _googleMobileFriendlyApiUrl + _apiKey;
 
-                using (var wGm = new WebClient())
+                using (var client = new WebClient())
                 {
                     // The address is placed into the JSON body without escaping, so a quote or
                     // backslash in it changes the request body.
                     var data = "{\"url\":\"" + _url + "\" }";
-                    wGm.Headers[HttpRequestHeader.ContentType] = "application/json";
+                    client.Headers[HttpRequestHeader.ContentType] = "application/json";
 
-                    var jsonRawResult = wGm.UploadString(gmfTestUrl, data);
+                    var jsonRawResult = client.UploadString(requestUrl, data);
 
-                    dynamic gmfResult = JsonConvert.DeserializeObject(jsonRawResult);
+                    dynamic mobileFriendlyResult = JsonConvert.DeserializeObject(jsonRawResult);
                 }
 
                 return;

@@ -11,7 +11,7 @@ namespace AltaRio.Core.PageSpeed
         /// </summary>
         private PageSpeedData GetData(dynamic results, bool buildTitles)
         {
-            var ds = new PageSpeedData();
+            var data = new PageSpeedData();
             dynamic scoreSet = results.loadingExperience;
 
             // Field data is copied only when the category, metrics and first contentful paint
@@ -19,13 +19,13 @@ namespace AltaRio.Core.PageSpeed
             // this block.
             if (scoreSet != null && scoreSet.overall_category != null && scoreSet.metrics != null && scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS != null && scoreSet.metrics.FIRST_INPUT_DELAY_MS != null)
             {
-                ds.FieldDataOverallCategory = scoreSet.overall_category.ToObject<string>();
+                data.FieldDataOverallCategory = scoreSet.overall_category.ToObject<string>();
 
-                ds.FieldDataFirstContentfulPaint = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.category.ToObject<string>();
-                ds.FieldDataFirstContentfulPaintPercentile = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.percentile.ToObject<int>();
+                data.FieldDataFirstContentfulPaint = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.category.ToObject<string>();
+                data.FieldDataFirstContentfulPaintPercentile = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.percentile.ToObject<int>();
 
-                ds.FieldDataFirstInputDelay = scoreSet.metrics.FIRST_INPUT_DELAY_MS.category.ToObject<string>();
-                ds.FieldDataFirstInputDelayPercentile = scoreSet.metrics.FIRST_INPUT_DELAY_MS.percentile.ToObject<int>();
+                data.FieldDataFirstInputDelay = scoreSet.metrics.FIRST_INPUT_DELAY_MS.category.ToObject<string>();
+                data.FieldDataFirstInputDelayPercentile = scoreSet.metrics.FIRST_INPUT_DELAY_MS.percentile.ToObject<int>();
             }
 
             // The same block shape is reused for site-wide data, filling the Origin fields instead
@@ -34,30 +34,30 @@ namespace AltaRio.Core.PageSpeed
 
             if (scoreSet != null && scoreSet.overall_category != null && scoreSet.metrics != null && scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS != null && scoreSet.metrics.FIRST_INPUT_DELAY_MS != null)
             {
-                ds.OriginOverallCategory = scoreSet.overall_category.ToObject<string>();
+                data.OriginOverallCategory = scoreSet.overall_category.ToObject<string>();
 
-                ds.OriginFirstContentfulPaint = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.category.ToObject<string>();
-                ds.OriginFirstContentfulPaintPercentile = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.percentile.ToObject<int>();
+                data.OriginFirstContentfulPaint = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.category.ToObject<string>();
+                data.OriginFirstContentfulPaintPercentile = scoreSet.metrics.FIRST_CONTENTFUL_PAINT_MS.percentile.ToObject<int>();
 
-                ds.OriginFirstInputDelay = scoreSet.metrics.FIRST_INPUT_DELAY_MS.category.ToObject<string>();
-                ds.OriginFirstInputDelayPercentile = scoreSet.metrics.FIRST_INPUT_DELAY_MS.percentile.ToObject<int>();
+                data.OriginFirstInputDelay = scoreSet.metrics.FIRST_INPUT_DELAY_MS.category.ToObject<string>();
+                data.OriginFirstInputDelayPercentile = scoreSet.metrics.FIRST_INPUT_DELAY_MS.percentile.ToObject<int>();
             }
 
             dynamic audits = results.lighthouseResult.audits;
             dynamic lighthouse = results.lighthouseResult;
 
             // The performance score is a fraction, so 0.87 is stored as 87.
-            ds.SpeedScore = lighthouse.categories.performance.score.ToObject<decimal>() * 100;
+            data.SpeedScore = lighthouse.categories.performance.score.ToObject<decimal>() * 100;
 
             // Timings in milliseconds are divided by 1000 to give seconds, so 2450 becomes 2.45;
             // ObservedFirstVisualChange and EstimatedInputLatency are kept unscaled.
-            ds.FirstMeaningfulPaint = lighthouse.audits.metrics.details.items[0].firstMeaningfulPaint.ToObject<decimal>() / 1000;
-            ds.ObservedFirstVisualChange = lighthouse.audits.metrics.details.items[0].observedFirstVisualChange.ToObject<decimal>();
-            ds.EstimatedInputLatency = lighthouse.audits.metrics.details.items[0].estimatedInputLatency.ToObject<decimal>();
-            ds.FirstCPUIdle = lighthouse.audits.metrics.details.items[0].firstCPUIdle.ToObject<decimal>() / 1000;
-            ds.Interactive = lighthouse.audits.metrics.details.items[0].interactive.ToObject<decimal>() / 1000;
-            ds.FirstContentfulPaint = lighthouse.audits.metrics.details.items[0].firstContentfulPaint.ToObject<decimal>() / 1000;
-            ds.SpeedIndex = lighthouse.audits.metrics.details.items[0].speedIndex.ToObject<decimal>() / 1000;
+            data.FirstMeaningfulPaint = lighthouse.audits.metrics.details.items[0].firstMeaningfulPaint.ToObject<decimal>() / 1000;
+            data.ObservedFirstVisualChange = lighthouse.audits.metrics.details.items[0].observedFirstVisualChange.ToObject<decimal>();
+            data.EstimatedInputLatency = lighthouse.audits.metrics.details.items[0].estimatedInputLatency.ToObject<decimal>();
+            data.FirstCPUIdle = lighthouse.audits.metrics.details.items[0].firstCPUIdle.ToObject<decimal>() / 1000;
+            data.Interactive = lighthouse.audits.metrics.details.items[0].interactive.ToObject<decimal>() / 1000;
+            data.FirstContentfulPaint = lighthouse.audits.metrics.details.items[0].firstContentfulPaint.ToObject<decimal>() / 1000;
+            data.SpeedIndex = lighthouse.audits.metrics.details.items[0].speedIndex.ToObject<decimal>() / 1000;
 
             // Checks shown as numeric are skipped, since their values are already taken from the
             // metrics item above.
@@ -73,11 +73,11 @@ namespace AltaRio.Core.PageSpeed
                     var id = GetId(audit);
                     var score = GetScore(audit);
 
-                    ds.InsightData.Add(new InsightData() { Id = id, Score = score });
+                    data.InsightData.Add(new InsightData() { Id = id, Score = score });
                 }
             }
 
-            return ds;
+            return data;
         }
     }
 }

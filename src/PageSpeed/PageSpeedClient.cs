@@ -170,10 +170,10 @@ namespace AltaRio.Core.PageSpeed
                 // The bool is lowercased to give "true" or "false".
                 string url = _googlePageSpeedApiUrl + "?url=" + HttpUtility.UrlEncode(_url) + "&prettyprint=" + _prettyPrint.ToString().ToLower() + "&strategy=desktop&locale=" + _locale + "&key=" + _apiKey;
 
-                using (WebClient c = new WebClient())
+                using (WebClient client = new WebClient())
                 {
-                    dynamic d = JsonConvert.DeserializeObject(c.DownloadString(url));
-                    return GetData(d, buildTitles);
+                    dynamic response = JsonConvert.DeserializeObject(client.DownloadString(url));
+                    return GetData(response, buildTitles);
                 }
             }
 
@@ -192,10 +192,10 @@ namespace AltaRio.Core.PageSpeed
             {
                 string url = _googlePageSpeedApiUrl + "?url=" + HttpUtility.UrlEncode(_url) + "&prettyprint=" + _prettyPrint.ToString().ToLower() + "&strategy=mobile&locale=" + _locale + "&key=" + _apiKey;
 
-                using (WebClient c = new WebClient())
+                using (WebClient client = new WebClient())
                 {
-                    dynamic d = JsonConvert.DeserializeObject(c.DownloadString(url));
-                    return GetData(d, buildTitles);
+                    dynamic response = JsonConvert.DeserializeObject(client.DownloadString(url));
+                    return GetData(response, buildTitles);
                 }
             }
 

@@ -36,13 +36,13 @@ namespace AltaRio.Core.PageSpeed
             {
                 // A null, empty or unparsable string counts as 0, so "1200", null, "x", "300"
                 // gives 1500.
-                int b; int.TryParse(htmlResponseBytes, out b);
-                int c; int.TryParse(cssResponseBytes, out c);
-                int d; int.TryParse(javascriptResponseBytes, out d);
-                int e; int.TryParse(otherResponseBytes, out e);
+                int htmlBytes; int.TryParse(htmlResponseBytes, out htmlBytes);
+                int cssBytes; int.TryParse(cssResponseBytes, out cssBytes);
+                int javascriptBytes; int.TryParse(javascriptResponseBytes, out javascriptBytes);
+                int otherBytes; int.TryParse(otherResponseBytes, out otherBytes);
 
                 // Throws OverflowException rather than wrapping when the sum exceeds int.MaxValue.
-                return checked(b + c + d + e);
+                return checked(htmlBytes + cssBytes + javascriptBytes + otherBytes);
             }
         }
     }

@@ -10,7 +10,7 @@ namespace AltaRio.Core.TextWise
 	public class TextWiseClient
 	{
 		private static TextWiseClient _this;
-		private string _api;
+		private string _apiToken;
 		private string _type;
 		private readonly NameValueCollection _parameters;
 
@@ -24,7 +24,7 @@ namespace AltaRio.Core.TextWise
 		{
 			var instance = new TextWiseClient
 			{
-				_api = apiToken
+				_apiToken = apiToken
 			};
 			_this = instance;
 			return instance;
@@ -227,7 +227,7 @@ namespace AltaRio.Core.TextWise
 				key => String.Format("{0}={1}", HttpUtility.UrlEncode(key),
 					HttpUtility.UrlEncode(_parameters[key]))));
 
-			return String.Format("http://api.semantichacker.com/{0}/{1}", _api, _type) + query;
+			return String.Format("http://api.semantichacker.com/{0}/{1}", _apiToken, _type) + query;
 		}
 	}
 }

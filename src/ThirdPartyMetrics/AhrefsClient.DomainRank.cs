@@ -19,23 +19,23 @@ namespace AltaRio.Core.ThirdPartyMetrics
                 return;
             }
 
-            string domainAndSubfolderString;
+            string target;
 
             // Any scheme other than "https" or "http" sends the bare host with no scheme prefix.
             if (scheme == "https")
             {
-                domainAndSubfolderString = "https://" + domain.Uri.Host;
+                target = "https://" + domain.Uri.Host;
             }
             else if (scheme == "http")
             {
-                domainAndSubfolderString = "http://" + domain.Uri.Host;
+                target = "http://" + domain.Uri.Host;
             }
             else
             {
-                domainAndSubfolderString = domain.Uri.Host;
+                target = domain.Uri.Host;
             }
 
-            var result = Get(string.Format(RankDomain, _accessToken, HttpUtility.UrlEncode(domainAndSubfolderString), mode));
+            var result = Get(string.Format(RankDomain, _accessToken, HttpUtility.UrlEncode(target), mode));
 
             if (result?.domain?.domain_rating == null)
             {

@@ -17,7 +17,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
     {
         private const string FetchApiEndPoint = "https://auth.metrics-service.example/GrepWords/Fetch";
 
-        private Dictionary<string, KeywordResult> _keywordsChecker;
+        private Dictionary<string, KeywordResult> _keywordResults;
 
         private readonly string _serialNumber;
 
@@ -145,7 +145,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
 
             // Keys are the trimmed keywords; a null value means the keyword was queued but the
             // service has not answered for it yet.
-            _keywordsChecker = new Dictionary<string, KeywordResult>();
+            _keywordResults = new Dictionary<string, KeywordResult>();
             foreach (var url in urls)
             {
                 AddKeyword(url.SearchAnalyticsKeywordOne);
@@ -163,7 +163,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
             // Batches hold at most 5000 keywords. With 12000 distinct keywords, Fetch runs at 5000
             // and 10000 inside the loop and once more with the remaining 2000 below.
             var keywords = new List<string>(5000);
-            foreach (var keyword in new List<string>(_keywordsChecker.Keys))
+            foreach (var keyword in new List<string>(_keywordResults.Keys))
             {
                 if (Cancel)
                 {
@@ -171,7 +171,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
                 }
 
                 keywords.Add(keyword);
-                // Fetch stores results back into _keywordsChecker, so the loop walks a copy of
+                // Fetch stores results back into _keywordResults, so the loop walks a copy of
                 // its keys.
                 if (keywords.Count % 5000 == 0)
                 {
@@ -204,140 +204,140 @@ namespace AltaRio.Core.ThirdPartyMetrics
                 // the same way.
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordOne))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordOne))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordOne))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordOne] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordOne] != null)
                         {
-                            url.SearchAnalyticsKeywordOneAms = _keywordsChecker[url.SearchAnalyticsKeywordOne].Ams;
-                            url.SearchAnalyticsKeywordOneCmp = _keywordsChecker[url.SearchAnalyticsKeywordOne].Cmp;
-                            url.SearchAnalyticsKeywordOneCpc = _keywordsChecker[url.SearchAnalyticsKeywordOne].Cpc;
-                            url.SearchAnalyticsKeywordOneLocation = _keywordsChecker[url.SearchAnalyticsKeywordOne].Location;
+                            url.SearchAnalyticsKeywordOneAms = _keywordResults[url.SearchAnalyticsKeywordOne].Ams;
+                            url.SearchAnalyticsKeywordOneCmp = _keywordResults[url.SearchAnalyticsKeywordOne].Cmp;
+                            url.SearchAnalyticsKeywordOneCpc = _keywordResults[url.SearchAnalyticsKeywordOne].Cpc;
+                            url.SearchAnalyticsKeywordOneLocation = _keywordResults[url.SearchAnalyticsKeywordOne].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordTwo))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordTwo))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordTwo))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordTwo] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordTwo] != null)
                         {
-                            url.SearchAnalyticsKeywordTwoAms = _keywordsChecker[url.SearchAnalyticsKeywordTwo].Ams;
-                            url.SearchAnalyticsKeywordTwoCmp = _keywordsChecker[url.SearchAnalyticsKeywordTwo].Cmp;
-                            url.SearchAnalyticsKeywordTwoCpc = _keywordsChecker[url.SearchAnalyticsKeywordTwo].Cpc;
-                            url.SearchAnalyticsKeywordTwoLocation = _keywordsChecker[url.SearchAnalyticsKeywordTwo].Location;
+                            url.SearchAnalyticsKeywordTwoAms = _keywordResults[url.SearchAnalyticsKeywordTwo].Ams;
+                            url.SearchAnalyticsKeywordTwoCmp = _keywordResults[url.SearchAnalyticsKeywordTwo].Cmp;
+                            url.SearchAnalyticsKeywordTwoCpc = _keywordResults[url.SearchAnalyticsKeywordTwo].Cpc;
+                            url.SearchAnalyticsKeywordTwoLocation = _keywordResults[url.SearchAnalyticsKeywordTwo].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordThree))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordThree))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordThree))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordThree] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordThree] != null)
                         {
-                            url.SearchAnalyticsKeywordThreeAms = _keywordsChecker[url.SearchAnalyticsKeywordThree].Ams;
-                            url.SearchAnalyticsKeywordThreeCmp = _keywordsChecker[url.SearchAnalyticsKeywordThree].Cmp;
-                            url.SearchAnalyticsKeywordThreeCpc = _keywordsChecker[url.SearchAnalyticsKeywordThree].Cpc;
-                            url.SearchAnalyticsKeywordThreeLocation = _keywordsChecker[url.SearchAnalyticsKeywordThree].Location;
+                            url.SearchAnalyticsKeywordThreeAms = _keywordResults[url.SearchAnalyticsKeywordThree].Ams;
+                            url.SearchAnalyticsKeywordThreeCmp = _keywordResults[url.SearchAnalyticsKeywordThree].Cmp;
+                            url.SearchAnalyticsKeywordThreeCpc = _keywordResults[url.SearchAnalyticsKeywordThree].Cpc;
+                            url.SearchAnalyticsKeywordThreeLocation = _keywordResults[url.SearchAnalyticsKeywordThree].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordFour))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordFour))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordFour))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordFour] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordFour] != null)
                         {
-                            url.SearchAnalyticsKeywordFourAms = _keywordsChecker[url.SearchAnalyticsKeywordFour].Ams;
-                            url.SearchAnalyticsKeywordFourCmp = _keywordsChecker[url.SearchAnalyticsKeywordFour].Cmp;
-                            url.SearchAnalyticsKeywordFourCpc = _keywordsChecker[url.SearchAnalyticsKeywordFour].Cpc;
-                            url.SearchAnalyticsKeywordFourLocation = _keywordsChecker[url.SearchAnalyticsKeywordFour].Location;
+                            url.SearchAnalyticsKeywordFourAms = _keywordResults[url.SearchAnalyticsKeywordFour].Ams;
+                            url.SearchAnalyticsKeywordFourCmp = _keywordResults[url.SearchAnalyticsKeywordFour].Cmp;
+                            url.SearchAnalyticsKeywordFourCpc = _keywordResults[url.SearchAnalyticsKeywordFour].Cpc;
+                            url.SearchAnalyticsKeywordFourLocation = _keywordResults[url.SearchAnalyticsKeywordFour].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordFive))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordFive))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordFive))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordFive] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordFive] != null)
                         {
-                            url.SearchAnalyticsKeywordFiveAms = _keywordsChecker[url.SearchAnalyticsKeywordFive].Ams;
-                            url.SearchAnalyticsKeywordFiveCmp = _keywordsChecker[url.SearchAnalyticsKeywordFive].Cmp;
-                            url.SearchAnalyticsKeywordFiveCpc = _keywordsChecker[url.SearchAnalyticsKeywordFive].Cpc;
-                            url.SearchAnalyticsKeywordFiveLocation = _keywordsChecker[url.SearchAnalyticsKeywordFive].Location;
+                            url.SearchAnalyticsKeywordFiveAms = _keywordResults[url.SearchAnalyticsKeywordFive].Ams;
+                            url.SearchAnalyticsKeywordFiveCmp = _keywordResults[url.SearchAnalyticsKeywordFive].Cmp;
+                            url.SearchAnalyticsKeywordFiveCpc = _keywordResults[url.SearchAnalyticsKeywordFive].Cpc;
+                            url.SearchAnalyticsKeywordFiveLocation = _keywordResults[url.SearchAnalyticsKeywordFive].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordSix))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordSix))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordSix))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordSix] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordSix] != null)
                         {
-                            url.SearchAnalyticsKeywordSixAms = _keywordsChecker[url.SearchAnalyticsKeywordSix].Ams;
-                            url.SearchAnalyticsKeywordSixCmp = _keywordsChecker[url.SearchAnalyticsKeywordSix].Cmp;
-                            url.SearchAnalyticsKeywordSixCpc = _keywordsChecker[url.SearchAnalyticsKeywordSix].Cpc;
-                            url.SearchAnalyticsKeywordSixLocation = _keywordsChecker[url.SearchAnalyticsKeywordSix].Location;
+                            url.SearchAnalyticsKeywordSixAms = _keywordResults[url.SearchAnalyticsKeywordSix].Ams;
+                            url.SearchAnalyticsKeywordSixCmp = _keywordResults[url.SearchAnalyticsKeywordSix].Cmp;
+                            url.SearchAnalyticsKeywordSixCpc = _keywordResults[url.SearchAnalyticsKeywordSix].Cpc;
+                            url.SearchAnalyticsKeywordSixLocation = _keywordResults[url.SearchAnalyticsKeywordSix].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordSeven))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordSeven))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordSeven))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordSeven] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordSeven] != null)
                         {
-                            url.SearchAnalyticsKeywordSevenAms = _keywordsChecker[url.SearchAnalyticsKeywordSeven].Ams;
-                            url.SearchAnalyticsKeywordSevenCmp = _keywordsChecker[url.SearchAnalyticsKeywordSeven].Cmp;
-                            url.SearchAnalyticsKeywordSevenCpc = _keywordsChecker[url.SearchAnalyticsKeywordSeven].Cpc;
-                            url.SearchAnalyticsKeywordSevenLocation = _keywordsChecker[url.SearchAnalyticsKeywordSeven].Location;
+                            url.SearchAnalyticsKeywordSevenAms = _keywordResults[url.SearchAnalyticsKeywordSeven].Ams;
+                            url.SearchAnalyticsKeywordSevenCmp = _keywordResults[url.SearchAnalyticsKeywordSeven].Cmp;
+                            url.SearchAnalyticsKeywordSevenCpc = _keywordResults[url.SearchAnalyticsKeywordSeven].Cpc;
+                            url.SearchAnalyticsKeywordSevenLocation = _keywordResults[url.SearchAnalyticsKeywordSeven].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordEight))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordEight))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordEight))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordEight] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordEight] != null)
                         {
-                            url.SearchAnalyticsKeywordEightAms = _keywordsChecker[url.SearchAnalyticsKeywordEight].Ams;
-                            url.SearchAnalyticsKeywordEightCmp = _keywordsChecker[url.SearchAnalyticsKeywordEight].Cmp;
-                            url.SearchAnalyticsKeywordEightCpc = _keywordsChecker[url.SearchAnalyticsKeywordEight].Cpc;
-                            url.SearchAnalyticsKeywordEightLocation = _keywordsChecker[url.SearchAnalyticsKeywordEight].Location;
+                            url.SearchAnalyticsKeywordEightAms = _keywordResults[url.SearchAnalyticsKeywordEight].Ams;
+                            url.SearchAnalyticsKeywordEightCmp = _keywordResults[url.SearchAnalyticsKeywordEight].Cmp;
+                            url.SearchAnalyticsKeywordEightCpc = _keywordResults[url.SearchAnalyticsKeywordEight].Cpc;
+                            url.SearchAnalyticsKeywordEightLocation = _keywordResults[url.SearchAnalyticsKeywordEight].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordNine))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordNine))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordNine))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordNine] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordNine] != null)
                         {
-                            url.SearchAnalyticsKeywordNineAms = _keywordsChecker[url.SearchAnalyticsKeywordNine].Ams;
-                            url.SearchAnalyticsKeywordNineCmp = _keywordsChecker[url.SearchAnalyticsKeywordNine].Cmp;
-                            url.SearchAnalyticsKeywordNineCpc = _keywordsChecker[url.SearchAnalyticsKeywordNine].Cpc;
-                            url.SearchAnalyticsKeywordNineLocation = _keywordsChecker[url.SearchAnalyticsKeywordNine].Location;
+                            url.SearchAnalyticsKeywordNineAms = _keywordResults[url.SearchAnalyticsKeywordNine].Ams;
+                            url.SearchAnalyticsKeywordNineCmp = _keywordResults[url.SearchAnalyticsKeywordNine].Cmp;
+                            url.SearchAnalyticsKeywordNineCpc = _keywordResults[url.SearchAnalyticsKeywordNine].Cpc;
+                            url.SearchAnalyticsKeywordNineLocation = _keywordResults[url.SearchAnalyticsKeywordNine].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordTen))
                 {
-                    if (_keywordsChecker.ContainsKey(url.SearchAnalyticsKeywordTen))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordTen))
                     {
-                        if (_keywordsChecker[url.SearchAnalyticsKeywordTen] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordTen] != null)
                         {
-                            url.SearchAnalyticsKeywordTenAms = _keywordsChecker[url.SearchAnalyticsKeywordTen].Ams;
-                            url.SearchAnalyticsKeywordTenCmp = _keywordsChecker[url.SearchAnalyticsKeywordTen].Cmp;
-                            url.SearchAnalyticsKeywordTenCpc = _keywordsChecker[url.SearchAnalyticsKeywordTen].Cpc;
-                            url.SearchAnalyticsKeywordTenLocation = _keywordsChecker[url.SearchAnalyticsKeywordTen].Location;
+                            url.SearchAnalyticsKeywordTenAms = _keywordResults[url.SearchAnalyticsKeywordTen].Ams;
+                            url.SearchAnalyticsKeywordTenCmp = _keywordResults[url.SearchAnalyticsKeywordTen].Cmp;
+                            url.SearchAnalyticsKeywordTenCpc = _keywordResults[url.SearchAnalyticsKeywordTen].Cpc;
+                            url.SearchAnalyticsKeywordTenLocation = _keywordResults[url.SearchAnalyticsKeywordTen].Location;
                         }
                     }
                 }
@@ -383,7 +383,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
 
             foreach (var res in result.Results.Results)
             {
-                _keywordsChecker[res.Keyword] = res;
+                _keywordResults[res.Keyword] = res;
             }
         }
 
@@ -402,9 +402,9 @@ namespace AltaRio.Core.ThirdPartyMetrics
 
             if (trimmedKeyword.Split(new char[]
             {' '}, StringSplitOptions.RemoveEmptyEntries).Length < 5 &&
-                !_keywordsChecker.ContainsKey(trimmedKeyword))
+                !_keywordResults.ContainsKey(trimmedKeyword))
             {
-                _keywordsChecker.Add(trimmedKeyword, null);
+                _keywordResults.Add(trimmedKeyword, null);
             }
         }
     }

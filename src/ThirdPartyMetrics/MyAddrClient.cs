@@ -31,15 +31,15 @@ namespace AltaRio.Core.ThirdPartyMetrics
             // login carries over to the following checker page.
             var scraper = new WebScraper(10000, null);
 
-            var dict = new Dictionary<string, string>();
-            dict.Add("username", userName);
-            dict.Add("password", password);
+            var credentials = new Dictionary<string, string>();
+            credentials.Add("username", userName);
+            credentials.Add("password", password);
 
             // The response is discarded; this page is loaded first so the login form's session
             // exists before the credentials are posted.
             var response = scraper.Get("https://whois.my-addr.com/login.php", false, null, false, 1024000, "text/html");
 
-            response = scraper.Post("https://whois.my-addr.com/login.php", null, dict, true);
+            response = scraper.Post("https://whois.my-addr.com/login.php", null, credentials, true);
 
             if (string.IsNullOrEmpty(response.Content))
             {
@@ -55,23 +55,23 @@ namespace AltaRio.Core.ThirdPartyMetrics
 
             // The key is taken as the word characters between the API path and the next slash; an
             // empty match still counts as success and yields an empty key.
-            var r = new System.Text.RegularExpressions.Regex("whois.my-addr.com/api_parsed_xml/(\\w*)/",
+            var whoisKeyRegex = new System.Text.RegularExpressions.Regex("whois.my-addr.com/api_parsed_xml/(\\w*)/",
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
-            var m = r.Match(response.Content);
+            var match = whoisKeyRegex.Match(response.Content);
 
-            if (!m.Success)
+            if (!match.Success)
             {
                 keysResponse.Failed = true;
                 return keysResponse;
             }
-            keysResponse.WhoisKey = m.Groups[1].Value;
+            keysResponse.WhoisKey = match.Groups[1].Value;
 
             // Alexa
 
             response = scraper.Get("https://alexa-rank.my-addr.com/login.php", false, null, false, 1024000, "text/html");
 
-            response = scraper.Post("https://alexa-rank.my-addr.com/login.php", null, dict, true);
+            response = scraper.Post("https://alexa-rank.my-addr.com/login.php", null, credentials, true);
 
             if (string.IsNullOrEmpty(response.Content))
             {
@@ -85,17 +85,17 @@ namespace AltaRio.Core.ThirdPartyMetrics
                 return null;
             }
             
-            var r1 = new System.Text.RegularExpressions.Regex("alexa-rank.my-addr.com/e_api/(\\w*)/",
+            var alexaKeyRegex = new System.Text.RegularExpressions.Regex("alexa-rank.my-addr.com/e_api/(\\w*)/",
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
-            m = r1.Match(response.Content);
+            match = alexaKeyRegex.Match(response.Content);
 
-            if (!m.Success)
+            if (!match.Success)
             {
                 keysResponse.Failed = true;
                 return keysResponse;
             }
-            keysResponse.AlexaKey = m.Groups[1].Value;
+            keysResponse.AlexaKey = match.Groups[1].Value;
 
             return keysResponse;
         }

@@ -101,7 +101,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
           // Check the API didn't return an error specific to SEMRush
           if (response.StartsWith("ERROR 50 ::"))
           {
-            domain.SEMRushDomain = string.Format("Region not in Database");
+            domain.SEMRushDomain = "Region not in Database";
             return true;
           }
 

@@ -283,13 +283,13 @@ namespace AltaRio.Core.ThirdPartyMetrics
         /// Returns null on an empty body or on any failure, including network and parse errors, so
         /// callers cannot tell a bad key from an unreachable service.
         /// </summary>
-        private static dynamic Get(string apiKey, Url url, string classifier, string user)
+        private static dynamic Get(string apiKey, Url url, string classifier, string owner)
         {
             try
             {
                 // The page address is URL-encoded so its own query string and ampersands stay
                 // inside the url parameter instead of splitting the request's parameters.
-                var apiUrl = string.Format(_apiUrl, classifier, apiKey, HttpUtility.UrlEncode(url.Uri.ToString()), user);
+                var apiUrl = string.Format(_apiUrl, classifier, apiKey, HttpUtility.UrlEncode(url.Uri.ToString()), owner);
                 using (var client = new WebClient())
                 {
                     var json = client.DownloadString(apiUrl);

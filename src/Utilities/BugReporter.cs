@@ -17,7 +17,7 @@ namespace AltaRio.Core.Utilities
         /// </summary>
         public static void Report(string name, string email, string bug, UserSettings settings)
         {
-            var z = JsonConvert.SerializeObject(settings, Formatting.Indented);
+            var settingsJson = JsonConvert.SerializeObject(settings, Formatting.Indented);
             var version = Assembly.GetExecutingAssembly().GetName().Version;
             
             var data = new Dictionary<string, string>
@@ -25,7 +25,7 @@ namespace AltaRio.Core.Utilities
                 { "Name", name },
                 { "Email", email },
                 { "Bug", bug },
-                { "Settings", z }
+                { "Settings", settingsJson }
 
             };
 

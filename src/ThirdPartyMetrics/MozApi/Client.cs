@@ -23,7 +23,7 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
         private static readonly string RequiredParametersFormat = "AccessID={0}&Expires={1}&Signature={2}";
 
         //Moz Time limit
-        private const int Timeout = 5;
+        private const int SignatureExpiryMinutes = 5;
 
         private readonly Columns _columns;
 
@@ -205,16 +205,16 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
             if (result.IsHtml)
             {
                 error = "Moz response returned HTML!";
-                var umList = new List<UrlMetric>();
+                var failedMetrics = new List<UrlMetric>();
                 foreach (var url in urls)
                 {
-                    var um = new UrlMetric();
-                    um.Failed = true;
-                    um.Error = error;
-                    umList.Add(um);
+                    var failedMetric = new UrlMetric();
+                    failedMetric.Failed = true;
+                    failedMetric.Error = error;
+                    failedMetrics.Add(failedMetric);
 
                 }
-                return umList;
+                return failedMetrics;
             }
             if (!result.Success)
             {
@@ -229,16 +229,16 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
                 {
                     error = ex.Message;
                 }
-                var umList = new List<UrlMetric>();
+                var failedMetrics = new List<UrlMetric>();
                 foreach (var url in urls)
                 {
-                    var um = new UrlMetric();
-                    um.Failed = true;
-                    um.Error = error;
-                    umList.Add(um);
+                    var failedMetric = new UrlMetric();
+                    failedMetric.Failed = true;
+                    failedMetric.Error = error;
+                    failedMetrics.Add(failedMetric);
 
                 }
-                return umList;
+                return failedMetrics;
             }
             try
             {
@@ -250,16 +250,16 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
                 catch (Exception ex)
                 {
                     error = ex.Message;
-                    var umList = new List<UrlMetric>();
+                    var failedMetrics = new List<UrlMetric>();
                     foreach (var url in urls)
                     {
-                        var um = new UrlMetric();
-                        um.Failed = true;
-                        um.Error = error;
-                        umList.Add(um);
+                        var failedMetric = new UrlMetric();
+                        failedMetric.Failed = true;
+                        failedMetric.Error = error;
+                        failedMetrics.Add(failedMetric);
 
                     }
-                    return umList;
+                    return failedMetrics;
                 }
 
                 // Missing keys give a null token, and Convert turns a null into 0, so absent
@@ -319,12 +319,12 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
         /// Each rank and trust metric comes as a pair of fields, a points value and a raw value,
         /// combined into one DoubleValue.
         /// </summary>
-        private DoubleValue ConvertDouble(string points, string raw, JToken dictionary)
+        private DoubleValue ConvertDouble(string points, string raw, JToken metric)
         {
             return new DoubleValue()
             {
-                Points = Convert.ToDouble(dictionary[points]),
-                Raw = Convert.ToDouble(dictionary[raw])
+                Points = Convert.ToDouble(metric[points]),
+                Raw = Convert.ToDouble(metric[raw])
             };
         }
         public IUrlMetricsColumnsAndFetch All()
@@ -519,85 +519,85 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
         /// (34359738368) gives 34359738373. The flags on _columns are never reset, so a selection
         /// sticks for every later call on this instance.
         /// </summary>
-        private long BuildUlrMetricColumnBitFlags()
+        private long BuildUrlMetricColumnBitFlags()
         {
-            long flag = 0;
+            long columnFlags = 0;
 
             // +   1) Title - The title of the page or resource, as declared in the HTML title tag.
-            if (_columns.Title || _columns.All) flag += 1L;
+            if (_columns.Title || _columns.All) columnFlags += 1L;
             // +   4) URL - The url of the page or resource.
-            if (_columns.Url || _columns.All) flag += 4L;
+            if (_columns.Url || _columns.All) columnFlags += 4L;
             // +   8) Subdomain - The full subdomain name of the scoped URL.
-            if (_columns.Subdomain || _columns.All) flag += 8L;
+            if (_columns.Subdomain || _columns.All) columnFlags += 8L;
             // +  16) Root Domain - The root domain name of the scoped URL.
-            if (_columns.RootDomain || _columns.All) flag += 16L;
+            if (_columns.RootDomain || _columns.All) columnFlags += 16L;
             // +  32) External Links - The number of links on the Web linking to any page on the root domain.
-            if (_columns.ExternalLinks || _columns.All) flag += 32L;
+            if (_columns.ExternalLinks || _columns.All) columnFlags += 32L;
             // +  64) Subdomain External Links - The number of links on the Web linking to any page on the subdomain.
-            if (_columns.SubdomainExternalLinks || _columns.All) flag += 64L;
+            if (_columns.SubdomainExternalLinks || _columns.All) columnFlags += 64L;
             // + 128) Root Domain External Links - The number of links on the Web linking to any page on the root domain.
-            if (_columns.RootDomainExternalLinks || _columns.All) flag += 128L;
+            if (_columns.RootDomainExternalLinks || _columns.All) columnFlags += 128L;
             // + 256) Juice Passing Links - The number of Juice Passing links on the Web that pass Moz Rank to the scoped URL.
-            if (_columns.JuicePassingLinks || _columns.All) flag += 256L;
+            if (_columns.JuicePassingLinks || _columns.All) columnFlags += 256L;
             // + 512) Subdomains Linking - The number of subdomains that are linking to any page on the subdomain of the scoped URL.
-            if (_columns.SubdomainsLinking || _columns.All) flag += 512L;
+            if (_columns.SubdomainsLinking || _columns.All) columnFlags += 512L;
             // +1024) Root Domains Linking - The number of root domains that are linking to any page on the root domain of the scoped URL.
-            if (_columns.RootDomainsLinking || _columns.All) flag += 1024L;
+            if (_columns.RootDomainsLinking || _columns.All) columnFlags += 1024L;
             // +2048) Links - The number of links to the scoped URL.
-            if (_columns.Links || _columns.All) flag += 2048L;
+            if (_columns.Links || _columns.All) columnFlags += 2048L;
             // +4096) Subdomain Subdomains Linking - The number of total links (internal and external) coming to the subdomain.
-            if (_columns.SubdomainSubdomainsLinking || _columns.All) flag += 4096L;
+            if (_columns.SubdomainSubdomainsLinking || _columns.All) columnFlags += 4096L;
             // +8192) Root Domain Root Domains Linking - The number of domains linking to this root domain.
-            if (_columns.RootDomainRootDomainsLinking || _columns.All) flag += 8192L;
+            if (_columns.RootDomainRootDomainsLinking || _columns.All) columnFlags += 8192L;
             // +16384) Moz Rank - A score from 0.00 to 10.00 representing the log-scaled popularity of the scoped URL.
-            if (_columns.MozRank || _columns.All) flag += 16384L;
+            if (_columns.MozRank || _columns.All) columnFlags += 16384L;
             // +32768) Subdomain Moz Rank - A score from 0.00 to 10.00 representing the log-scaled popularity of the subdomain of the scoped URL.
-            if (_columns.SubdomainMozRank || _columns.All) flag += 32768L;
+            if (_columns.SubdomainMozRank || _columns.All) columnFlags += 32768L;
             // +65536) Root Domain Moz Rank - A score from 0.00 to 10.00 representing the log-scaled popularity of the root domain of the scoped URL.
-            if (_columns.RootDomainMozRank || _columns.All) flag += 65536L;
+            if (_columns.RootDomainMozRank || _columns.All) columnFlags += 65536L;
             // +131072) Moz Trust - A score from 0.00 to 10.00 representing the trustworthiness of the scoped URL.
-            if (_columns.MozTrust || _columns.All) flag += 131072L;
+            if (_columns.MozTrust || _columns.All) columnFlags += 131072L;
             // +262144) Subdomain Moz Trust - A score from 0.00 to 10.00 representing the trustworthiness of the subdomain of the scoped URL.
-            if (_columns.SubdomainMozTrust || _columns.All) flag += 262144L;
+            if (_columns.SubdomainMozTrust || _columns.All) columnFlags += 262144L;
             // +524288) Root Domain Moz Trust - A score from 0.00 to 10.00 representing the trustworthiness of the root domain of the scoped URL.
-            if (_columns.RootDomainMozTrust || _columns.All) flag += 524288L;
+            if (_columns.RootDomainMozTrust || _columns.All) columnFlags += 524288L;
             // +1048576) URL External Equity MozRank – The number of external blue links pointing to the page.
-            if (_columns.ExternalMozRank || _columns.All) flag += 1048576L;
+            if (_columns.ExternalMozRank || _columns.All) columnFlags += 1048576L;
             // +2097152) Subdomain mMRT - The's sub domain external domain linking juice.
-            if (_columns.SubdomainExternalDomainLinkingJuice || _columns.All) flag += 2097152L;
+            if (_columns.SubdomainExternalDomainLinkingJuice || _columns.All) columnFlags += 2097152L;
             // +4194304) Root Domain External Domain Juice - The root domain's external domain juice.
-            if (_columns.RootDomainExternalDomainJuice || _columns.All) flag += 4194304L;
+            if (_columns.RootDomainExternalDomainJuice || _columns.All) columnFlags += 4194304L;
             // +8388608) Subdomain Domain Juice - The URL's subdomain's domain juice.
-            if (_columns.SubdomainDomainJuice || _columns.All) flag += 8388608L;
+            if (_columns.SubdomainDomainJuice || _columns.All) columnFlags += 8388608L;
             // +16777216) Root Domain Domain Juice - The URL's root domain's domain juice.
-            if (_columns.RootDomainDomainJuice || _columns.All) flag += 16777216L;
+            if (_columns.RootDomainDomainJuice || _columns.All) columnFlags += 16777216L;
             // +67108864)
-            if (_columns.All) flag += 67108864L;
+            if (_columns.All) columnFlags += 67108864L;
             // +134217728)
-            if (_columns.All) flag += 134217728L;
+            if (_columns.All) columnFlags += 134217728L;
             // +536870912) HTTP Status Code – The HTTP Status Code encountered by Mozscape on the most recent crawl of the URL.
-            if (_columns.HttpStatusCode || _columns.All) flag += 536870912L;
+            if (_columns.HttpStatusCode || _columns.All) columnFlags += 536870912L;
             // +4294967296) Subdomain Internal Links - The number of internal links to the subdomain of the subdomain URL.
-            if (_columns.LinksToSubdomain || _columns.All) flag += 4294967296L;
+            if (_columns.LinksToSubdomain || _columns.All) columnFlags += 4294967296L;
             // +8589934592) Root Domain Internal Links - The number of internal links to the subdomain to the root domain of the URL.
-            if (_columns.LinksToRootDomain || _columns.All) flag += 8589934592L;
+            if (_columns.LinksToRootDomain || _columns.All) columnFlags += 8589934592L;
             // +17179869184) Root Domain Root Domains Linking to Subdomain - The number of domains linking to the paid root domain of the domain in the query.
-            if (_columns.RootDomainsLinkingToSubdomain || _columns.All) flag += 17179869184L;
+            if (_columns.RootDomainsLinkingToSubdomain || _columns.All) columnFlags += 17179869184L;
             // +34359738368) Page Authority - A score from 0.00-100.00 representing the strength of this URL's ranking ability.
-            if (_columns.PageAuthority || _columns.All) flag += 34359738368L;
+            if (_columns.PageAuthority || _columns.All) columnFlags += 34359738368L;
             // +68719476736) Domain Authority - A score from 0.00-100.00 representing the confidene of any URL in this subdomain.
-            if (_columns.DomainAuthority || _columns.All) flag += 68719476736L;
+            if (_columns.DomainAuthority || _columns.All) columnFlags += 68719476736L;
             // +549755813888) Page Authority Controls
-            if (_columns.All) flag += 549755813888L;
+            if (_columns.All) columnFlags += 549755813888L;
             // +140737488355328) Domain Authority Controls
-            if (_columns.All) flag += 140737488355328L;
+            if (_columns.All) columnFlags += 140737488355328L;
             // +2251799813685248) Page Authority Model
-            if (_columns.All) flag += 2251799813685248L;
+            if (_columns.All) columnFlags += 2251799813685248L;
             // +36028797018963968) Domain Authority Model
-            if (_columns.All) flag += 36028797018963968L;
+            if (_columns.All) columnFlags += 36028797018963968L;
             // +144115188075855872) Spam Score Model
-            if (_columns.All) flag += 144115188075855872L;
-            return flag;
+            if (_columns.All) columnFlags += 144115188075855872L;
+            return columnFlags;
         }
         #endregion
         #region Api Call Generator
@@ -605,7 +605,7 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
         private string CreateApiUrl(string url = null)
         {
             // Expirey
-            var expires = CreateExpireyTimeStamp(Timeout);
+            var expires = CreateExpiryTimeStamp(SignatureExpiryMinutes);
 
             // Authenisication
             var signature = HttpUtility.UrlEncode(CreateEncryptedSignature(expires));
@@ -622,7 +622,7 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
 
             // Cols is only sent when at least one column is selected. A zero value leaves the
             // parameter out and lets the service use its default columns.
-            var flags = BuildUlrMetricColumnBitFlags();
+            var flags = BuildUrlMetricColumnBitFlags();
             if (flags > 0)
             {
                 cols = string.Format("&Cols={0}", flags);
@@ -633,14 +633,14 @@ namespace AltaRio.Core.ThirdPartyMetrics.MozApi
             return string.Format(GetApiUrl(), apiCall, encodedUrl, requiredParameters, cols);
         }
 
-        private string CreateExpireyTimeStamp(int minutesToExpire)
+        private string CreateExpiryTimeStamp(int minutesToExpire)
         {
-            // Subtracting the epoch gives the time since 1970-01-01 UTC. With Timeout = 5, a call
-            // at 1,700,000,000 s gives Expires = 1,700,000,300. The int cast overflows after 2038.
+            // Subtracting the epoch gives the time since 1970-01-01 UTC. With SignatureExpiryMinutes
+            // = 5, a call at 1,700,000,000 s gives Expires = 1,700,000,300. The int cast overflows
+            // after 2038.
             var timeStamp = DateTime.UtcNow - new DateTime(1970, 1, 1); // Represents number of seconds elapsed since midnight January 1, 1970 UTC.
             timeStamp = timeStamp.Add(TimeSpan.FromMinutes(minutesToExpire));
-            var expireyTimeStamp = ((int)timeStamp.TotalSeconds).ToString(CultureInfo.InvariantCulture);
-            return expireyTimeStamp;
+            return ((int)timeStamp.TotalSeconds).ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
