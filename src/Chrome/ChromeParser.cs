@@ -209,7 +209,7 @@ namespace AltaRio.Core.Chrome
         private void CaptureImages(IPage page, Url url, DataCollectorSettings settings, string imageFolder)
         {
             var fileResult = CreateFilePathAndDirectory(url, settings, imageFolder);
-            var filePath = string.Format("{0}", Path.Combine(fileResult.Folder, fileResult.File));
+            var filePath = Path.Combine(fileResult.Folder, fileResult.File);
             // Records the folder on the Url so callers can find its images.
             url.ScreenCapturePath = fileResult.Folder;
             ScreenshotOptions screenshotOptions = new ScreenshotOptions();
@@ -265,8 +265,8 @@ namespace AltaRio.Core.Chrome
                 .Replace(@"/", @"_")
                 .Replace(@"?", @"_")
                 .Replace(@".", @"_");
-            pageFilename = Path.GetInvalidFileNameChars().Aggregate(pageFilename, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_")).Trim('_');
-            pageFilename = Path.GetInvalidPathChars().Aggregate(pageFilename, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_")).Trim('_');
+            pageFilename = Path.GetInvalidFileNameChars().Aggregate(pageFilename, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_")).Trim('_');
+            pageFilename = Path.GetInvalidPathChars().Aggregate(pageFilename, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_")).Trim('_');
             pageFilename = pageFilename.Trim('_');
 
             var newImageFolder = imageFolder;
@@ -274,8 +274,8 @@ namespace AltaRio.Core.Chrome
             {
                 var folderName = url.Domain.Replace(".", "_");
                 //replace not allowed directory characters
-                newImageFolder = Path.GetInvalidFileNameChars().Aggregate(folderName, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_"));
-                newImageFolder = Path.GetInvalidPathChars().Aggregate(newImageFolder, (current, lDisallowed) => current.Replace(lDisallowed.ToString(), "_"));
+                newImageFolder = Path.GetInvalidFileNameChars().Aggregate(folderName, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_"));
+                newImageFolder = Path.GetInvalidPathChars().Aggregate(newImageFolder, (current, invalidChar) => current.Replace(invalidChar.ToString(), "_"));
 
                 newImageFolder = Path.Combine(imageFolder, newImageFolder.Trim('_'));
                 //create directory for host

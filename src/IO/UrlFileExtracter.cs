@@ -143,47 +143,47 @@ namespace AltaRio.Core.IO
 
                                     try
                                     {
-                                        var text = item;
+                                        var address = item;
 
                                         // Values with no dot, such as header words or bare host
                                         // names, are skipped, as are ftp and file links.
-                                        if (text.IndexOf('.') == -1 || item.StartsWith("ftp:") || item.StartsWith("file:"))
+                                        if (address.IndexOf('.') == -1 || item.StartsWith("ftp:") || item.StartsWith("file:"))
                                             continue;
 
                                         if (item.StartsWith("//"))
                                         {
-                                            text = "https:" + item;
+                                            address = "https:" + item;
                                             // The Uri is built only to validate. A format error
                                             // lands in the catch below and the value is skipped.
-                                            var url = new Uri(text, UriKind.Absolute);
+                                            var url = new Uri(address, UriKind.Absolute);
                                         }
                                         else if (!item.StartsWith("http"))
                                         {
-                                            text = "https://" + item;
+                                            address = "https://" + item;
 
-                                            var url = new Uri(text, UriKind.Absolute);
+                                            var url = new Uri(address, UriKind.Absolute);
                                         }
                                         else if (item.IndexOf("://", StringComparison.CurrentCulture) == -1)
                                         {
                                             if (item.StartsWith("http:/"))
-                                                text = item.Replace("http:/", "http://");
+                                                address = item.Replace("http:/", "http://");
                                             else if (item.StartsWith("https:/"))
-                                                text = item.Replace("https:/", "https://");
+                                                address = item.Replace("https:/", "https://");
                                             else if (item.StartsWith("http:"))
-                                                text = item.Replace("http:", "http://");
+                                                address = item.Replace("http:", "http://");
                                             else if (item.StartsWith("https:"))
-                                                text = item.Replace("https:", "https://");
+                                                address = item.Replace("https:", "https://");
                                             else if (item.StartsWith("http//"))
-                                                text = item.Replace("http//", "http://");
+                                                address = item.Replace("http//", "http://");
                                             else if (item.StartsWith("https//"))
-                                                text = item.Replace("https//", "https://");
+                                                address = item.Replace("https//", "https://");
                                             else if (item.StartsWith("http/"))
-                                                text = item.Replace("http/", "http://");
+                                                address = item.Replace("http/", "http://");
                                             else if (item.StartsWith("https/"))
-                                                text = item.Replace("https/", "https://");
+                                                address = item.Replace("https/", "https://");
                                         }
 
-                                        currentUrls.Add(text);
+                                        currentUrls.Add(address);
                                     }
                                     catch
                                     {
@@ -307,7 +307,7 @@ namespace AltaRio.Core.IO
         /// </summary>
         public static char DetectDelimiter(string filePath, int rowCount, IList<char> separators)
         {
-            using (var tr = File.OpenText(filePath))
+            using (var reader = File.OpenText(filePath))
             {
                 IList<int> separatorsCount = new int[separators.Count];
 
@@ -321,7 +321,7 @@ namespace AltaRio.Core.IO
 
                 while (rows < rowCount)
                 {
-                    ch = tr.Read();
+                    ch = reader.Read();
 
                     if (ch == -1)
                     {
@@ -346,13 +346,13 @@ namespace AltaRio.Core.IO
                         {
                             // A doubled quote inside a quoted field is an escaped quote, not its
                             // end.
-                            if (tr.Peek() != DoubleQuote)
+                            if (reader.Peek() != DoubleQuote)
                             {
                                 insideQuote = false;
                             }
                             else
                             {
-                                tr.Read();
+                                reader.Read();
                             }
                         }
                         else

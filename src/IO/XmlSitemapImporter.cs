@@ -49,11 +49,11 @@ namespace AltaRio.Core.IO
             // fetched.
             doc.XmlResolver = null;
 
-            var httpClient = new WebScraper(10000);
+            var scraper = new WebScraper(10000);
 
             Message("Downloading " + sitemapUrl);
 
-            var userAgent = httpClient.RandomUserAgent();
+            var userAgent = scraper.RandomUserAgent();
 
             using (var webClient = new WebClient())
             {

@@ -82,7 +82,7 @@ namespace AltaRio.Core.LinkAnaylzer
                 return;
             }
 
-            var commericalAnchor = link.AnchorTextType == AnchorTextTypeEnum.Commercial || link.AnchorTextType == AnchorTextTypeEnum.CommercialLongTail;
+            var commercialAnchor = link.AnchorTextType == AnchorTextTypeEnum.Commercial || link.AnchorTextType == AnchorTextTypeEnum.CommercialLongTail;
 
             // Article and directory sites return Unnatural at once. The other site types only set
             // a base score and fall through to the location and anchor-text adjustments below.
@@ -115,7 +115,7 @@ namespace AltaRio.Core.LinkAnaylzer
                 case Scrapers.SiteTypeEnum.Forum:
                     link.ScoreReason = "Forum link";
 
-                    if (commericalAnchor)
+                    if (commercialAnchor)
                     {
                         link.ScoreReason = link.ScoreReason + " with " + FileBuilder.FileBuilder.Title(link.AnchorTextType.ToString()).ToLower() + " anchor text";
                         link.Score = LinkScore.Unnatural;
@@ -173,19 +173,19 @@ namespace AltaRio.Core.LinkAnaylzer
             // A commercial anchor raises the score one step: Suspect becomes Unnatural and Low
             // becomes Suspect. Any other score with a commercial anchor, such as Review, becomes
             // Optimized.
-            if (commericalAnchor && link.Score == LinkScore.Suspect)
+            if (commercialAnchor && link.Score == LinkScore.Suspect)
             {
                 link.ScoreReason = link.ScoreReason + " with " + FileBuilder.FileBuilder.Title(link.AnchorTextType.ToString()).ToLower() + " anchor text";
                 link.Score = LinkScore.Unnatural;
                 return;
             }
             
-            if (commericalAnchor && link.Score == LinkScore.Low)
+            if (commercialAnchor && link.Score == LinkScore.Low)
             {
                 link.ScoreReason = link.ScoreReason + " with " + FileBuilder.FileBuilder.Title(link.AnchorTextType.ToString()).ToLower() + " anchor text";
                 link.Score = LinkScore.Suspect;
             }
-            else if (commericalAnchor)
+            else if (commercialAnchor)
             {
                 if (string.IsNullOrEmpty(link.ScoreReason))
                 {

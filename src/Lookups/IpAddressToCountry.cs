@@ -70,19 +70,19 @@ namespace AltaRio.Core.Lookups
         {
             if (string.IsNullOrEmpty(IPaddress))
                 return 0;
-            var ipBytes = 0.0;
+            var ipNumber = 0.0;
             try
             {
                 var IPparts = IPaddress.Split('.');
                 for (var i = IPparts.Length - 1; i >= 0; i--)
-                    ipBytes += int.Parse(IPparts[i], CultureInfo.InvariantCulture) % 256 * Math.Pow(256, 3 - i);
-                return ipBytes;
+                    ipNumber += int.Parse(IPparts[i], CultureInfo.InvariantCulture) % 256 * Math.Pow(256, 3 - i);
+                return ipNumber;
             }
             catch
             {
                 // On a parse failure returns the sum of the octets already processed, which runs
                 // from the last octet backwards.
-                return ipBytes;
+                return ipNumber;
             }
         }
     }

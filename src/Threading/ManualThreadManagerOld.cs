@@ -150,7 +150,7 @@ namespace AltaRio.Core.Threading
             return (_numberOfRunningThreads > 0);
         }
 
-        protected virtual void RunAction(System.Action action, bool incrementThreadCount = true)
+        protected virtual void RunAction(System.Action action, bool decrementRunningThreadCountOnCompletion = true)
         {
             try
             {
@@ -166,7 +166,7 @@ namespace AltaRio.Core.Threading
 
             finally
             {
-                if (incrementThreadCount)
+                if (decrementRunningThreadCountOnCompletion)
                 {
                     lock (_locker)
                     {

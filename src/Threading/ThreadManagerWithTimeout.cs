@@ -279,7 +279,7 @@ namespace AltaRio.Core.Threading
             Thread thread = null;
             try
             {
-                AutoResetEvent areAllDone = new AutoResetEvent(false);
+                AutoResetEvent actionDone = new AutoResetEvent(false);
                 thread = new Thread(delegate() 
                 {
                     try
@@ -291,12 +291,12 @@ namespace AltaRio.Core.Threading
                     }
                     catch { } //squelch exceptions...
                     // Not reached when the action is aborted, so the wait ends only by timing out.
-                    areAllDone.Set(); 
+                    actionDone.Set(); 
                 }); 
                 thread.Start();
 
                 // A duration of 60000 waits 60 seconds before aborting the inner thread.
-                if (!areAllDone.WaitOne(duration))
+                if (!actionDone.WaitOne(duration))
                 {
                     try
                     {

@@ -42,12 +42,12 @@ namespace AltaRio.Core.Utilities
 
                 dynamic result = JToken.Parse(jsonResult);
                 var actualVersion = System.Reflection.Assembly.GetAssembly(typeof (AutoUpdateService)).GetName().Version;
-                int av;
-                int.TryParse(string.Format("{0}{1}", actualVersion.Major, actualVersion.Minor), out av);
+                int installedVersion;
+                int.TryParse(string.Format("{0}{1}", actualVersion.Major, actualVersion.Minor), out installedVersion);
 
-                int uv = result.update.version;
+                int updateVersion = result.update.version;
                 
-                if (av >= uv) return;
+                if (installedVersion >= updateVersion) return;
 
                 var html = BuildHtml(result);
                 var downloadUrl = result.update.downloadUrl.Value;
