@@ -6,9 +6,9 @@ using PuppeteerSharp;
 namespace AltaRio.Core.Phantom
 {
     /// <summary>
-    /// Takes PNG screen captures of pages. The original drove a headless browser program; this one
-    /// drives Debian's chromium through PuppeteerSharp. Each capture starts its own browser with a
-    /// fresh profile and closes it afterwards, so DataCollector's threads can share one instance.
+    /// Takes PNG screen captures of pages by driving Debian's chromium through PuppeteerSharp. Each
+    /// capture starts its own browser with a fresh profile and closes it afterwards, so
+    /// DataCollector's threads can share one instance.
     /// </summary>
     public class CaptureService
     {
