@@ -218,7 +218,7 @@ namespace AltaRio.Core
         }
 
         /// <summary>
-        /// One hasher instance is shared by all worker threads.
+        /// One hasher instance is shared by all worker threads, which take turns with it.
         /// </summary>
         private static readonly HMACMD5 Md5Hasher = new HMACMD5();
         private static readonly Random Random = new Random();
@@ -427,7 +427,7 @@ namespace AltaRio.Core
                     if (_settings.CheckReadability || _settings.CheckLinkStatus || _settings.ScrapeData || _settings.CheckRobotsFile || _settings.UrlCheckSocialNetworks || _settings.UrlCheckEmailAddresses)
                     {
                         // Some sites may block ip if more than one Thread per Domain
-                        if (_settings.Threads > 3)
+                        if (_settings.Threads > 3 && UrlCount > 0)
                             if ((decimal)maxUrlPerDomainCount / UrlCount > 0.1M)
                                 _maxOnSiteThreadCount = 3;
                     }
@@ -2104,8 +2104,8 @@ namespace AltaRio.Core
         }
 
         /// <summary>
-        /// Same as the domain version, but the loop also stops early once the deadline set by
-        /// timeout has passed.
+        /// Same as the domain version, but the wait lasts up to timeout rather than 60 seconds,
+        /// and the loop stops once that deadline has passed.
         /// </summary>
         private void UpdateUrlCompletionFigures(int timeout = 60000)
         {
@@ -2122,7 +2122,7 @@ namespace AltaRio.Core
                 {
                     var stopTime = DateTime.UtcNow.AddMilliseconds(timeout);
 
-                    for (var i = 0; i < 60; i++)
+                    for (var i = 0; i < timeout / 1000; i++)
                     {
                         threadsLeftToFinish = _threadManager.ActiveThreads();
                         if (threadsLeftToFinish == 0)
@@ -4905,7 +4905,9 @@ namespace AltaRio.Core
                 // The text is hashed as UTF-16 bytes and returned as lowercase hex. If an error
                 // occurs, an empty string comes back.
                 var textBytes = Encoding.Unicode.GetBytes(html);
-                var hashedBytes = Md5Hasher.ComputeHash(textBytes);
+                byte[] hashedBytes;
+                lock (Md5Hasher)
+                    hashedBytes = Md5Hasher.ComputeHash(textBytes);
 
                 var sb = new StringBuilder();
                 for (var i = 0; i < hashedBytes.Length; i++)

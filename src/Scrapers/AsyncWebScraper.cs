@@ -14,6 +14,7 @@ namespace AltaRio.Core.Scrapers
     {
         private int Timeout { get; set; }
         private int MaximumFileSize { get; set; }
+        private int _downloadLimit;
         private volatile bool _closing;
         private bool Finished { get; set; }
         private string UserAgent { get; set; }
@@ -36,7 +37,7 @@ namespace AltaRio.Core.Scrapers
         {
             Timeout = timeout;
             // The limit is in kilobytes times 1000, so 1024 KB allows 1,024,000 bytes; the default
-            // 0 rejects any body with a positive length.
+            // 0 leaves the limit to each call's maxDownloadSize.
             MaximumFileSize = maximumFileSizeKb * 1000;
             UserAgent = DefaultUserAgent;
             PageResponse = new PageResponse();
@@ -49,6 +50,7 @@ namespace AltaRio.Core.Scrapers
             // wait.
             Finished = false;
             _totalBytesReceived = 0;
+            _downloadLimit = MaximumFileSize > 0 ? MaximumFileSize : maxDownloadSize;
             _allDone.Reset();
 
             var request = (HttpWebRequest)WebRequest.Create(url);
@@ -131,7 +133,7 @@ namespace AltaRio.Core.Scrapers
 
                 // ContentLength is -1 when the header is absent, so this check only catches
                 // declared sizes; ReadCallback enforces the limit while reading.
-                if (state.Response.ContentLength > MaximumFileSize)
+                if (state.Response.ContentLength > _downloadLimit)
                 {
                     PageResponse.MaximumFileSizeExceeded = true;
                     PageResponse.HttpStatusCode = HttpStatusCode.RequestEntityTooLarge;
@@ -220,7 +222,7 @@ namespace AltaRio.Core.Scrapers
                     }
 
                     // The total is reset at the start of each call.
-                    if (_totalBytesReceived > 0 && _totalBytesReceived > MaximumFileSize)
+                    if (_totalBytesReceived > 0 && _totalBytesReceived > _downloadLimit)
                     {
                         PageResponse.MaximumFileSizeExceeded = true;
                         PageResponse.HttpStatusCode = HttpStatusCode.RequestEntityTooLarge;

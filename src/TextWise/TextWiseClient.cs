@@ -227,7 +227,7 @@ namespace AltaRio.Core.TextWise
 				key => String.Format("{0}={1}", HttpUtility.UrlEncode(key),
 					HttpUtility.UrlEncode(_parameters[key]))));
 
-			return String.Format("http://api.semantichacker.com/{0}/{1}", _apiToken, _type) + query;
+			return String.Format("https://api.semantichacker.com/{0}/{1}", _apiToken, _type) + query;
 		}
 	}
 }

@@ -198,146 +198,145 @@ namespace AltaRio.Core.ThirdPartyMetrics
                     return;
                 }
 
-                // Lookups use the raw property value while the map holds trimmed keys, so a
-                // keyword with surrounding spaces is never matched and keeps its previous metrics.
-                // Entries still null, meaning the service returned nothing for them, are skipped
-                // the same way.
+                // Lookups trim the property value, as the map holds trimmed keys. Entries still
+                // null, meaning the service returned nothing for them, are skipped and keep their
+                // previous metrics.
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordOne))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordOne))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordOne.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordOne] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordOne.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordOneAms = _keywordResults[url.SearchAnalyticsKeywordOne].Ams;
-                            url.SearchAnalyticsKeywordOneCmp = _keywordResults[url.SearchAnalyticsKeywordOne].Cmp;
-                            url.SearchAnalyticsKeywordOneCpc = _keywordResults[url.SearchAnalyticsKeywordOne].Cpc;
-                            url.SearchAnalyticsKeywordOneLocation = _keywordResults[url.SearchAnalyticsKeywordOne].Location;
+                            url.SearchAnalyticsKeywordOneAms = _keywordResults[url.SearchAnalyticsKeywordOne.Trim()].Ams;
+                            url.SearchAnalyticsKeywordOneCmp = _keywordResults[url.SearchAnalyticsKeywordOne.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordOneCpc = _keywordResults[url.SearchAnalyticsKeywordOne.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordOneLocation = _keywordResults[url.SearchAnalyticsKeywordOne.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordTwo))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordTwo))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordTwo.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordTwo] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordTwo.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordTwoAms = _keywordResults[url.SearchAnalyticsKeywordTwo].Ams;
-                            url.SearchAnalyticsKeywordTwoCmp = _keywordResults[url.SearchAnalyticsKeywordTwo].Cmp;
-                            url.SearchAnalyticsKeywordTwoCpc = _keywordResults[url.SearchAnalyticsKeywordTwo].Cpc;
-                            url.SearchAnalyticsKeywordTwoLocation = _keywordResults[url.SearchAnalyticsKeywordTwo].Location;
+                            url.SearchAnalyticsKeywordTwoAms = _keywordResults[url.SearchAnalyticsKeywordTwo.Trim()].Ams;
+                            url.SearchAnalyticsKeywordTwoCmp = _keywordResults[url.SearchAnalyticsKeywordTwo.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordTwoCpc = _keywordResults[url.SearchAnalyticsKeywordTwo.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordTwoLocation = _keywordResults[url.SearchAnalyticsKeywordTwo.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordThree))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordThree))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordThree.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordThree] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordThree.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordThreeAms = _keywordResults[url.SearchAnalyticsKeywordThree].Ams;
-                            url.SearchAnalyticsKeywordThreeCmp = _keywordResults[url.SearchAnalyticsKeywordThree].Cmp;
-                            url.SearchAnalyticsKeywordThreeCpc = _keywordResults[url.SearchAnalyticsKeywordThree].Cpc;
-                            url.SearchAnalyticsKeywordThreeLocation = _keywordResults[url.SearchAnalyticsKeywordThree].Location;
+                            url.SearchAnalyticsKeywordThreeAms = _keywordResults[url.SearchAnalyticsKeywordThree.Trim()].Ams;
+                            url.SearchAnalyticsKeywordThreeCmp = _keywordResults[url.SearchAnalyticsKeywordThree.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordThreeCpc = _keywordResults[url.SearchAnalyticsKeywordThree.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordThreeLocation = _keywordResults[url.SearchAnalyticsKeywordThree.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordFour))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordFour))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordFour.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordFour] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordFour.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordFourAms = _keywordResults[url.SearchAnalyticsKeywordFour].Ams;
-                            url.SearchAnalyticsKeywordFourCmp = _keywordResults[url.SearchAnalyticsKeywordFour].Cmp;
-                            url.SearchAnalyticsKeywordFourCpc = _keywordResults[url.SearchAnalyticsKeywordFour].Cpc;
-                            url.SearchAnalyticsKeywordFourLocation = _keywordResults[url.SearchAnalyticsKeywordFour].Location;
+                            url.SearchAnalyticsKeywordFourAms = _keywordResults[url.SearchAnalyticsKeywordFour.Trim()].Ams;
+                            url.SearchAnalyticsKeywordFourCmp = _keywordResults[url.SearchAnalyticsKeywordFour.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordFourCpc = _keywordResults[url.SearchAnalyticsKeywordFour.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordFourLocation = _keywordResults[url.SearchAnalyticsKeywordFour.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordFive))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordFive))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordFive.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordFive] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordFive.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordFiveAms = _keywordResults[url.SearchAnalyticsKeywordFive].Ams;
-                            url.SearchAnalyticsKeywordFiveCmp = _keywordResults[url.SearchAnalyticsKeywordFive].Cmp;
-                            url.SearchAnalyticsKeywordFiveCpc = _keywordResults[url.SearchAnalyticsKeywordFive].Cpc;
-                            url.SearchAnalyticsKeywordFiveLocation = _keywordResults[url.SearchAnalyticsKeywordFive].Location;
+                            url.SearchAnalyticsKeywordFiveAms = _keywordResults[url.SearchAnalyticsKeywordFive.Trim()].Ams;
+                            url.SearchAnalyticsKeywordFiveCmp = _keywordResults[url.SearchAnalyticsKeywordFive.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordFiveCpc = _keywordResults[url.SearchAnalyticsKeywordFive.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordFiveLocation = _keywordResults[url.SearchAnalyticsKeywordFive.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordSix))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordSix))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordSix.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordSix] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordSix.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordSixAms = _keywordResults[url.SearchAnalyticsKeywordSix].Ams;
-                            url.SearchAnalyticsKeywordSixCmp = _keywordResults[url.SearchAnalyticsKeywordSix].Cmp;
-                            url.SearchAnalyticsKeywordSixCpc = _keywordResults[url.SearchAnalyticsKeywordSix].Cpc;
-                            url.SearchAnalyticsKeywordSixLocation = _keywordResults[url.SearchAnalyticsKeywordSix].Location;
+                            url.SearchAnalyticsKeywordSixAms = _keywordResults[url.SearchAnalyticsKeywordSix.Trim()].Ams;
+                            url.SearchAnalyticsKeywordSixCmp = _keywordResults[url.SearchAnalyticsKeywordSix.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordSixCpc = _keywordResults[url.SearchAnalyticsKeywordSix.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordSixLocation = _keywordResults[url.SearchAnalyticsKeywordSix.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordSeven))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordSeven))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordSeven.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordSeven] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordSeven.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordSevenAms = _keywordResults[url.SearchAnalyticsKeywordSeven].Ams;
-                            url.SearchAnalyticsKeywordSevenCmp = _keywordResults[url.SearchAnalyticsKeywordSeven].Cmp;
-                            url.SearchAnalyticsKeywordSevenCpc = _keywordResults[url.SearchAnalyticsKeywordSeven].Cpc;
-                            url.SearchAnalyticsKeywordSevenLocation = _keywordResults[url.SearchAnalyticsKeywordSeven].Location;
+                            url.SearchAnalyticsKeywordSevenAms = _keywordResults[url.SearchAnalyticsKeywordSeven.Trim()].Ams;
+                            url.SearchAnalyticsKeywordSevenCmp = _keywordResults[url.SearchAnalyticsKeywordSeven.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordSevenCpc = _keywordResults[url.SearchAnalyticsKeywordSeven.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordSevenLocation = _keywordResults[url.SearchAnalyticsKeywordSeven.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordEight))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordEight))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordEight.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordEight] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordEight.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordEightAms = _keywordResults[url.SearchAnalyticsKeywordEight].Ams;
-                            url.SearchAnalyticsKeywordEightCmp = _keywordResults[url.SearchAnalyticsKeywordEight].Cmp;
-                            url.SearchAnalyticsKeywordEightCpc = _keywordResults[url.SearchAnalyticsKeywordEight].Cpc;
-                            url.SearchAnalyticsKeywordEightLocation = _keywordResults[url.SearchAnalyticsKeywordEight].Location;
+                            url.SearchAnalyticsKeywordEightAms = _keywordResults[url.SearchAnalyticsKeywordEight.Trim()].Ams;
+                            url.SearchAnalyticsKeywordEightCmp = _keywordResults[url.SearchAnalyticsKeywordEight.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordEightCpc = _keywordResults[url.SearchAnalyticsKeywordEight.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordEightLocation = _keywordResults[url.SearchAnalyticsKeywordEight.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordNine))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordNine))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordNine.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordNine] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordNine.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordNineAms = _keywordResults[url.SearchAnalyticsKeywordNine].Ams;
-                            url.SearchAnalyticsKeywordNineCmp = _keywordResults[url.SearchAnalyticsKeywordNine].Cmp;
-                            url.SearchAnalyticsKeywordNineCpc = _keywordResults[url.SearchAnalyticsKeywordNine].Cpc;
-                            url.SearchAnalyticsKeywordNineLocation = _keywordResults[url.SearchAnalyticsKeywordNine].Location;
+                            url.SearchAnalyticsKeywordNineAms = _keywordResults[url.SearchAnalyticsKeywordNine.Trim()].Ams;
+                            url.SearchAnalyticsKeywordNineCmp = _keywordResults[url.SearchAnalyticsKeywordNine.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordNineCpc = _keywordResults[url.SearchAnalyticsKeywordNine.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordNineLocation = _keywordResults[url.SearchAnalyticsKeywordNine.Trim()].Location;
                         }
                     }
                 }
 
                 if (!string.IsNullOrEmpty(url.SearchAnalyticsKeywordTen))
                 {
-                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordTen))
+                    if (_keywordResults.ContainsKey(url.SearchAnalyticsKeywordTen.Trim()))
                     {
-                        if (_keywordResults[url.SearchAnalyticsKeywordTen] != null)
+                        if (_keywordResults[url.SearchAnalyticsKeywordTen.Trim()] != null)
                         {
-                            url.SearchAnalyticsKeywordTenAms = _keywordResults[url.SearchAnalyticsKeywordTen].Ams;
-                            url.SearchAnalyticsKeywordTenCmp = _keywordResults[url.SearchAnalyticsKeywordTen].Cmp;
-                            url.SearchAnalyticsKeywordTenCpc = _keywordResults[url.SearchAnalyticsKeywordTen].Cpc;
-                            url.SearchAnalyticsKeywordTenLocation = _keywordResults[url.SearchAnalyticsKeywordTen].Location;
+                            url.SearchAnalyticsKeywordTenAms = _keywordResults[url.SearchAnalyticsKeywordTen.Trim()].Ams;
+                            url.SearchAnalyticsKeywordTenCmp = _keywordResults[url.SearchAnalyticsKeywordTen.Trim()].Cmp;
+                            url.SearchAnalyticsKeywordTenCpc = _keywordResults[url.SearchAnalyticsKeywordTen.Trim()].Cpc;
+                            url.SearchAnalyticsKeywordTenLocation = _keywordResults[url.SearchAnalyticsKeywordTen.Trim()].Location;
                         }
                     }
                 }

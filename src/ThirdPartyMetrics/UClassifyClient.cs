@@ -13,7 +13,7 @@ namespace AltaRio.Core.ThirdPartyMetrics
         /// Placeholders are filled by Get as {0}=classifier name, {1}=access key, {2}=URL-encoded
         /// page address, {3}=classifier owner; the owner sits in the path before the classifier.
         /// </summary>
-        private static readonly string _apiUrl = "http://uclassify.com/browse/{3}/{0}/ClassifyUrl?readkey={1}&url={2}&output=json&version=1.01&removeHtml=1";
+        private static readonly string _apiUrl = "https://uclassify.com/browse/{3}/{0}/ClassifyUrl?readkey={1}&url={2}&output=json&version=1.01&removeHtml=1";
 
         /// <summary>
         /// Probes the key with a Topics request against the given page. Returns true only when the

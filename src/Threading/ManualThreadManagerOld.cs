@@ -129,12 +129,11 @@ namespace AltaRio.Core.Threading
                     {
                         _resetEvent.Reset();
                     }
-
-                    // The dedicated thread is joined inside the lock, so DoWork calls run one
-                    // after another and each caller waits up to the timeout; the count therefore
-                    // rarely exceeds one.
-                    RunActionOnDedicatedThread(action, timeout);
                 }
+
+                // The dedicated thread is joined outside the lock, as the job takes the lock when
+                // it finishes; each caller waits up to the timeout for its own job.
+                RunActionOnDedicatedThread(action, timeout);
             }
             else
             {
@@ -240,7 +239,11 @@ namespace AltaRio.Core.Threading
         protected void RunActionOnDedicatedThread(System.Action action, int timeout = (5 * 60 * 1000))
         {
             var t = new Thread(() => RunAction(action));
-            t.Start();
+            // Listed so that AbortAll and the timeout timer can reach the job.
+            var tracked = new NThread(t, timeout);
+            lock (_locker)
+                _threads.Add(tracked);
+            tracked.Start();
 
             // A false Join means the job ran past the timeout, e.g. 2000 ms by default from
             // DoWork; Abort then raises ThreadAbortException inside RunAction, whose finally still

@@ -80,6 +80,21 @@ namespace AltaRio.Core.Tests
         }
 
         [Fact]
+        public void AsyncWebScraperReturnsThePageWithinTheCallsSizeLimit()
+        {
+            using (var server = new Loopback(req => Reply.Text(req.Url.AbsolutePath == "/big" ? new string('x', 5000) : "<html>caf\u00e9</html>")))
+            {
+                var scraper = new AsyncWebScraper();
+                scraper.GetHtmlPageAsync(server.BaseUrl + "page", "agent", false);
+                Assert.Equal(HttpStatusCode.OK, scraper.PageResponse.HttpStatusCode);
+                Assert.Equal("<html>caf\u00e9</html>", scraper.PageResponse.Content);
+
+                scraper.GetHtmlPageAsync(server.BaseUrl + "big", "agent", false, maxDownloadSize: 1000);
+                Assert.Equal(HttpStatusCode.RequestEntityTooLarge, scraper.PageResponse.HttpStatusCode);
+            }
+        }
+
+        [Fact]
         public void MyAddrClientReadsBothKeysAfterLoggingIn()
         {
             using (var whois = AccountSite("whois.my-addr.com", "https://whois.my-addr.com/api_parsed_xml/W123/example.com/"))

@@ -96,6 +96,26 @@ namespace AltaRio.Core.Tests
         }
 
         [Fact]
+        public void ManualThreadManagerOldRunsAJobAndAbortsARunningOne()
+        {
+            var manager = new ManualThreadManagerOld(2);
+            var ran = false;
+            var caller = new Thread(() => manager.DoWork(() => ran = true, 5000)) { IsBackground = true };
+            caller.Start();
+            Assert.True(caller.Join(3000));
+            Assert.True(ran);
+            Assert.False(manager.HasRunningThreads());
+
+            var stuckFinished = false;
+            caller = new Thread(() => manager.DoWork(() => { Thread.Sleep(30000); stuckFinished = true; }, 60000)) { IsBackground = true };
+            caller.Start();
+            WaitUntil(manager.HasRunningThreads);
+            manager.AbortAll();
+            Assert.True(caller.Join(3000));
+            Assert.False(stuckFinished);
+        }
+
+        [Fact]
         public void ProxyManagerSavesLoadsAndRotates()
         {
             var manager = new ProxyManager(true);

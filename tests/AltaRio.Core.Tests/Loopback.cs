@@ -51,6 +51,8 @@ namespace AltaRio.Core.Tests
         private readonly HttpListener _listener = new HttpListener();
         private readonly Func<Received, Reply> _handler;
         public readonly List<Received> Requests = new List<Received>();
+        /// <summary>The addresses the product asked for through Route, before they were sent here.</summary>
+        public readonly List<Uri> Asked = new List<Uri>();
         public readonly string BaseUrl;
         public readonly int Port;
 
@@ -152,6 +154,8 @@ namespace AltaRio.Core.Tests
                 var prefix = uri.Scheme + "://" + uri.Host + "/";
                 if (!Routes.TryGetValue(prefix, out var server))
                     throw new WebException("No loopback route for " + prefix, WebExceptionStatus.NameResolutionFailure);
+                lock (server.Asked)
+                    server.Asked.Add(uri);
                 var target = new UriBuilder(uri) { Scheme = "http", Host = "127.0.0.1", Port = server.Port }.Uri;
                 return WebRequest.CreateDefault(target);
             }

@@ -225,6 +225,7 @@ namespace AltaRio.Core.Tests
                 Assert.Equal("/browse/uClassify/Sentiment/ClassifyUrl", sentiment.Url.AbsolutePath);
                 Assert.Contains(server.Requests, r => r.Url.AbsolutePath == "/browse/prfekt/Tonality/ClassifyUrl");
                 Assert.Equal("http://example.org/", Query(sentiment, "url"));
+                Assert.All(server.Asked, address => Assert.Equal("https", address.Scheme));
             }
         }
 
@@ -441,6 +442,7 @@ namespace AltaRio.Core.Tests
                     return url;
                 }).ToList();
                 urls[0].SearchAnalyticsKeywordTwo = "one two three four five";
+                urls[1].SearchAnalyticsKeywordThree = " kw three 1 ";
                 var client = new GrepWordsClient("SERIAL-1", "machine-1");
                 client.Get(urls, "GBR");
                 Assert.True(client.Finished);
@@ -449,6 +451,7 @@ namespace AltaRio.Core.Tests
                 Assert.Equal(1.25, urls[250].SearchAnalyticsKeywordFiveCpc);
                 Assert.Equal("United_Kingdom", urls[3].SearchAnalyticsKeywordSevenLocation);
                 Assert.Null(urls[0].SearchAnalyticsKeywordTwoAms);
+                Assert.Equal(1000, urls[1].SearchAnalyticsKeywordThreeAms);
                 var first = JObject.Parse(server.Requests[0].Body);
                 Assert.Equal(5000, first["Keywords"].Count());
                 Assert.Equal("SERIAL-1", server.Requests[0].Headers["serial"]);
